@@ -1,0 +1,68 @@
+using System;
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class DoTweenExtension
+{
+
+
+    public static void DoAnimation_heartbeat(this Transform mtrans, float duration, int skipTimes, float skipSpeed)
+    {
+    }
+
+    /// <summary>
+    /// 文字跳动
+    /// </summary>
+
+    public static void TextJump(this Text mtext, float oldtext, float newText, float durtion, Action onComplete)
+    {
+        // The tween always runs 4 s. With auto-kill off, the sequence stays alive after finishing
+        // until it is killed.
+        Sequence sequence = DOTween.Sequence();
+        sequence.SetAutoKill(false);
+        sequence.Append(DOTween.To(value =>
+        {
+            mtext.text = ((float)value).GetFloat(1).ToString();
+        }, oldtext, newText, 4f));
+    }
+
+    /// <summary>
+    /// The tween runs on floats. The cast truncates, e.g. 2.9 gives 2, so a value can repeat across
+    /// frames and targetNumber arrives only on the last update. The sequence is killed when it
+    /// completes.
+    /// </summary>
+    public static void NumberJump(int startNumber, int targetNumber, float durtion, Action<int> callbackValue)
+    {
+        Sequence sequence = DOTween.Sequence();
+        sequence.SetAutoKill();
+        sequence.Append(DOTween.To(value =>
+        {
+            callbackValue((int)value);
+        }, startNumber, targetNumber, durtion));
+    }
+    public static void NumberJump(int startNumber, int targetNumber, float durtion, Action<int> callbackValue, Action onComplete)
+    {
+        Sequence sequence = DOTween.Sequence();
+        sequence.SetAutoKill();
+        sequence.Append(DOTween.To(value =>
+        {
+            callbackValue((int)value);
+        }, startNumber, targetNumber, durtion));
+        // Runs once, after the number tween has finished.
+        sequence.AppendCallback(() =>
+        {
+            if (onComplete != null) onComplete();
+        });
+    }
+
+    public static void NumberJump(float startNumber, float targetNumber, float durtion, Action<float> callbackValue)
+    {
+        Sequence sequence = DOTween.Sequence();
+        sequence.SetAutoKill();
+        sequence.Append(DOTween.To(value =>
+        {
+            callbackValue((float)value);
+        }, startNumber, targetNumber, durtion));
+    }
+}
