@@ -1,4 +1,3 @@
-using Driven2D;
 using UnityEngine;
 
 public class ADControl_one : ADControlBase

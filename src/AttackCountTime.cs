@@ -1,7 +1,5 @@
 using UnityEngine;
 using UniRx;
-using LitFramework;
-using ValleZo;
 
 /// <summary>
 /// 检查攻击时间触发器.

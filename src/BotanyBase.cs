@@ -1,4 +1,3 @@
-using JKFrame;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;

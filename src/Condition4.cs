@@ -50,11 +50,16 @@ public class Condition4 : ConditionBase
 
     private void VideobtnSetting()
     {
-        // Unlike Condition3, the daily flag is not checked before the ad, so one day can add more
-        // than one sign-in.
         VideoBtn.onClick.AddListener(() =>
         {
             AudioMgr.Instnace.PlayButton();
+
+            if (GameDataCall.Instance.DayDataCall.VideoSignIn4)
+            {
+                TipShow.Instance.Show("今日已经签到");
+                return;
+            }
+
             GameAdControl.Instance.ShowRwAd("提现4", () =>
             {
                 MainGameMgr.Instance.mMainGame.AddLookVideos();

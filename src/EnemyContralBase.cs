@@ -1,6 +1,5 @@
 using DG.Tweening;
 using EasyExcelGenerated;
-using LitFramework;
 using Spine;
 using Spine.Unity;
 using System;
@@ -8,7 +7,6 @@ using System.Collections.Generic;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
-using ValleZo;
 
 /// <summary>
 /// 敌人对象控制基础对象类.
@@ -23,7 +21,7 @@ public class EnemyContralBase : MonoBehaviour
     [Header("血条")]
     public Image HPImage;
 
-    private AnimationState mSkeletonAnimation;
+    private Spine.AnimationState mSkeletonAnimation;
     private string mSpineRunName;
 
     private ReactiveProperty<int> mHP = new ReactiveProperty<int>();
@@ -168,9 +166,9 @@ public class EnemyContralBase : MonoBehaviour
 
             //表演完毕后回收自身
             var mpos = this.transform.position;
-            GameVolumeGetMgr.Instance.SmallEnmeyDesroyVolume();
-            MainGameMgr.Instance.mMainGame.AddGameVolume(GameVolumeGetMgr.Instance.SmallEnmeyDesroyVolume(), mpos, null);
-            GameVolumeInfoMgr.Instance.AddInfo("僵尸被消灭奖励", GameVolumeGetMgr.Instance.SmallEnmeyDesroyVolume());
+            var volume = GameVolumeGetMgr.Instance.SmallEnmeyDesroyVolume();
+            MainGameMgr.Instance.mMainGame.AddGameVolume(volume, mpos, null);
+            GameVolumeInfoMgr.Instance.AddInfo("僵尸被消灭奖励", volume);
 
             // Recycle waits 0.5 seconds so the die animation can play.
             Observable.Timer(TimeSpan.FromSeconds(0.5f)).Subscribe(_ =>

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using JKFrame;
 using System;
 using UniRx;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System;
 using DG.Tweening;
-using ZalviMex;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -162,7 +162,6 @@ public class GameOnLine : GameOnLineBase
         UmengDisMgr.Instance.CountOnNumber("get_online", mConfigOnLineData[hadGet].Time.ToString());//打点记录领取在线奖励时间
 
         int Add_id = Reward;
-        // The callback grants addvolume as computed here, not the raw config Reward.
         GameVolumeGetMgr.Instance.Signin_online_volume(Add_id, out int addvolume);
 
 
@@ -182,7 +181,7 @@ public class GameOnLine : GameOnLineBase
                                                               break;
                                                           case RedWindowTwoInfo.CallbackType.VideoAddBtn:
                                                               UIPanelManager.Instance.PopPanel();
-                                                              MainGameMgr.Instance.mMainGame.AddGameVolume(addvolume);
+                                                              MainGameMgr.Instance.mMainGame.AddGameVolume(Add_id + addvolume);
                                                               // The count must rise before SetPanel so the tier
                                                               // redraws as claimed.
                                                               GameDataCall.Instance.DayDataCall.OnLineGetRewards += 1;
@@ -195,14 +194,14 @@ public class GameOnLine : GameOnLineBase
 
                                                           case RedWindowTwoInfo.CallbackType.FreeGet:
                                                               UIPanelManager.Instance.PopPanel();
-                                                              MainGameMgr.Instance.mMainGame.AddGameVolume(addvolume);
+                                                              MainGameMgr.Instance.mMainGame.AddGameVolume(Add_id);
                                                               GameDataCall.Instance.DayDataCall.OnLineGetRewards += 1;
                                                               SetPanel(ReckonTime.RunTime_Minute.Value);
                                                               break;
 
                                                           case RedWindowTwoInfo.CallbackType.VideoGet:
                                                               UIPanelManager.Instance.PopPanel();
-                                                              MainGameMgr.Instance.mMainGame.AddGameVolume(addvolume);
+                                                              MainGameMgr.Instance.mMainGame.AddGameVolume(Add_id);
                                                               GameDataCall.Instance.DayDataCall.OnLineGetRewards += 1;
                                                               SetPanel(ReckonTime.RunTime_Minute.Value);
 

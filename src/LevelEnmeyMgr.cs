@@ -1,11 +1,9 @@
 using DG.Tweening;
 using EasyExcelGenerated;
-using LitFramework;
 using System;
 using System.Collections.Generic;
 using UniRx;
 using UnityEngine;
-using ValleZo;
 
 /// <summary>
 /// 关卡敌人管理.

@@ -139,20 +139,19 @@ public class Lottery_Panel : Lottery_panelBase
 
             case LotteryType.AirPlane:
                 // Random.Range with int bounds excludes the upper value, so the amount shown is
-                // between Number[0] and Number[1]-1. The callbacks below add Number[1] no matter
-                // which button is pressed.
+                // between Number[0] and Number[1]-1.
                 var number = Random.Range(rewardInfo.Number[0], rewardInfo.Number[1]);
                 BotanyUnlock_3.Setinfo(GameData.Instance.BotanyUnlockLv, number, (type =>
                 {
                     switch (type)
                     {
                         case BotanyUnlock_3.ButtonType.CloseBtn:
-                            MainGameMgr.Instance.mMainGame.AddBotanyPools(rewardInfo.Number[1]);
+                            MainGameMgr.Instance.mMainGame.AddBotanyPools(number);
 
                             break;
 
                         case BotanyUnlock_3.ButtonType.GetBtn:
-                            MainGameMgr.Instance.mMainGame.AddBotanyPools(rewardInfo.Number[1]);
+                            MainGameMgr.Instance.mMainGame.AddBotanyPools(number);
                             break;
                     }
 

@@ -77,12 +77,23 @@ public class MainGameBase
 
     public virtual void Share_QQ()
     {
+        GameAdControl.IsPlayerAding = true;
+        GameAdControl.Instance.Share_QQ();
     }
 
     public virtual void AddLookVideos()
     {
         GameDataCall.Instance.LocalDataCall.Videos += 1;
         GameDataCall.Instance.DayDataCall.Videos += 1;
+    }
+
+    /// <summary>
+    /// Shows the buttons whose results the chain handles: video for the extra reward, other
+    /// (withdraw) and close.
+    /// </summary>
+    public virtual void ShowRedWindows(string videkey, string initkey, string video2, string initkey2, int defaultReward, int videoAddReward)
+    {
+        ShowRedWindows(videkey, initkey, video2, initkey2, defaultReward, videoAddReward, true, true, true, false, false);
     }
 
     public virtual void ShowRedWindows(string videkey, string initkey, string video2, string initkey2, int defaultReward, int videoAddReward, bool isShowVideoBtn, bool isShowOtherBtn, bool isShowClosebtn, bool isShowVideoGetBtn, bool isShowFreeGetBtn)
@@ -259,6 +270,18 @@ public class MainGameBase
 
     public virtual void VolumeAddAnimation()
     {
+        // Only the look: the wallet button the vouchers fly to (RedTarget) swells and settles. It
+        // pays nothing and knows no amount; the caller pays (Lottery_Panel calls AddGameVolume
+        // right after this).
+        if (RedTarget == null)
+        {
+            return;
+        }
+        Transform target = RedTarget;
+        target.DOScale(new Vector3(1.2f, 1.2f, 1.2f), 0.15f).OnComplete(() =>
+        {
+            target.DOScale(Vector3.one, 0.15f);
+        });
     }
 
     public virtual string GameVolumeTransform(float volume)
@@ -608,7 +631,7 @@ public class MainGameBase
         GameDataCall.Instance.LocalDataCall.NextBuyBotanyid = nextLv;
     }
 
-    public virtual void AddBotanyBuyInfo(int addvalue)
+    public virtual void AddBotanyBuyInfo(int addvalue = 1)
     {
         GameDataCall.Instance.LocalDataCall.BuyBotany += 1;
         BuyBotanysInfo.Value = GameDataCall.Instance.LocalDataCall.BuyBotany;
@@ -823,13 +846,13 @@ public class MainGameBase
     public virtual void CheckRedTaskData()
     {
         ListenRedTaskIsGetReward.Value = false;
-        // True if any task at any level is UnComplete. The inner break and outer return stop at
+        // True if any task at any level is Complete (its reward still to take). The inner break and outer return stop at
         // the first one found.
         foreach (KeyValuePair<int, Dictionary<TaskType, RedPanel_DataMgr.TaskCompleteState>> level in GameData.Instance.DataLocalDic.mDic_RedTask)
         {
             foreach (KeyValuePair<TaskType, RedPanel_DataMgr.TaskCompleteState> task in level.Value)
             {
-                if (task.Value == RedPanel_DataMgr.TaskCompleteState.UnComplete)
+                if (task.Value == RedPanel_DataMgr.TaskCompleteState.Complete)
                 {
                     ListenRedTaskIsGetReward.Value = true;
                     break;

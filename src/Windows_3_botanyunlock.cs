@@ -1,4 +1,3 @@
-using JKFrame;
 using UnityEngine;
 
 /// <summary>

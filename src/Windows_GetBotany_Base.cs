@@ -1,4 +1,3 @@
-using JKFrame;
 using System;
 using UnityEngine;
 using UnityEngine.Events;

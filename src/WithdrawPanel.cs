@@ -1,4 +1,3 @@
-using JKFrame;
 using UnityEngine;
 
 public class WithdrawPanel : BasePanel

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UniRx;
 using DG.Tweening;
-using StoryLib;
 using LitJson;
 public class Withdraw_Get : MonoBehaviour
 {

@@ -134,7 +134,7 @@ namespace Tool.Utils.Sign
            
 
             bool isHadSignIn = mSignInfoData.mDic_Signin_state.ContainsKey(today);
-            mSigninfo.IsCompleteOnceLoop = (today - mSignInfoData.StartTime).Days % OrderDistance > 0;
+            mSigninfo.IsCompleteOnceLoop = (today - mSignInfoData.StartTime).Days / OrderDistance > 0;
             if (isHadSignIn)
             {
                 mSigninfo.IsHadSingin = true;
@@ -166,10 +166,10 @@ namespace Tool.Utils.Sign
         List<int> GetNoSignIndex(System.DateTime startTime, System.DateTime today, Dictionary<System.DateTime, bool> mdic)
         {
             List<int> indexList = new List<int>(7);
-            // index is a 1-based day number. E.g. day 7 with distance 7 gives loopcount 1, so the
-            // round begins 7 days after StartTime.
+            // index is a 1-based day number. E.g. day 7 with distance 7 gives loopcount 0 and day 8
+            // gives 1, so that round begins 7 days after StartTime.
             var index = (today - startTime).Days + 1;
-            int loopcount = index / OrderDistance;
+            int loopcount = (index - 1) / OrderDistance;
             System.DateTime lastBegin = mSignInfoData.StartTime.Date.AddDays(loopcount * OrderDistance);
             List<System.DateTime> conSignDate = new List<System.DateTime>(7);
             for (int i = 0; i < OrderDistance; i++)

@@ -1,12 +1,10 @@
 using System;
 using DG.Tweening;
 using EasyExcelGenerated;
-using LitFramework;
 using Spine.Unity;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
-using ValleZo;
 
 public class EnemyBoss : MonoBehaviour
 {

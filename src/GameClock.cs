@@ -1,0 +1,26 @@
+using System;
+
+/// <summary>
+/// 游戏时间: the one source of "now" for the saves, the day change, sign-in, countdowns and the
+/// 7-day event. The device's local time; there is no time server.
+/// </summary>
+public static class GameClock
+{
+    /// <summary>
+    /// 初始化. Runs first in UtilsInit; with no server there is nothing to fetch.
+    /// </summary>
+    public static void Init()
+    {
+    }
+
+    /// <summary>
+    /// Usable before Init: GameData_Day reads it in a field initialiser.
+    /// </summary>
+    public static DateTime GetGameTime
+    {
+        get
+        {
+            return DateTime.Now;
+        }
+    }
+}

@@ -1,0 +1,142 @@
+using System.Collections;
+using PathologicalGames;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// 启动：主场景上的启动脚本。Awake runs the boot in order and builds the objects the main scene
+/// holds; Start pushes the main panel, shows the guide and starts the saved level.
+/// Positions are relative to the screen centre (1080 x 1920), where GameCanvas sits.
+/// </summary>
+public class Loading : MonoBehaviour
+{
+    /// <summary>
+    /// 是否第一次进入游戏: the saved first-run flag, kept inverted as GameDataLocal.IsCompleteGuide.
+    /// GuidePanelAll clears it when the tutorial ends and then saves the local data.
+    /// </summary>
+    public static bool IsFristEnterGame
+    {
+        get { return !GameData.Instance.Data_Local.IsCompleteGuide; }
+        set { GameData.Instance.Data_Local.IsCompleteGuide = !value; }
+    }
+
+    /// <summary>
+    /// 底座: 3 rows of 5 under the zombies' paths, the front row first. Each row starts in the
+    /// middle column, under the end of every path, so the first plant bought faces every zombie.
+    /// </summary>
+    private static readonly float[] ParkColumns = { 0, -216, 216, -432, 432 };
+    private static readonly float[] ParkRows = { -200, -380, -560 };
+
+    /// <summary>
+    /// 僵尸出生点和路径. Each path zigzags down across the whole board, so a zombie passes over every
+    /// column of parks, and ends above the middle column. The first point is the spawn point itself
+    /// (a zombie walks from its spawn point to the second point first).
+    /// </summary>
+    private static readonly Vector2[][] EnemyPaths =
+    {
+        new[] { new Vector2(-300, 860), new Vector2(-300, 700), new Vector2(420, 560), new Vector2(-420, 400), new Vector2(420, 240), new Vector2(0, 120) },
+        new[] { new Vector2(0, 860), new Vector2(0, 680), new Vector2(-420, 520), new Vector2(420, 360), new Vector2(-420, 200), new Vector2(0, 60) },
+        new[] { new Vector2(300, 860), new Vector2(300, 700), new Vector2(-420, 560), new Vector2(420, 400), new Vector2(-420, 240), new Vector2(0, 0) },
+    };
+
+    private Transform mCanvas;
+    private Transform mPanelRoot;
+
+    void Awake()
+    {
+        Tool.Utils.UtilsInit.AutoRunInit();
+        WechatInfo.InitWecaht();
+        ConfigMgr.Instance.Init();
+        // The countdown table must exist before MainGameBase starts polling it.
+        _ = Tool.Utils.CountDown.CountDownMgr.Instance.mCountDown;
+        _ = MainGameMgr.Instance.mMainGame;
+        RedpackAutoCheck.Instance.Init();
+        AudioMgr.Instnace.Init();
+
+        CreatScene();
+    }
+
+    IEnumerator Start()
+    {
+        UIPanelManager.Instance.PushPanel(PanelType.MainPanel);
+        if (IsFristEnterGame)
+        {
+            CreatObj("GuidePanelAll", mPanelRoot, 0, 0).AddComponent<GuidePanelAll>();
+        }
+        else
+        {
+            // 自动合成引导 (the first run's tutorial switches auto merge on by itself).
+            new GuideBase();
+        }
+        // A frame later every scene object has run Start: the spawn points are registered and the
+        // wave tip listens.
+        yield return null;
+        LevelEnmeyMgr.Instance.Level_start(GameData.Instance.GameTargetLevel);
+    }
+
+    /// <summary>
+    /// 创建主场景对象
+    /// </summary>
+    private void CreatScene()
+    {
+        GameObject canvas = new GameObject("GameCanvas");
+        canvas.AddComponent<Canvas>();
+        canvas.AddComponent<CanvasScaler>();
+        canvas.GetComponent<RectTransform>().sizeDelta = new Vector2(Screen.width, Screen.height);
+        mCanvas = canvas.transform;
+        mCanvas.position = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+
+        CreatObj("EnemyBossContral", mCanvas, 0, 300);
+        CreatObj("FlyRedIconStartPoint", mCanvas, 0, 0);
+
+        Transform boxs = CreatObj("Boxs", mCanvas, 0, 0).transform;
+        foreach (float y in ParkRows)
+        {
+            foreach (float x in ParkColumns)
+            {
+                CreatObj("Park", boxs, x, y).AddComponent<GameBotany>().IsAllowAttack = true;
+            }
+        }
+        boxs.gameObject.AddComponent<BoxsSetting>();
+
+        // 拖拽中的植物, resting below the screen. The merge animation's second copy is its own object.
+        EampBotany eamp = CreatObj("EampBotany", mCanvas, 0, -1200).AddComponent<EampBotany>();
+        GameObject two = CreatObj("TwoTrans", eamp.transform, 0, -1200);
+        eamp.TwoTrans = new EampBotany.Trans { mTrans = two.transform, Icon = two.AddComponent<Image>() };
+
+        // 回收区域
+        CreatObj("Recycle", mCanvas, 430, -690).AddComponent<RecycleListen>();
+
+        for (int i = 0; i < EnemyPaths.Length; i++)
+        {
+            Vector2[] path = EnemyPaths[i];
+            GameObject creatPoint = CreatObj("CreatPoint" + (i + 1), mCanvas, path[0].x, path[0].y);
+            Transform pathPoints = CreatObj("PathPoints", creatPoint.transform, path[0].x, path[0].y).transform;
+            foreach (Vector2 pos in path)
+            {
+                CreatObj("Point", pathPoints, pos.x, pos.y);
+            }
+            creatPoint.AddComponent<CreatPoint>();
+        }
+
+        CreatObj("CheckScenseState", mCanvas, 0, 0).AddComponent<CheckScenseState>();
+        CreatObj("AttackCountTime", mCanvas, 0, 0).AddComponent<AttackCountTime>();
+
+        // 对象池: it registers itself in Awake under poolName, so the name is set while inactive.
+        GameObject pool = CreatObj("Pool", mCanvas, 0, 0);
+        pool.SetActive(false);
+        pool.AddComponent<SpawnPool>().poolName = PoolMgrName.PoolName;
+        pool.SetActive(true);
+
+        mPanelRoot = CreatObj("UIPanelCanvas", mCanvas, 0, 0).AddComponent<UIPanelCanvas>().transform;
+        CreatObj("TipShow", mCanvas, 0, 200);
+    }
+
+    private GameObject CreatObj(string name, Transform parent, float x, float y)
+    {
+        GameObject obj = new GameObject(name);
+        obj.transform.SetParent(parent, false);
+        obj.transform.position = mCanvas.position + new Vector3(x, y, 0);
+        return obj;
+    }
+}

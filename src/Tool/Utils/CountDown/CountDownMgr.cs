@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+
+namespace Tool.Utils.CountDown
+{
+    /// <summary>
+    /// 倒计时管理: owns the shared CountDown and creates its table, which CountDown itself never does.
+    /// </summary>
+    public class CountDownMgr
+    {
+        private static CountDownMgr mInstance;
+        public static CountDownMgr Instance
+        {
+            get
+            {
+                if (mInstance == null)
+                {
+                    mInstance = new CountDownMgr();
+                }
+                return mInstance;
+            }
+        }
+
+        public CountDown mCountDown = new CountDown()
+        {
+            mDic_Type_Seconds = new Dictionary<CountDownType, CountDownAttribute>()
+        };
+    }
+}

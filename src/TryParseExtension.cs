@@ -1,0 +1,41 @@
+using System;
+
+/// <summary>
+/// 数值转换工具
+/// </summary>
+public static class TryParseExtension
+{
+    /// <summary>
+    /// 保留digits位小数 (2.456 with 2 gives 2.46)
+    /// </summary>
+    public static float GetFloat(this float value, int digits)
+    {
+        return (float)Math.Round(value, digits, MidpointRounding.AwayFromZero);
+    }
+
+    /// <summary>
+    /// value / ratio as a float (25000 with 10000 gives 2.5)
+    /// </summary>
+    public static float GetRationValue(this int value, int ratio)
+    {
+        return value / (float)ratio;
+    }
+
+    /// <summary>
+    /// int转float, so a division is done in float
+    /// </summary>
+    public static float IntToFloat(this int value)
+    {
+        return value;
+    }
+
+    /// <summary>
+    /// 字符串转int, 0 when it is not a number
+    /// </summary>
+    public static int TryParseInt(string text)
+    {
+        int value;
+        int.TryParse(text, out value);
+        return value;
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// UI界面类型(UIBase)
+/// </summary>
+public enum UIType
+{
+    Normal,
+    PopUp,
+}

@@ -1,0 +1,21 @@
+namespace Util
+{
+    /// <summary>
+    /// 单例: one lazily created T per type (AndroidControl, LanguageManager).
+    /// </summary>
+    public class Singleton<T> where T : new()
+    {
+        private static T mInstance;
+        public static T Instance
+        {
+            get
+            {
+                if (mInstance == null)
+                {
+                    mInstance = new T();
+                }
+                return mInstance;
+            }
+        }
+    }
+}

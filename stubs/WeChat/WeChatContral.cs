@@ -1,0 +1,246 @@
+// Stand-in for the WeChat SDK and the game's coin/withdrawal server (WeXin.WeChatContral); no network.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text.Encodings.Web;
+using System.Text.Json;
+using System.Text.Unicode;
+using UnityEngine;
+
+namespace WeXin
+{
+    /// <summary>
+    /// Keeps the server's state in `persistentDataPath/wechat_server.json` (loaded on first use and
+    /// again after the player loop resets): whether the stand-in user is logged in, the coin
+    /// balance, the withdrawals and the local withdrawal history. Login, and every balance change
+    /// while logged in, is shown in the game's static class WechatInfo, reached by name.
+    /// </summary>
+    public class WeChatContral
+    {
+        public const string StandInUserName = "微信用户";
+        public const string StandInAvatarUrl = "http://avatar.example/wechat_user.png";
+
+        public static WeChatContral Instance = new WeChatContral();
+
+        /// <summary>
+        /// Stand-in only: every share, in order. A text share (Share) has null Url and Title and
+        /// ShareType -1; Share_Web passes its shareType (1 friend, 0 moments).
+        /// </summary>
+        public static List<(string Url, string Title, string Text, int ShareType)> Shares { get; } = new List<(string Url, string Title, string Text, int ShareType)>();
+
+        /// <summary>
+        /// The withdrawal target in yuan.
+        /// </summary>
+        public float WithdrawTarget = 0.3f;
+
+        private class Withdrawal
+        {
+            public int Coins;
+            public DateTime Time;
+        }
+
+        private class ServerState
+        {
+            public bool LoggedIn;
+            public int Balance;
+            public int MaxLevel;
+            public List<Withdrawal> Withdrawals = new List<Withdrawal>();
+            public List<float> History = new List<float>();
+        }
+
+        private static readonly JsonSerializerOptions Options = new JsonSerializerOptions
+        {
+            IncludeFields = true,
+            WriteIndented = true,
+            Encoder = JavaScriptEncoder.Create(UnicodeRanges.All)
+        };
+
+        private static ServerState state;
+
+        static WeChatContral()
+        {
+            PlayerLoop.Resetting += () =>
+            {
+                state = null;
+                Shares.Clear();
+            };
+        }
+
+        private static string StatePath
+        {
+            get { return Path.Combine(Application.persistentDataPath, "wechat_server.json"); }
+        }
+
+        private static ServerState State
+        {
+            get
+            {
+                if (state == null)
+                {
+                    string path = StatePath;
+                    state = File.Exists(path)
+                        ? JsonSerializer.Deserialize<ServerState>(File.ReadAllText(path), Options) ?? new ServerState()
+                        : new ServerState();
+                }
+                return state;
+            }
+        }
+
+        private static void SaveState()
+        {
+            string path = StatePath;
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, JsonSerializer.Serialize(State, Options));
+        }
+
+        /// <summary>
+        /// Loads the state; a user who logged in before is shown as logged in again.
+        /// </summary>
+        public void Init()
+        {
+            if (State.LoggedIn)
+            {
+                ShowUser();
+            }
+        }
+
+        /// <summary>
+        /// The server balance becomes 0; onSuccess gets the new balance as text ("0").
+        /// </summary>
+        public void CleanServerCoins(Action<string> onSuccess, Action<string> onFail)
+        {
+            State.Balance = 0;
+            SaveState();
+            ShowBalance();
+            if (onSuccess != null)
+            {
+                onSuccess("0");
+            }
+        }
+
+        /// <summary>
+        /// Logs the stand-in user in, shows it in WechatInfo, then callback(true).
+        /// </summary>
+        public void Login(Action<bool> callback)
+        {
+            State.LoggedIn = true;
+            SaveState();
+            ShowUser();
+            if (callback != null)
+            {
+                callback(true);
+            }
+        }
+
+        /// <summary>
+        /// Adds coins to the server balance (maxLv is kept as the highest level reported).
+        /// </summary>
+        public void PushCoins(int coins, int maxLv, Action<bool> callback)
+        {
+            State.Balance += coins;
+            State.MaxLevel = Math.Max(State.MaxLevel, maxLv);
+            SaveState();
+            ShowBalance();
+            if (callback != null)
+            {
+                callback(true);
+            }
+        }
+
+        /// <summary>
+        /// callback(false) unless logged in and coins &lt;= balance; otherwise the coins leave the
+        /// balance, the withdrawal is recorded and callback(true).
+        /// </summary>
+        public void Withdraw(int coins, Action<bool> callback)
+        {
+            bool ok = State.LoggedIn && coins <= State.Balance;
+            if (ok)
+            {
+                State.Balance -= coins;
+                State.Withdrawals.Add(new Withdrawal { Coins = coins, Time = DateTime.Now });
+                SaveState();
+                ShowBalance();
+            }
+            if (callback != null)
+            {
+                callback(ok);
+            }
+        }
+
+        /// <summary>
+        /// Records `count` withdrawals of `value` yuan in the local history.
+        /// </summary>
+        public void AddWithdrawData(float value, int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                State.History.Add(value);
+            }
+            SaveState();
+        }
+
+        /// <summary>
+        /// The yuan amounts recorded by AddWithdrawData, in order.
+        /// </summary>
+        public List<float> GetWithdrawInfo()
+        {
+            return new List<float>(State.History);
+        }
+
+        public void Share(string text, object arg2, object arg3)
+        {
+            Shares.Add((null, null, text, -1));
+        }
+
+        public void Share_Web(string url, string tittle, string dir, int shareType)
+        {
+            Shares.Add((url, tittle, dir, shareType));
+        }
+
+        private static void ShowUser()
+        {
+            SetWechatInfo("UserName", StandInUserName);
+            SetWechatInfo("UserUrl", StandInAvatarUrl);
+            SetWechatInfo("UserUrl_sprite", Resources.Load<Sprite>("WeChat/wechat_avatar"));
+            SetWechatInfo("mWexinIsLogin", true);
+            SetWechatInfo("User_ConverCoin", State.Balance);
+        }
+
+        private static void ShowBalance()
+        {
+            if (State.LoggedIn)
+            {
+                SetWechatInfo("User_ConverCoin", State.Balance);
+            }
+        }
+
+        /// <summary>
+        /// Sets `WechatInfo.<field>.Value` when the game's WechatInfo class is loaded.
+        /// </summary>
+        private static void SetWechatInfo(string field, object value)
+        {
+            Type info = FindWechatInfo();
+            FieldInfo fieldInfo = info == null ? null : info.GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static);
+            object property = fieldInfo == null ? null : fieldInfo.GetValue(null);
+            PropertyInfo valueProperty = property == null ? null : property.GetType().GetProperty("Value");
+            if (valueProperty != null)
+            {
+                valueProperty.SetValue(property, value);
+            }
+        }
+
+        private static Type FindWechatInfo()
+        {
+            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type type = assembly.GetType("WechatInfo", false);
+                if (type != null)
+                {
+                    return type;
+                }
+            }
+            return null;
+        }
+    }
+}
