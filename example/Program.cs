@@ -12,7 +12,7 @@ public static class Program
 {
     private const string Help =
         "commands: click <path> | drag <path> <path or -> | key <KeyCode> | wait <seconds> | show | quit\n" +
-        "paths are relative to the top panel; a path starting with / starts at a scene root (e.g. /GameCanvas/Boxs/1)";
+        "paths are relative to the top panel; a path starting with / starts at a scene root (e.g. /GameCanvas/Boxs/Park0)";
 
     private static int mShownExceptions;
 

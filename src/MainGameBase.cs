@@ -89,11 +89,17 @@ public class MainGameBase
 
     /// <summary>
     /// Shows the buttons whose results the chain handles: video for the extra reward, other
-    /// (withdraw) and close.
+    /// (withdraw) and close; what the reward window shows is then added.
     /// </summary>
     public virtual void ShowRedWindows(string videkey, string initkey, string video2, string initkey2, int defaultReward, int videoAddReward)
     {
-        ShowRedWindows(videkey, initkey, video2, initkey2, defaultReward, videoAddReward, true, true, true, false, false);
+        ShowRedWindows(videkey, initkey, video2, initkey2, defaultReward, videoAddReward, true, true, true, false, false, null, isGet =>
+        {
+            if (isGet)
+            {
+                AddGameVolume(defaultReward + videoAddReward);
+            }
+        });
     }
 
     public virtual void ShowRedWindows(string videkey, string initkey, string video2, string initkey2, int defaultReward, int videoAddReward, bool isShowVideoBtn, bool isShowOtherBtn, bool isShowClosebtn, bool isShowVideoGetBtn, bool isShowFreeGetBtn)
@@ -105,7 +111,8 @@ public class MainGameBase
     public virtual void ShowRedWindows(string videkey, string initkey, string video2, string initkey2, int defaultReward, int videoAddReward, bool isShowVideoBtn, bool isShowOtherBtn, bool isShowClosebtn, bool isShowVideoGetBtn, bool isShowFreeGetBtn, string dir, Action<bool> callback)
     {
         // This chain pushes the opening panel, then the second panel on top of it. The branches
-        // that move on to the reward panel pop twice to remove both.
+        // that move on to the reward panel pop the second one; the reward window's callback then
+        // pops the opening panel.
         MainGameMgr.Instance.mMainGame.OpenRedpanel_one("1", "2", type =>
         {
             switch (type)
@@ -120,7 +127,6 @@ public class MainGameBase
                                 callback(false);
                                 break;
                             case RedWindowTwoInfo.CallbackType.VideoAddBtn:
-                                UIPanelManager.Instance.PopPanel();
                                 UIPanelManager.Instance.PopPanel();
                                 // The video-add and free-get branches both grant defaultReward +
                                 // videoAddReward. For example, 100 + 50 gives 150.
@@ -137,7 +143,6 @@ public class MainGameBase
                                 UIPanelManager.Instance.PushPanel(PanelType.WithdrawPanel);
                                 break;
                             case RedWindowTwoInfo.CallbackType.FreeGet:
-                                UIPanelManager.Instance.PopPanel();
                                 UIPanelManager.Instance.PopPanel();
                                 OpenRedPanel_Three(defaultReward + videoAddReward, windowCallback =>
                                 {
@@ -354,13 +359,13 @@ public class MainGameBase
     }
 
     /// <summary>
-    /// Runs after every purchase. Once BotanyUnlockLv is 6 or more, the 3rd purchase opens a window
-    /// that gives 2 plants to the pool and resets the counter.
+    /// Runs after every purchase. While BotanyUnlockLv is 6 to 9, the 3rd purchase opens a window
+    /// that gives 2 plants to the pool and resets the counter; from 10 the second branch applies.
     /// </summary>
     public virtual void BuyBotanyOther()
     {
         BuyBotanyIndex++;
-        if (GameData.Instance.BotanyUnlockLv >= 6)
+        if (GameData.Instance.BotanyUnlockLv >= 6 && GameData.Instance.BotanyUnlockLv < 10)
         {
             if (BuyBotanyIndex == 3)
             {

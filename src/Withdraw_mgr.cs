@@ -50,25 +50,6 @@ public class Withdraw_mgr
     /// </summary>
     private Dictionary<float, Withdraw_Condition_base> mDic_value_condition = new Dictionary<float, Withdraw_Condition_base>();
 
-    public Withdraw_mgr()
-    {
-        // The server takes the coins; the local balance drops by the same amount so the vouchers
-        // shown match. CheckState only rises after a successful withdrawal, while ChangeVlaue still
-        // holds the tier (the panel deselects right after).
-        int lastCheck = CheckState.Value;
-        CheckState.Subscribe(value =>
-        {
-            if (value <= lastCheck)
-            {
-                return;
-            }
-            lastCheck = value;
-            int coins = (int)(ChangeVlaue.Value * GameData.GameVolumeRotaio);
-            GameData.Instance.GameVolume -= coins;
-            GameData.Instance.SaveData_LocalData();
-        });
-    }
-
     /// <summary>
     /// 注册需要按顺序提现的档位
     /// </summary>

@@ -113,7 +113,8 @@ namespace PathologicalGames
         }
 
         /// <summary>
-        /// Sends OnDespawned, moves the instance back under the pool and deactivates it.
+        /// Sends OnDespawned, moves the instance back under the pool and deactivates it. It goes to
+        /// the back of its prefab's list, so the instance despawned longest ago is reused first.
         /// </summary>
         public void Despawn(Transform instance)
         {
@@ -123,6 +124,14 @@ namespace PathologicalGames
                 return;
             }
             spawned.Remove(instance);
+            foreach (List<Transform> list in instances.Values)
+            {
+                if (list.Remove(instance))
+                {
+                    list.Add(instance);
+                    break;
+                }
+            }
             instance.gameObject.BroadcastMessage("OnDespawned", this, SendMessageOptions.DontRequireReceiver);
             if (instance.parent != transform)
             {

@@ -186,8 +186,11 @@ namespace UnityEngine
             }
             if (IsSerializableClass(t))
             {
+                // Its fields bind under a descendant named after the field when there is one, so
+                // two such fields with inner fields of the same name get their own objects.
                 var instance = NewInstance(t);
-                FillObject(instance, owner);
+                var holder = FindDescendant(owner.m_transform, name);
+                FillObject(instance, holder != null ? holder.m_gameObject : owner);
                 return instance;
             }
             return null;
