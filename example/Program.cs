@@ -126,6 +126,17 @@ public static class Program
         if (panel != null)
         {
             Print(panel.transform, "");
+            // Overlays drawn above the top panel (e.g. the first-run guide GuidePanelAll).
+            var root = panel.transform.parent;
+            for (int i = panel.transform.GetSiblingIndex() + 1; root != null && i < root.childCount; i++)
+            {
+                var overlay = root.GetChild(i);
+                if (Visible(overlay) && Get<BasePanel>(overlay) == null)
+                {
+                    Console.WriteLine("== overlay /GameCanvas/" + root.name + "/" + overlay.name + " ==");
+                    Print(overlay, "/GameCanvas/" + root.name + "/" + overlay.name);
+                }
+            }
         }
         var tips = GameObject.Find("GameCanvas/TipShow");
         if (tips != null)

@@ -106,8 +106,7 @@ public class ConfigMgr
     }
 
     /// <summary>
-    /// Attributes are cached by zombie id only; the level given on the first call fixes Hp for
-    /// later calls with other levels.
+    /// Attributes are cached by zombie id; Hp is worked out again for the level of each call.
     /// </summary>
     Dictionary<int, ZombieAttribute> mDic_ID_ZombieAttribute = new Dictionary<int, ZombieAttribute>(100);
     /// <summary>
@@ -116,19 +115,19 @@ public class ConfigMgr
     public ZombieAttribute GetZombieAttribute(int id, int level)
     {
         ZombieAttribute mZombieAttribute = mDic_ID_ZombieAttribute.TryGet(id);
+        var mZombieInfo = mConfigData.Get<EasyExcelGenerated.ZombieInfo>(id);
+        var mLevelInfo = GetLevelInfo(level);
         if (mZombieAttribute == null)
         {
-            var mZombieInfo = mConfigData.Get<EasyExcelGenerated.ZombieInfo>(id);
-            var mLevelInfo = GetLevelInfo(level);
             mZombieAttribute = new ZombieAttribute();
             mZombieAttribute.Id = mZombieInfo.ID;
-            // Hp is base HP scaled by the level ratio; for example, base 100 with ratio 1.5 gives
-            // 150.
-            mZombieAttribute.Hp = mZombieInfo.BaseHP * mLevelInfo.LevelHpRatio;
             mZombieAttribute.MoveSpeed = mZombieInfo.MoveSpeed;
             mZombieAttribute.SpineName = mZombieInfo.SpineName;
             mDic_ID_ZombieAttribute.Add(id, mZombieAttribute);
         }
+        // Hp is base HP scaled by the level ratio; for example, base 100 with ratio 1.5 gives
+        // 150.
+        mZombieAttribute.Hp = mZombieInfo.BaseHP * mLevelInfo.LevelHpRatio;
         return mZombieAttribute;
     }
 

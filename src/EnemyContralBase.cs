@@ -137,6 +137,8 @@ public class EnemyContralBase : MonoBehaviour
     {
         this.transform.DOMove(targetPos, moveTime).SetEase(Ease.Linear).OnComplete(() =>
         {
+            // Killed on the way: its id is 0 now and it keeps the die animation.
+            if (mIsDie) return;
             onComplete();
         });
     }

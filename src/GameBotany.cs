@@ -33,7 +33,7 @@ public class GameBotany : GameBotanyBase
         var obj = eventData.pointerCurrentRaycast.gameObject;
         // A drop on the recycle target skips the slot checks and goes straight to the base
         // handling.
-        if (obj.GetComponent<RecycleListen>()==null)
+        if (obj != null && obj.GetComponent<RecycleListen>()==null)
         {
             if (obj.GetComponent<GameBotanyBase>() == null)
             {

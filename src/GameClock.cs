@@ -14,13 +14,19 @@ public static class GameClock
     }
 
     /// <summary>
+    /// The device's time at start, moved on by the player loop's real time, so a countdown runs
+    /// with the game's frames (a Unity player's clock and frames move together).
+    /// </summary>
+    private static readonly DateTime mStartTime = DateTime.Now;
+
+    /// <summary>
     /// Usable before Init: GameData_Day reads it in a field initialiser.
     /// </summary>
     public static DateTime GetGameTime
     {
         get
         {
-            return DateTime.Now;
+            return mStartTime.AddSeconds(UnityEngine.Time.realtimeSinceStartup);
         }
     }
 }

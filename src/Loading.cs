@@ -125,8 +125,20 @@ public class Loading : MonoBehaviour
         // 对象池: it registers itself in Awake under poolName, so the name is set while inactive.
         GameObject pool = CreatObj("Pool", mCanvas, 0, 0);
         pool.SetActive(false);
-        pool.AddComponent<SpawnPool>().poolName = PoolMgrName.PoolName;
+        SpawnPool spawnPool = pool.AddComponent<SpawnPool>();
+        spawnPool.poolName = PoolMgrName.PoolName;
         pool.SetActive(true);
+        // 预加载子弹 (the scene's preload): a bullet that hits goes back to the pool while its flight
+        // tween runs on and recycles it when it ends, so it must not be handed out again before then.
+        Transform[] bullets = new Transform[30];
+        for (int i = 0; i < bullets.Length; i++)
+        {
+            bullets[i] = spawnPool.Spawn(PoolMgrName.BulletName);
+        }
+        foreach (Transform bullet in bullets)
+        {
+            spawnPool.Despawn(bullet);
+        }
 
         mPanelRoot = CreatObj("UIPanelCanvas", mCanvas, 0, 0).AddComponent<UIPanelCanvas>().transform;
         CreatObj("TipShow", mCanvas, 0, 200);

@@ -638,13 +638,13 @@ public class MainGameBase
 
     public virtual void AddBotanyBuyInfo(int addvalue = 1)
     {
-        GameDataCall.Instance.LocalDataCall.BuyBotany += 1;
+        GameDataCall.Instance.LocalDataCall.BuyBotany += addvalue;
         BuyBotanysInfo.Value = GameDataCall.Instance.LocalDataCall.BuyBotany;
     }
 
     public virtual void AddMergeInfo(int addvalue)
     {
-        GameDataCall.Instance.LocalDataCall.MergeBotany += 1;
+        GameDataCall.Instance.LocalDataCall.MergeBotany += addvalue;
         MergeBotanyInfo.Value = GameDataCall.Instance.LocalDataCall.MergeBotany;
     }
 
@@ -909,7 +909,8 @@ public class MainGameBase
 
     /// <summary>
     /// Coins fly first, then the counter counts up over the flight time and saves at the end. The
-    /// target is read when the count starts, so amounts granted in between are included in it.
+    /// count adds its amount step by step, so amounts granted in between (kills close together,
+    /// whose count-ups overlap) are all included.
     /// </summary>
     public void AddGameVolume(int addvalue, Vector3 startPos, Action onComplete)
     {
@@ -918,10 +919,11 @@ public class MainGameBase
         PlayerRedReardAni(startPos, out delayTime, out durtime, () => { });
         Observable.Timer(TimeSpan.FromSeconds(delayTime)).Subscribe(_ =>
         {
-            int targetVolume = GameData.Instance.GameVolume + addvalue;
-            DoTweenExtension.NumberJump(GameData.Instance.GameVolume, targetVolume, durtime, value =>
+            int counted = 0;
+            DoTweenExtension.NumberJump(0, addvalue, durtime, value =>
             {
-                GameData.Instance.GameVolume = value;
+                GameData.Instance.GameVolume += value - counted;
+                counted = value;
             }, () =>
             {
                 GameData.Instance.SaveData_LocalData();

@@ -212,9 +212,7 @@ public class RedPanel_DataMgr
                     item.Value.SliderInfo = String.Format("({0}/{1})", GameDataCall.Instance.LocalDataCall.Lottery, item.Value.TargetNums);
                     break;
                 case TaskType.GmaeWin:
-                    // Strictly greater than the target, unlike the other counters, which use
-                    // greater-or-equal.
-                    IsComplete = GameDataCall.Instance.LocalDataCall.TargetLevel > item.Value.TargetNums;
+                    IsComplete = GameDataCall.Instance.LocalDataCall.TargetLevel >= item.Value.TargetNums;
                     item.Value.SliderInfo = String.Format("({0}/{1})", GameDataCall.Instance.LocalDataCall.TargetLevel, item.Value.TargetNums);
                     break;
             }

@@ -128,13 +128,12 @@ public class RedTask_Panel : MonoBehaviour
             });
         }
 
-        // ClickDayIndex and UpdateUIData run before mUIShowDays is updated. Analytics inside
-        // SetUIData therefore see the previously shown day on that pass.
+        // mUIShowDays is updated first, so analytics inside SetUIData see the day being shown.
         RedPanel_DataMgr.Instance.RunDayIndex.Subscribe((value) =>
         {
+            mUIShowDays = value;
             ClickDayIndex(value);
             UpdateUIData();
-            mUIShowDays = value;
         });
     }
 

@@ -25,6 +25,8 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_DATA_PATH",
                 Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
             PlayerLoop.Reset();
+            // The same rolls every run (zombie spawns, rewards), so a test's path is fixed.
+            UnityEngine.Random.InitState(1);
             if (mInitial == null)
             {
                 mInitial = Snapshot();
