@@ -278,10 +278,6 @@ public class MainGameBase
         // Only the look: the wallet button the vouchers fly to (RedTarget) swells and settles. It
         // pays nothing and knows no amount; the caller pays (Lottery_Panel calls AddGameVolume
         // right after this).
-        if (RedTarget == null)
-        {
-            return;
-        }
         Transform target = RedTarget;
         target.DOScale(new Vector3(1.2f, 1.2f, 1.2f), 0.15f).OnComplete(() =>
         {
@@ -851,8 +847,8 @@ public class MainGameBase
     public virtual void CheckRedTaskData()
     {
         ListenRedTaskIsGetReward.Value = false;
-        // True if any task at any level is Complete (its reward still to take). The inner break and outer return stop at
-        // the first one found.
+        // True if any task at any level is Complete (its reward still to take). The inner break
+        // and outer return stop at the first one found.
         foreach (KeyValuePair<int, Dictionary<TaskType, RedPanel_DataMgr.TaskCompleteState>> level in GameData.Instance.DataLocalDic.mDic_RedTask)
         {
             foreach (KeyValuePair<TaskType, RedPanel_DataMgr.TaskCompleteState> task in level.Value)

@@ -55,7 +55,7 @@ public class SignInItemMgr
     /// Reads today's slot and flag from the sign-in record. TodaySignIndex is set before the flag,
     /// because the cells read it when the flag emits.
     /// </summary>
-    public void UpdateTodayInfo()
+    private void UpdateTodayInfo()
     {
         SignInfo info = mSignIn.GetSignInfo_order();
         TodaySignIndex = info.SigninIndex;
@@ -85,15 +85,14 @@ public class SignInItemMgr
     /// <summary>
     /// 今日签到:records today's sign-in and pays today's reward (SignInData.Reward of today's slot,
     /// through GameVolumeGetInfo.SigninVolume). Refused with a tip when today is already signed.
-    /// Returns whether it signed.
     /// </summary>
-    public bool SignInToday()
+    private void SignInToday()
     {
         UpdateTodayInfo();
         if (TodayIsHadSign.Value)
         {
             TipShow.Instance.Show("今日已经签到");
-            return false;
+            return;
         }
 
         int signIndex = TodaySignIndex;
@@ -109,6 +108,5 @@ public class SignInItemMgr
 
         IsShowSignReward.Value = true;
         IsShowSignReward.Value = false;
-        return true;
     }
 }
