@@ -31,11 +31,6 @@ namespace UnityEngine
             return AndroidHost.Called(this, methodName, args) is T result ? result : default(T);
         }
 
-        public void CallStatic(string methodName, params object[] args)
-        {
-            AndroidHost.Called(this, methodName, args);
-        }
-
         public T CallStatic<T>(string methodName, params object[] args)
         {
             return AndroidHost.Called(this, methodName, args) is T result ? result : default(T);

@@ -35,11 +35,6 @@ namespace PathologicalGames
             PoolManager.Pools.Remove(this);
         }
 
-        public Transform Spawn(Transform prefab)
-        {
-            return Spawn(prefab, Vector3.zero, Quaternion.identity);
-        }
-
         public Transform Spawn(Transform prefab, Vector3 pos, Quaternion rot)
         {
             if (prefab == null)

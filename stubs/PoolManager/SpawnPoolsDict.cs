@@ -26,25 +26,6 @@ namespace PathologicalGames
             }
         }
 
-        public bool ContainsKey(string poolName)
-        {
-            return pools.ContainsKey(poolName);
-        }
-
-        public bool TryGetValue(string poolName, out SpawnPool spawnPool)
-        {
-            return pools.TryGetValue(poolName, out spawnPool);
-        }
-
-        /// <summary>
-        /// Creates a new GameObject named poolName carrying a SpawnPool; its Awake registers it.
-        /// </summary>
-        public SpawnPool Create(string poolName)
-        {
-            GameObject owner = new GameObject(poolName);
-            return owner.AddComponent<SpawnPool>();
-        }
-
         /// <summary>
         /// Removes the pool from the registry and destroys its GameObject (with every instance).
         /// False when there is no such pool.

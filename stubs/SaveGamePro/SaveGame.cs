@@ -142,20 +142,6 @@ namespace BayatGames.SaveGamePro
             }
         }
 
-        public static bool Exists(string key)
-        {
-            return File.Exists(FilePath(key));
-        }
-
-        public static void Delete(string key)
-        {
-            string path = FilePath(key);
-            if (File.Exists(path))
-            {
-                File.Delete(path);
-            }
-        }
-
         private static string FilePath(string key)
         {
             return Path.Combine(Application.persistentDataPath, key + ".json");

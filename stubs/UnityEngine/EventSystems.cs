@@ -49,39 +49,16 @@ namespace UnityEngine.EventSystems
         void OnEndDrag(PointerEventData eventData);
     }
 
-    public class BaseEventData
-    {
-        public bool used { get; private set; }
-
-        public void Use() => used = true;
-    }
-
     public struct RaycastResult
     {
         public GameObject gameObject { get; set; }
-        public Vector2 screenPosition;
     }
 
-    public class PointerEventData : BaseEventData
+    public class PointerEventData
     {
-        public enum InputButton
-        {
-            Left = 0,
-            Right = 1,
-            Middle = 2,
-        }
-
         public Vector2 position { get; set; }
-        public Vector2 delta { get; set; }
-        public Vector2 pressPosition { get; set; }
         public RaycastResult pointerCurrentRaycast { get; set; }
-        public RaycastResult pointerPressRaycast { get; set; }
         public GameObject pointerPress { get; set; }
-        public GameObject pointerDrag { get; set; }
-        public GameObject pointerEnter { get; set; }
-        public bool dragging { get; set; }
-        public int clickCount { get; set; }
-        public InputButton button { get; set; }
     }
 
     /// <summary>
@@ -107,8 +84,6 @@ namespace UnityEngine.EventSystems
             Input.mousePosition = pos;
             Input.PressKey(KeyCode.Mouse0);
             var data = NewData(pos, target);
-            data.pointerPressRaycast = data.pointerCurrentRaycast;
-            data.clickCount = 1;
 
             bool handled = false;
             var down = Handlers<IPointerDownHandler>(target);
@@ -153,8 +128,6 @@ namespace UnityEngine.EventSystems
             Vector2 start = ScreenPosition(from);
             Vector2 end = to != null ? ScreenPosition(to) : start;
             var data = NewData(start, from);
-            data.pressPosition = start;
-            data.pointerPressRaycast = data.pointerCurrentRaycast;
             Input.mousePosition = start;
 
             var down = Handlers<IPointerDownHandler>(from);
@@ -165,33 +138,27 @@ namespace UnityEngine.EventSystems
             }
 
             var drag = Handlers<IDragHandler>(from);
-            data.pointerDrag = drag.Key;
-            data.dragging = true;
             foreach (var h in Handlers<IBeginDragHandler>(from).Value)
             {
                 Call(() => h.OnBeginDrag(data));
             }
-            Vector2 last = start;
             steps = Math.Max(1, steps);
             for (int i = 1; i <= steps; i++)
             {
                 if (i == steps && to != null)
                 {
-                    data.pointerEnter = to;
-                    data.pointerCurrentRaycast = new RaycastResult { gameObject = to, screenPosition = end };
+                    data.pointerCurrentRaycast = new RaycastResult { gameObject = to };
                     foreach (var h in Handlers<IPointerEnterHandler>(to).Value)
                     {
                         Call(() => h.OnPointerEnter(data));
                     }
                 }
                 Vector2 p = Vector2.Lerp(start, end, i / (float)steps);
-                data.delta = p - last;
                 data.position = p;
-                last = p;
                 Input.mousePosition = p;
                 if (i == steps)
                 {
-                    data.pointerCurrentRaycast = new RaycastResult { gameObject = to, screenPosition = p };
+                    data.pointerCurrentRaycast = new RaycastResult { gameObject = to };
                 }
                 foreach (var h in drag.Value)
                 {
@@ -199,12 +166,11 @@ namespace UnityEngine.EventSystems
                 }
             }
 
-            data.pointerCurrentRaycast = new RaycastResult { gameObject = to, screenPosition = end };
+            data.pointerCurrentRaycast = new RaycastResult { gameObject = to };
             foreach (var h in Handlers<IPointerUpHandler>(data.pointerPress ?? from).Value)
             {
                 Call(() => h.OnPointerUp(data));
             }
-            data.dragging = false;
             foreach (var h in Handlers<IEndDragHandler>(from).Value)
             {
                 Call(() => h.OnEndDrag(data));
@@ -223,8 +189,7 @@ namespace UnityEngine.EventSystems
             return new PointerEventData
             {
                 position = pos,
-                pressPosition = pos,
-                pointerCurrentRaycast = new RaycastResult { gameObject = over, screenPosition = pos },
+                pointerCurrentRaycast = new RaycastResult { gameObject = over },
             };
         }
 

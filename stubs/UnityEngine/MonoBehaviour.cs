@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.MonoBehaviour (Unity engine): coroutines, yield instructions, Invoke, print.
+// Stand-in for UnityEngine.MonoBehaviour (Unity engine): coroutines, yield instructions.
 using System;
 using System.Collections;
 
@@ -42,17 +42,6 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(string methodName) => PlayerLoop.StopCoroutines(this, c => c.m_methodName == methodName);
-        public void StopCoroutine(IEnumerator routine) => PlayerLoop.StopCoroutines(this, c => ReferenceEquals(c.m_routine, routine));
-        public void StopCoroutine(Coroutine routine) => PlayerLoop.StopCoroutines(this, c => ReferenceEquals(c, routine));
-        public void StopAllCoroutines() => PlayerLoop.StopCoroutines(this, c => true);
-
-        public void Invoke(string methodName, float time) => PlayerLoop.AddInvoke(this, methodName, time, -1f);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => PlayerLoop.AddInvoke(this, methodName, time, repeatRate);
-        public void CancelInvoke() => PlayerLoop.CancelInvokes(this, null);
-        public void CancelInvoke(string methodName) => PlayerLoop.CancelInvokes(this, methodName);
-        public bool IsInvoking(string methodName) => PlayerLoop.IsInvoking(this, methodName);
-
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class YieldInstruction
@@ -67,17 +56,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds)
         {
             m_Seconds = seconds;
-        }
-    }
-
-    /// <summary>Resumes once Time.unscaledTime has advanced by the given seconds.</summary>
-    public class WaitForSecondsRealtime
-    {
-        public float waitTime { get; set; }
-
-        public WaitForSecondsRealtime(float time)
-        {
-            waitTime = time;
         }
     }
 
@@ -104,7 +82,6 @@ namespace UnityEngine
         {
             NextFrame,
             Seconds,
-            RealSeconds,
             EndOfFrame,
             Child,
         }

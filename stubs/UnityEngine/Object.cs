@@ -40,8 +40,6 @@ namespace UnityEngine
         /// <summary>False once destroyed; such an object compares equal to null.</summary>
         internal virtual bool Exists => !m_destroyed;
 
-        public int GetInstanceID() => m_id;
-
         public static bool operator ==(Object x, Object y)
         {
             bool xNull = x is null || !x.Exists;
@@ -72,16 +70,9 @@ namespace UnityEngine
 
         // ---- Instantiate ----
 
-        public static Object Instantiate(Object original) => Cloner.Clone(original, null, false, false, default, default);
-        public static Object Instantiate(Object original, Transform parent) => Cloner.Clone(original, parent, false, false, default, default);
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Cloner.Clone(original, parent, instantiateInWorldSpace, false, default, default);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, null, false, true, position, rotation);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Cloner.Clone(original, parent, false, true, position, rotation);
-
         public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, false, false, default, default);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, parent, false, false, default, default);
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Cloner.Clone(original, parent, worldPositionStays, false, default, default);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Clone(original, null, false, true, position, rotation);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Cloner.Clone(original, parent, false, true, position, rotation);
 
         // ---- Destroy ----
@@ -94,15 +85,6 @@ namespace UnityEngine
                 return;
             }
             PlayerLoop.QueueDestroy(obj, t);
-        }
-
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets = false)
-        {
-            if (obj == null)
-            {
-                return;
-            }
-            PlayerLoop.DestroyNow(obj);
         }
 
         /// <summary>There is only one scene, so nothing to do.</summary>
@@ -125,18 +107,10 @@ namespace UnityEngine
             return result;
         }
 
-        public static Object[] FindObjectsOfType(Type type) => FindAll(type, false).ToArray();
-
         public static T FindObjectOfType<T>() where T : Object
         {
             var found = FindAll(typeof(T), false);
             return found.Count > 0 ? (T)found[0] : null;
-        }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            var found = FindAll(type, false);
-            return found.Count > 0 ? found[0] : null;
         }
 
         /// <summary>Scene objects only (no prefab templates), active ones unless includeInactive.</summary>

@@ -10,7 +10,6 @@ namespace UnityEngine
         None = 0,
         FreezePositionX = 1,
         FreezePositionY = 2,
-        FreezePosition = 3,
         FreezeRotation = 4,
         FreezeAll = 7,
     }
@@ -19,7 +18,6 @@ namespace UnityEngine
     {
         Dynamic = 0,
         Kinematic = 1,
-        Static = 2,
     }
 
     public sealed class Rigidbody2D : Component
@@ -29,14 +27,6 @@ namespace UnityEngine
         public float gravityScale { get; set; } = 1f;
         /// <summary>When false, its colliders take no part in triggers.</summary>
         public bool simulated { get; set; } = true;
-        public Vector2 velocity { get; set; }
-        public float angularVelocity { get; set; }
-
-        public bool isKinematic
-        {
-            get => bodyType == RigidbodyType2D.Kinematic;
-            set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic;
-        }
     }
 
     public abstract class Collider2D : Behaviour

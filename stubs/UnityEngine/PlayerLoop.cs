@@ -1,4 +1,4 @@
-// Stand-in for Unity's player loop (Unity engine): one frame at a time on a simulated clock; messages, coroutines, Invoke, destroy queue.
+// Stand-in for Unity's player loop (Unity engine): one frame at a time on a simulated clock; messages, coroutines, destroy queue.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,7 +7,7 @@ using System.Reflection;
 namespace UnityEngine
 {
     /// <summary>
-    /// Stand-in only. Tick runs one frame: clock, Start, Update, coroutines, Invoke, tickers,
+    /// Stand-in only. Tick runs one frame: clock, Start, Update, coroutines, tickers,
     /// LateUpdate, FixedUpdate, 2D triggers, end-of-frame coroutines, destroy queue.
     /// </summary>
     public static class PlayerLoop
@@ -23,17 +23,7 @@ namespace UnityEngine
         internal static readonly List<Collider2D> s_colliders = new List<Collider2D>();
         private static readonly List<Action> s_tickers = new List<Action>();
         private static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
-        private static readonly List<InvokeEntry> s_invokes = new List<InvokeEntry>();
         private static readonly List<KeyValuePair<Object, long>> s_destroyQueue = new List<KeyValuePair<Object, long>>();
-
-        private sealed class InvokeEntry
-        {
-            public MonoBehaviour Owner;
-            public string Method;
-            public long Due;
-            public long Repeat;
-            public bool Cancelled;
-        }
 
         public static void Tick(float deltaTime = 0.02f) => TickMicroseconds(Time.ToMicroseconds(deltaTime));
 
@@ -72,7 +62,6 @@ namespace UnityEngine
             s_behaviours.Clear();
             s_colliders.Clear();
             s_coroutines.Clear();
-            s_invokes.Clear();
             s_destroyQueue.Clear();
             Time.Reset();
             Input.Reset();
@@ -105,7 +94,6 @@ namespace UnityEngine
             RunStarts();
             RunMessage("Update");
             RunCoroutines(false);
-            RunInvokes();
             foreach (var t in s_tickers.ToArray())
             {
                 try
@@ -353,8 +341,6 @@ namespace UnityEngine
                     return !endOfFrame && c.m_child.m_done;
                 case Coroutine.WaitKind.Seconds:
                     return !endOfFrame && Time.frameCount > c.m_yieldFrame && Time.s_timeUs >= c.m_until;
-                case Coroutine.WaitKind.RealSeconds:
-                    return !endOfFrame && Time.frameCount > c.m_yieldFrame && Time.s_unscaledUs >= c.m_until;
                 default:
                     return !endOfFrame && Time.frameCount > c.m_yieldFrame;
             }
@@ -388,10 +374,6 @@ namespace UnityEngine
                     c.m_wait = Coroutine.WaitKind.Seconds;
                     c.m_until = Time.s_timeUs + Time.ToMicroseconds(w.m_Seconds);
                     break;
-                case WaitForSecondsRealtime r:
-                    c.m_wait = Coroutine.WaitKind.RealSeconds;
-                    c.m_until = Time.s_unscaledUs + Time.ToMicroseconds(r.waitTime);
-                    break;
                 case WaitForEndOfFrame _:
                     c.m_wait = Coroutine.WaitKind.EndOfFrame;
                     break;
@@ -408,62 +390,6 @@ namespace UnityEngine
                     }
                     break;
             }
-        }
-
-        // ---- Invoke ----
-
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeatRate)
-        {
-            s_invokes.Add(new InvokeEntry
-            {
-                Owner = owner,
-                Method = method,
-                Due = Time.s_timeUs + Time.ToMicroseconds(time),
-                Repeat = repeatRate > 0f ? Math.Max(1, Time.ToMicroseconds(repeatRate)) : -1,
-            });
-        }
-
-        internal static void CancelInvokes(MonoBehaviour owner, string method)
-        {
-            foreach (var e in s_invokes)
-            {
-                if (ReferenceEquals(e.Owner, owner) && (method == null || e.Method == method))
-                {
-                    e.Cancelled = true;
-                }
-            }
-            s_invokes.RemoveAll(e => e.Cancelled);
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return s_invokes.Exists(e => !e.Cancelled && ReferenceEquals(e.Owner, owner) && (method == null || e.Method == method));
-        }
-
-        private static void RunInvokes()
-        {
-            foreach (var e in s_invokes.ToArray())
-            {
-                if (e.Cancelled || !e.Owner.Exists)
-                {
-                    e.Cancelled = true;
-                    continue;
-                }
-                if (e.Due > Time.s_timeUs)
-                {
-                    continue;
-                }
-                if (e.Repeat > 0)
-                {
-                    e.Due += e.Repeat;
-                }
-                else
-                {
-                    e.Cancelled = true;
-                }
-                Messages.Send(e.Owner, e.Method, null, false);
-            }
-            s_invokes.RemoveAll(e => e.Cancelled);
         }
 
         // ---- Destroy ----

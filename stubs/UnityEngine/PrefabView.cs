@@ -22,8 +22,6 @@ namespace UnityEngine
         /// </summary>
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
 
-        public static Object Load(string path) => Load(path, typeof(Object));
-
         public static Object Load(string path, Type systemTypeInstance)
         {
             var key = systemTypeInstance.FullName + ":" + path;
@@ -70,10 +68,6 @@ namespace UnityEngine
         {
             int i = path.LastIndexOf('/');
             return i >= 0 ? path.Substring(i + 1) : path;
-        }
-
-        public static void UnloadUnusedAssets()
-        {
         }
 
         internal static void ClearCache()

@@ -7,10 +7,6 @@ namespace UnityEngine.Profiling
         {
         }
 
-        public static void BeginSample(string name, Object targetObject)
-        {
-        }
-
         public static void EndSample()
         {
         }

@@ -12,23 +12,17 @@ namespace UnityEngine
         internal static long s_timeUs;
         internal static long s_unscaledUs;
         private static long s_deltaUs;
-        private static long s_unscaledDeltaUs;
 
         public static float time => s_timeUs / 1e6f;
         public static float deltaTime => s_deltaUs / 1e6f;
-        public static float unscaledTime => s_unscaledUs / 1e6f;
-        public static float unscaledDeltaTime => s_unscaledDeltaUs / 1e6f;
         public static float realtimeSinceStartup => s_unscaledUs / 1e6f;
-        public static float timeSinceLevelLoad => time;
         public static int frameCount { get; private set; }
         public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
 
         internal static long ToMicroseconds(float seconds) => (long)Math.Round(seconds * 1e6);
 
         internal static void Advance(long unscaledUs)
         {
-            s_unscaledDeltaUs = unscaledUs;
             s_unscaledUs += unscaledUs;
             s_deltaUs = (long)Math.Round(unscaledUs * (double)timeScale);
             s_timeUs += s_deltaUs;
@@ -40,7 +34,6 @@ namespace UnityEngine
             s_timeUs = 0;
             s_unscaledUs = 0;
             s_deltaUs = 0;
-            s_unscaledDeltaUs = 0;
             frameCount = 0;
             timeScale = 1f;
         }
@@ -48,39 +41,9 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public const float PI = 3.14159274f;
-        public const float Infinity = float.PositiveInfinity;
-        public const float NegativeInfinity = float.NegativeInfinity;
-        public const float Deg2Rad = PI / 180f;
-        public const float Rad2Deg = 180f / PI;
-        public static readonly float Epsilon = float.Epsilon;
-
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
         public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
         public static float Clamp01(float value) => Clamp(value, 0f, 1f);
-        public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-        public static float LerpUnclamped(float a, float b, float t) => a + (b - a) * t;
-        public static float InverseLerp(float a, float b, float value) => a != b ? Clamp01((value - a) / (b - a)) : 0f;
-        public static float MoveTowards(float current, float target, float maxDelta) => Math.Abs(target - current) <= maxDelta ? target : current + Math.Sign(target - current) * maxDelta;
-        public static float Abs(float f) => Math.Abs(f);
-        public static int Abs(int value) => Math.Abs(value);
-        public static float Min(float a, float b) => a < b ? a : b;
-        public static int Min(int a, int b) => a < b ? a : b;
-        public static float Max(float a, float b) => a > b ? a : b;
-        public static int Max(int a, int b) => a > b ? a : b;
-        public static float Round(float f) => (float)Math.Round(f);
-        public static int RoundToInt(float f) => (int)Math.Round(f);
-        public static float Floor(float f) => (float)Math.Floor(f);
-        public static int FloorToInt(float f) => (int)Math.Floor(f);
-        public static float Ceil(float f) => (float)Math.Ceiling(f);
-        public static int CeilToInt(float f) => (int)Math.Ceiling(f);
-        public static float Sign(float f) => f >= 0f ? 1f : -1f;
-        public static float Sqrt(float f) => (float)Math.Sqrt(f);
-        public static float Pow(float f, float p) => (float)Math.Pow(f, p);
-        public static float Sin(float f) => (float)Math.Sin(f);
-        public static float Cos(float f) => (float)Math.Cos(f);
-        public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
-        public static bool Approximately(float a, float b) => Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
     }
 
     public static class Random
@@ -102,16 +65,9 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Write("Log", message);
-        public static void Log(object message, Object context) => Write("Log", message);
-        public static void LogFormat(string format, params object[] args) => Write("Log", string.Format(format, args));
         public static void LogWarning(object message) => Write("Warning", message);
-        public static void LogWarning(object message, Object context) => Write("Warning", message);
-        public static void LogWarningFormat(string format, params object[] args) => Write("Warning", string.Format(format, args));
         public static void LogError(object message) => Write("Error", message);
-        public static void LogError(object message, Object context) => Write("Error", message);
-        public static void LogErrorFormat(string format, params object[] args) => Write("Error", string.Format(format, args));
         public static void LogException(Exception exception) => Write("Exception", exception);
-        public static void LogException(Exception exception, Object context) => Write("Exception", exception);
 
         private static void Write(string kind, object message)
         {
@@ -127,14 +83,7 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
-        IPhonePlayer = 8,
         Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16,
     }
 
     public enum SystemLanguage
@@ -155,11 +104,7 @@ namespace UnityEngine
         public static bool HasQuit { get; set; }
 
         public static RuntimePlatform platform => RuntimePlatform.Android;
-        public static bool isPlaying => true;
-        public static bool isEditor => false;
         public static SystemLanguage systemLanguage => SystemLanguage.ChineseSimplified;
-        public static string version => "1.0";
-        public static int targetFrameRate { get; set; } = -1;
 
         /// <summary>$GAME_DATA_PATH (read on every access), default &lt;current directory&gt;/gamedata.</summary>
         private static string BasePath
@@ -181,7 +126,6 @@ namespace UnityEngine
         }
 
         public static void Quit() => HasQuit = true;
-        public static void Quit(int exitCode) => HasQuit = true;
     }
 
     /// <summary>Kept in &lt;persistentDataPath&gt;/PlayerPrefs.json, loaded lazily, written on every change.</summary>
@@ -222,42 +166,11 @@ namespace UnityEngine
         public static void Save() => File.WriteAllText(FilePath, JsonSerializer.Serialize(Data));
 
         public static int GetInt(string key, int defaultValue = 0) => Data.Ints.TryGetValue(key, out var v) ? v : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0f) => Data.Floats.TryGetValue(key, out var v) ? v : defaultValue;
-        public static string GetString(string key, string defaultValue = "") => Data.Strings.TryGetValue(key, out var v) ? v : defaultValue;
 
         public static void SetInt(string key, int value)
         {
             DeleteKeyNoSave(key);
             Data.Ints[key] = value;
-            Save();
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            DeleteKeyNoSave(key);
-            Data.Floats[key] = value;
-            Save();
-        }
-
-        public static void SetString(string key, string value)
-        {
-            DeleteKeyNoSave(key);
-            Data.Strings[key] = value;
-            Save();
-        }
-
-        public static bool HasKey(string key) => Data.Ints.ContainsKey(key) || Data.Floats.ContainsKey(key) || Data.Strings.ContainsKey(key);
-
-        public static void DeleteKey(string key)
-        {
-            DeleteKeyNoSave(key);
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            s_store = new Store();
-            s_file = FilePath;
             Save();
         }
 
@@ -275,7 +188,6 @@ namespace UnityEngine
     {
         public static int width => 1080;
         public static int height => 1920;
-        public static float dpi => 440f;
     }
 
     public enum KeyCode
@@ -309,18 +221,10 @@ namespace UnityEngine
         public static void PressKey(KeyCode key) => s_pending.Add(key);
 
         public static Vector3 mousePosition { get; internal set; }
-        public static int touchCount => 0;
-        public static bool anyKeyDown => s_down.Count > 0;
-        public static bool anyKey => s_down.Count > 0;
 
         public static bool GetKeyDown(KeyCode key) => s_down.Contains(key);
-        public static bool GetKey(KeyCode key) => s_down.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => s_up.Contains(key);
         public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
-        public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
         public static float GetAxis(string axisName) => 0f;
-        public static float GetAxisRaw(string axisName) => 0f;
 
         internal static void NextFrame()
         {

@@ -25,8 +25,6 @@ namespace UnityEngine
             set => SetParent(value, true);
         }
 
-        public void SetParent(Transform p) => SetParent(p, true);
-
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (ReferenceEquals(p, m_parent))
@@ -58,19 +56,6 @@ namespace UnityEngine
             if (wasLive != nowLive)
             {
                 PlayerLoop.LiveChanged(go, nowLive);
-            }
-        }
-
-        public Transform root
-        {
-            get
-            {
-                var t = this;
-                while (t.m_parent != null)
-                {
-                    t = t.m_parent;
-                }
-                return t;
             }
         }
 
@@ -118,18 +103,6 @@ namespace UnityEngine
             return t;
         }
 
-        public bool IsChildOf(Transform p)
-        {
-            for (var t = this; t != null; t = t.m_parent)
-            {
-                if (ReferenceEquals(t, p))
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
         public int GetSiblingIndex() => m_parent != null ? m_parent.m_children.IndexOf(this) : 0;
 
         public void SetSiblingIndex(int index)
@@ -143,7 +116,6 @@ namespace UnityEngine
             list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
         }
 
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 
         /// <summary>Enumerates a snapshot of the direct children.</summary>
@@ -248,12 +220,6 @@ namespace UnityEngine
         {
             get => m_anchorMax;
             set => m_anchorMax = value;
-        }
-
-        public Vector2 pivot
-        {
-            get => m_pivot;
-            set => m_pivot = value;
         }
 
         public Vector2 offsetMin

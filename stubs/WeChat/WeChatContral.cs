@@ -149,12 +149,13 @@ namespace WeXin
         }
 
         /// <summary>
-        /// callback(false) unless logged in and coins &lt;= balance; otherwise the coins leave the
-        /// balance, the withdrawal is recorded and callback(true).
+        /// callback(false) unless logged in and 0 &lt; coins &lt;= balance (a payment server pays
+        /// only a positive amount the balance covers); otherwise the coins leave the balance, the
+        /// withdrawal is recorded and callback(true).
         /// </summary>
         public void Withdraw(int coins, Action<bool> callback)
         {
-            bool ok = State.LoggedIn && coins <= State.Balance;
+            bool ok = State.LoggedIn && coins > 0 && coins <= State.Balance;
             if (ok)
             {
                 State.Balance -= coins;

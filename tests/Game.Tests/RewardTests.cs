@@ -353,6 +353,12 @@ namespace Game.Tests
             Assert.False(World.Find("Main/Tiers/Tier03/ClickBtn").GetComponent<Button>().interactable);
 
             PlayerLoop.Advance(2f);
+            // Pressed again with the tier deselected: nothing more is paid or recorded.
+            World.Click("Main/GetArea/WithdrawBtn");
+            Assert.Equal("提现失败", TakeTip());
+            Assert.Single(WechatInfo.GetWithdrawHisotryInfo());
+
+            PlayerLoop.Advance(2f);
             // The next tier wants three video sign-ins first.
             World.Click("Main/Tiers/Tier04/ClickBtn");
             World.Click("Main/GetArea/WithdrawBtn");
