@@ -48,12 +48,4 @@ public class BtnHuxiAni : MonoBehaviour
         }
         transform.localScale = Vector3.one;
     }
-
-    private void OnDestroy()
-    {
-        if (mSeq != null)
-        {
-            mSeq.Kill();
-        }
-    }
 }

@@ -141,7 +141,9 @@ public class Loading : MonoBehaviour
         }
 
         mPanelRoot = CreatObj("UIPanelCanvas", mCanvas, 0, 0).AddComponent<UIPanelCanvas>().transform;
-        CreatObj("TipShow", mCanvas, 0, 200);
+        // 提示: TipShow shows its text on TipShow/Text.
+        Transform tipShow = CreatObj("TipShow", mCanvas, 0, 200).transform;
+        CreatObj("Text", tipShow, 0, 200).AddComponent<Text>().gameObject.SetActive(false);
     }
 
     private GameObject CreatObj(string name, Transform parent, float x, float y)

@@ -23,16 +23,19 @@ public class TipShow
 
     private const float ShowTime = 2f;
 
-    private Transform mTipRoot;
+    private Text mTipText;
     private IDisposable mHideTimer;
 
     public void Show(string message)
     {
-        Text text = GetTipText();
-        text.text = message;
-        text.gameObject.SetActive(true);
+        if (mTipText == null)
+        {
+            mTipText = GameObject.Find("GameCanvas/TipShow").transform.Find("Text").GetText();
+        }
+        mTipText.text = message;
+        mTipText.gameObject.SetActive(true);
         // Drawn above the panels.
-        mTipRoot.SetAsLastSibling();
+        mTipText.transform.parent.SetAsLastSibling();
 
         if (mHideTimer != null)
         {
@@ -40,44 +43,7 @@ public class TipShow
         }
         mHideTimer = Observable.Timer(TimeSpan.FromSeconds(ShowTime)).Subscribe(_ =>
         {
-            if (text != null)
-            {
-                text.gameObject.SetActive(false);
-            }
+            mTipText.gameObject.SetActive(false);
         });
-    }
-
-    /// <summary>
-    /// The Text child of GameCanvas/TipShow; the object and its Text are created when missing.
-    /// </summary>
-    private Text GetTipText()
-    {
-        if (mTipRoot == null)
-        {
-            GameObject tipObj = GameObject.Find("GameCanvas/TipShow");
-            if (tipObj == null)
-            {
-                tipObj = new GameObject("TipShow");
-                GameObject canvas = GameObject.Find("GameCanvas");
-                if (canvas != null)
-                {
-                    tipObj.transform.SetParent(canvas.transform, false);
-                }
-            }
-            mTipRoot = tipObj.transform;
-        }
-
-        Transform textTrans = mTipRoot.Find("Text");
-        if (textTrans == null)
-        {
-            textTrans = new GameObject("Text").transform;
-            textTrans.SetParent(mTipRoot, false);
-        }
-        Text text = textTrans.GetComponent<Text>();
-        if (text == null)
-        {
-            text = textTrans.gameObject.AddComponent<Text>();
-        }
-        return text;
     }
 }

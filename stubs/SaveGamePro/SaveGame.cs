@@ -1,4 +1,4 @@
-// Stand-in for BayatGames Save Game Pro: SaveGame.Save/Load/LoadInto/Exists/Delete, one JSON file per key.
+// Stand-in for BayatGames Save Game Pro: SaveGame.Save/Load/LoadInto, one JSON file per key.
 using System;
 using System.Collections.Generic;
 using System.IO;

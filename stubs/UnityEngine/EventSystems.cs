@@ -54,6 +54,14 @@ namespace UnityEngine.EventSystems
         public GameObject gameObject { get; set; }
     }
 
+    /// <summary>Only the selection: a click selects the Button it presses, or nothing.</summary>
+    public class EventSystem
+    {
+        public static EventSystem current { get; } = new EventSystem();
+
+        public GameObject currentSelectedGameObject { get; internal set; }
+    }
+
     public class PointerEventData
     {
         public Vector2 position { get; set; }
@@ -86,6 +94,7 @@ namespace UnityEngine.EventSystems
             var data = NewData(pos, target);
 
             bool handled = false;
+            EventSystem.current.currentSelectedGameObject = null;
             var down = Handlers<IPointerDownHandler>(target);
             var click = Handlers<IPointerClickHandler>(target);
             data.pointerPress = down.Key ?? click.Key;
@@ -109,6 +118,10 @@ namespace UnityEngine.EventSystems
                     }
                 }
                 handled = true;
+                if (h is Button pressed)
+                {
+                    EventSystem.current.currentSelectedGameObject = pressed.gameObject;
+                }
                 Call(() => h.OnPointerClick(data));
             }
             return handled;

@@ -1,11 +1,8 @@
 // Stand-in for the WeChat SDK and the game's coin/withdrawal server (WeXin.WeChatContral); no network.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
-using System.Text.Encodings.Web;
-using System.Text.Json;
-using System.Text.Unicode;
+using BayatGames.SaveGamePro;
 using UnityEngine;
 
 namespace WeXin
@@ -49,13 +46,8 @@ namespace WeXin
             public List<float> History = new List<float>();
         }
 
-        private static readonly JsonSerializerOptions Options = new JsonSerializerOptions
-        {
-            IncludeFields = true,
-            WriteIndented = true,
-            Encoder = JavaScriptEncoder.Create(UnicodeRanges.All)
-        };
-
+        /// <summary>Kept through the SaveGame stand-in: `<persistentDataPath>/wechat_server.json`.</summary>
+        private const string StateKey = "wechat_server";
         private static ServerState state;
 
         static WeChatContral()
@@ -67,21 +59,13 @@ namespace WeXin
             };
         }
 
-        private static string StatePath
-        {
-            get { return Path.Combine(Application.persistentDataPath, "wechat_server.json"); }
-        }
-
         private static ServerState State
         {
             get
             {
                 if (state == null)
                 {
-                    string path = StatePath;
-                    state = File.Exists(path)
-                        ? JsonSerializer.Deserialize<ServerState>(File.ReadAllText(path), Options) ?? new ServerState()
-                        : new ServerState();
+                    state = SaveGame.Load<ServerState>(StateKey) ?? new ServerState();
                 }
                 return state;
             }
@@ -89,9 +73,7 @@ namespace WeXin
 
         private static void SaveState()
         {
-            string path = StatePath;
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllText(path, JsonSerializer.Serialize(State, Options));
+            SaveGame.Save(StateKey, State);
         }
 
         /// <summary>

@@ -51,11 +51,6 @@ namespace Game.Tests
             SaveGame.Save("GAME_DATA_ONLINE_TIME", new ReckonTime.OnLineTimeData { Day = DateTime.Now, Seconds = seconds });
         }
 
-        private static string Text(string path)
-        {
-            return World.Find(path).GetComponent<Text>().text;
-        }
-
         /// <summary>
         /// The tip on screen, or null; it is taken away so the next one is seen fresh.
         /// </summary>
@@ -92,10 +87,10 @@ namespace Game.Tests
             Assert.IsType<MainPanel>(World.Top);
 
             PlayerLoop.Advance(120f, 0.5f);
-            Assert.Equal("可领取", Text("Main/OnLine/TimeInfo"));
+            Assert.Equal("可领取", World.Text("Main/OnLine/TimeInfo"));
             World.Click("Main/OnLine/ClickBtn");
             World.Click("Main/OpenBtn");
-            int shown = int.Parse(Text("Main/RewardVolumeInfo").Replace("红包卷", ""));
+            int shown = int.Parse(World.Text("Main/RewardVolumeInfo").Replace("红包卷", ""));
             World.Click("Main/GetBtn");
             Settle();
 
@@ -146,13 +141,13 @@ namespace Game.Tests
             PlayerLoop.Advance(1f);
 
             World.Click("Main/OnLine/ClickBtn");
-            Assert.Equal("1000红包卷", Text("Main/DefaultRewardVolumeInfo"));
+            Assert.Equal("1000红包卷", World.Text("Main/DefaultRewardVolumeInfo"));
             World.Click("Main/VideoAddBtn");
-            Assert.Equal("3000红包卷", Text("Main/RewardVolumeInfo"));
+            Assert.Equal("3000红包卷", World.Text("Main/RewardVolumeInfo"));
             World.Click("Main/GetBtn");
             Settle();
             Assert.Equal(3000, Vouchers);
-            Assert.Equal("已领取", Text("Main/OnLine/Icons/Tier1/Reward"));
+            Assert.Equal("已领取", World.Text("Main/OnLine/Icons/Tier1/Reward"));
 
             World.Click("Main/OnLine/ClickBtn");
             Assert.Equal("时间未到", TakeTip());
@@ -161,7 +156,7 @@ namespace Game.Tests
             PlayerLoop.Advance(15f);
             World.Click("Main/OnLine/ClickBtn");
             World.Click("Main/FreeGetBtn");
-            Assert.Equal("2000红包卷", Text("Main/RewardVolumeInfo"));
+            Assert.Equal("2000红包卷", World.Text("Main/RewardVolumeInfo"));
             World.Click("Main/GetBtn");
             Settle();
             Assert.Equal(5000, Vouchers);
@@ -214,7 +209,7 @@ namespace Game.Tests
             // Seed 1 rolls 24 of 100: row 2, plants 5..9.
             Spin(1);
             Assert.IsType<Windows_3_botanyunlock>(World.Top);
-            int shown = int.Parse(Text("Main/BotanyInfo").Replace("免费植物X", ""));
+            int shown = int.Parse(World.Text("Main/BotanyInfo").Replace("免费植物X", ""));
             World.Click("Main/GetBtn");
             Assert.Equal(pools + shown, GameData.Instance.Botanypools);
             Assert.Equal(0, GameDataCall.Instance.LocalDataCall.FreeLotterys);
@@ -224,11 +219,11 @@ namespace Game.Tests
             Assert.Equal("获取次数成功", TakeTip());
             Assert.IsType<LotteryPanel>(World.Top);
             Assert.Equal(3, GameDataCall.Instance.LocalDataCall.FreeLotterys);
-            Assert.Equal("看视频剩余:9次", Text("Main/VideoRemainInfo"));
+            Assert.Equal("看视频剩余:9次", World.Text("Main/VideoRemainInfo"));
 
             // Seed 13 rolls 51: row 4, 红包5000, paid as 833.
             Spin(13);
-            Assert.Equal("833红包卷", Text("Main/RewardVolumeInfo"));
+            Assert.Equal("833红包卷", World.Text("Main/RewardVolumeInfo"));
             World.Click("Main/GetBtn");
             Settle();
             Assert.Equal(833, Vouchers);
@@ -249,7 +244,7 @@ namespace Game.Tests
             World.Click("Main/LotterBtn");
 
             Assert.False(World.Find("Main/LotterClickBtn").GetComponent<Button>().interactable);
-            Assert.Equal("看视频剩余:0次", Text("Main/VideoRemainInfo"));
+            Assert.Equal("看视频剩余:0次", World.Text("Main/VideoRemainInfo"));
         }
 
         [Fact]
@@ -265,11 +260,11 @@ namespace Game.Tests
             World.Click("Main/CloseBtn");
             Settle();
             Assert.IsType<TaskPanel>(World.Top);
-            Assert.Equal("<color=#7DE02D>(1/1)</color>", Text("Main/Task_Area/Item/CompleteInfo"));
+            Assert.Equal("<color=#7DE02D>(1/1)</color>", World.Text("Main/Task_Area/Item/CompleteInfo"));
             Assert.Equal(RedPanel_DataMgr.TaskCompleteState.Complete, GameData.Instance.GetRedPanelGetRewardInfo(1, TaskType.Sign));
 
             World.Click("Main/Task_Area/Item/Btn");
-            Assert.Equal("10000红包卷", Text("Main/RewardVolumeInfo"));
+            Assert.Equal("10000红包卷", World.Text("Main/RewardVolumeInfo"));
             World.Click("Main/GetBtn");
             Settle();
             Assert.Equal(1000 + 10000, Vouchers);
@@ -320,13 +315,13 @@ namespace Game.Tests
             Assert.IsType<OpenRedPanel>(World.Top);
             World.Click("Main/OpenBtn");
             World.Click("Main/VideoAddBtn");
-            Assert.Equal("210000红包卷", Text("Main/RewardVolumeInfo"));
+            Assert.Equal("210000红包卷", World.Text("Main/RewardVolumeInfo"));
             World.Click("Main/GetBtn");
             Settle();
 
             Assert.IsType<MainPanel>(World.Top);
             Assert.Equal(210000, Vouchers);
-            Assert.Equal("210000", Text("Main/Fitobjs/TopBar/UserBtn/RedVolumeText"));
+            Assert.Equal("210000", World.Text("Main/Fitobjs/TopBar/UserBtn/RedVolumeText"));
         }
 
         [Fact]
@@ -346,7 +341,7 @@ namespace Game.Tests
             Assert.Equal("请先完成上一档次提现", TakeTip());
 
             World.Click("Main/Tiers/Tier03/ClickBtn");
-            Assert.Equal("3000", Text("Main/NeedVolumeText"));
+            Assert.Equal("3000", World.Text("Main/NeedVolumeText"));
             World.Click("Main/GetArea/WithdrawBtn");
             Assert.Equal("提现成功", TakeTip());
             Assert.Equal(new List<float> { 0.3f }, WechatInfo.GetWithdrawHisotryInfo());
@@ -375,22 +370,22 @@ namespace Game.Tests
                 local.VideSignIns = 11;
             }, () => SeedServer(0, "0.3,0.4,0.5"));
             World.Click("Main/Fitobjs/TopBar/WithdrawBtn");
-            Assert.Contains("(10/10)", Text("Main/Tiers/Tier03/ConditionArea/InfoText"));
+            Assert.Contains("(10/10)", World.Text("Main/Tiers/Tier03/ConditionArea/InfoText"));
 
             World.Click("Main/Tiers/Tier10/ClickBtn");
-            Assert.Contains("(0/30)", Text("Main/Tiers/Tier10/ConditionArea/InfoText"));
+            Assert.Contains("(0/30)", World.Text("Main/Tiers/Tier10/ConditionArea/InfoText"));
             World.Click("Main/Tiers/Tier10/ConditionArea/VideoBtn");
-            Assert.Contains("(1/30)", Text("Main/Tiers/Tier10/ConditionArea/InfoText"));
+            Assert.Contains("(1/30)", World.Text("Main/Tiers/Tier10/ConditionArea/InfoText"));
             World.Click("Main/Tiers/Tier10/ConditionArea/VideoBtn");
             Assert.Equal("今日已经签到", TakeTip());
-            Assert.Contains("(1/30)", Text("Main/Tiers/Tier10/ConditionArea/InfoText"));
+            Assert.Contains("(1/30)", World.Text("Main/Tiers/Tier10/ConditionArea/InfoText"));
             Assert.Equal(1, GameDataCall.Instance.LocalDataCall.VideoSignIn_4);
 
             // The 12th video sign-in of the 20-yuan tier moves it on to the 500 levels.
-            Assert.Equal("(11/12)", Text("Main/Tiers/Tier20/ConditionArea/SliderInfoText"));
+            Assert.Equal("(11/12)", World.Text("Main/Tiers/Tier20/ConditionArea/SliderInfoText"));
             World.Click("Main/Tiers/Tier20/ConditionArea/VideoBtn");
-            Assert.Equal("累计闯关500关可提现20元", Text("Main/Tiers/Tier20/ConditionArea/InfoText"));
-            Assert.Equal("(0/500)", Text("Main/Tiers/Tier20/ConditionArea/SliderInfoText"));
+            Assert.Equal("累计闯关500关可提现20元", World.Text("Main/Tiers/Tier20/ConditionArea/InfoText"));
+            Assert.Equal("(0/500)", World.Text("Main/Tiers/Tier20/ConditionArea/SliderInfoText"));
         }
 
         [Fact]
@@ -416,7 +411,7 @@ namespace Game.Tests
             UnityEngine.Random.InitState(146);
             World.Click("Main/GetBtn");
             Assert.IsType<UIFrame_ShareSystemWindowGet>(World.Top);
-            Assert.Equal("当前拥有分红植物: 1", Text("Main/HaveInfo"));
+            Assert.Equal("当前拥有分红植物: 1", World.Text("Main/HaveInfo"));
             World.Click("Main/TipBtn");
 
             World.Click("Main/Fitobjs/CenterInfo/Skip");
@@ -424,8 +419,8 @@ namespace Game.Tests
             World.Click("Main/CloseBtn");
             World.Click("Main/Fitobjs/CenterInfo");
             Assert.IsType<ShareBonusPanel>(World.Top);
-            Assert.Equal("1", Text("Main/PlayerInfo"));
-            Assert.Equal("169", Text("Main/AllShareBonues"));
+            Assert.Equal("1", World.Text("Main/PlayerInfo"));
+            Assert.Equal("169", World.Text("Main/AllShareBonues"));
             World.Click("Main/WenhaoBtn/Wenhao1");
             Assert.IsType<ShareExplainPanel>(World.Top);
             World.Click("Main/CloseBtn");

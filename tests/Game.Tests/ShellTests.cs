@@ -17,13 +17,11 @@ namespace Game.Tests
     public class ShellTests
     {
         /// <summary>
-        /// Quits and launches again on the same save folder (World.Reset alone would pick a new one).
+        /// Quits and launches again on the same save folder.
         /// </summary>
         private static void Restart()
         {
-            string folder = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
-            World.Reset();
-            Environment.SetEnvironmentVariable("GAME_DATA_PATH", folder);
+            World.Reset(true);
             Launch();
         }
 
@@ -68,16 +66,6 @@ namespace Game.Tests
             PlayerLoop.Advance(0.5f);
         }
 
-        private static string Text(string path)
-        {
-            return World.Find(path).GetComponent<Text>().text;
-        }
-
-        private static string TopName
-        {
-            get { return World.Top.name; }
-        }
-
         private static int HostCalls(string method, string arg = null)
         {
             return AndroidHost.Calls.FindAll(c => c.Method == method && (arg == null || Array.IndexOf(c.Args, arg) >= 0)).Count;
@@ -93,15 +81,15 @@ namespace Game.Tests
         {
             BootReturning();
             World.Click("Main/TipBtn");
-            Assert.Equal("TipPanel", TopName);
-            Assert.Equal("游戏说明", Text("Main/Tittle"));
+            Assert.Equal("TipPanel", World.TopName);
+            Assert.Equal("游戏说明", World.Text("Main/Tittle"));
 
             Key(KeyCode.Escape);
-            Assert.Equal("MainPanel", TopName);
+            Assert.Equal("MainPanel", World.TopName);
             Key(KeyCode.Escape);
-            Assert.Equal("ExitGamePanel", TopName);
+            Assert.Equal("ExitGamePanel", World.TopName);
             World.Click("Main/Btn_Cancel");
-            Assert.Equal("MainPanel", TopName);
+            Assert.Equal("MainPanel", World.TopName);
             Assert.False(Application.HasQuit);
 
             Key(KeyCode.Escape);
@@ -114,19 +102,19 @@ namespace Game.Tests
         {
             BootReturning();
             World.Click("Main/Fitobjs/TopBar/UserBtn");
-            Assert.Equal("PlayerInfoPanel", TopName);
-            Assert.Equal("未授权", Text("Main/NameText"));
-            Assert.Equal("未授权", Text("Main/IDText"));
+            Assert.Equal("PlayerInfoPanel", World.TopName);
+            Assert.Equal("未授权", World.Text("Main/NameText"));
+            Assert.Equal("未授权", World.Text("Main/IDText"));
 
             World.Click("Main/LoginWechatBtn");
-            Assert.Equal("微信用户", Text("Main/NameText"));
-            string id = Text("Main/IDText");
+            Assert.Equal("微信用户", World.Text("Main/NameText"));
+            string id = World.Text("Main/IDText");
             Assert.Equal(8, id.Length);
             Assert.Equal(id, GameDataCall.Instance.LocalDataCall.PlayerID);
             // Logged in, the button hides; a tap that still reaches it only tells so.
             Assert.False(World.Find("Main/LoginWechatBtn").gameObject.activeSelf);
             World.Find("Main/LoginWechatBtn").GetComponent<Button>().onClick.Invoke();
-            Assert.Equal("当前微信已经登陆", Text("/GameCanvas/TipShow/Text"));
+            Assert.Equal("当前微信已经登陆", World.Text("/GameCanvas/TipShow/Text"));
 
             World.Click("Main/MShareBtns/WechatShareBtn");
             World.Click("Main/MShareBtns/WeChatShare_FriendCircleBtn");
@@ -139,7 +127,7 @@ namespace Game.Tests
             Assert.Equal(1, HostCalls("ShareQQ", "http://www.share-game.example/index.html"));
 
             World.Click("Main/WithdrasPanelSkipBtn");
-            Assert.Equal("WithdrawPanel", TopName);
+            Assert.Equal("WithdrawPanel", World.TopName);
         }
 
         [Fact]
@@ -171,13 +159,13 @@ namespace Game.Tests
         public void FirstRunTutorialRunsItsStepsOnceAndPaysTheStarterEnvelope()
         {
             World.Boot();
-            Assert.Equal("勇士,\n动动手指,就能轻松赚钱", Text("/GameCanvas/UIPanelCanvas/GuidePanelAll/TextInfo"));
+            Assert.Equal("勇士,\n动动手指,就能轻松赚钱", World.Text("/GameCanvas/UIPanelCanvas/GuidePanelAll/TextInfo"));
             Tap();
             for (int i = 0; i < 4; i++)
             {
                 World.Click("Main/BuyBotany/BuyBtn");
             }
-            Assert.Equal("拖动相同的植物即可合成", Text("/GameCanvas/UIPanelCanvas/GuidePanelAll/TextInfo"));
+            Assert.Equal("拖动相同的植物即可合成", World.Text("/GameCanvas/UIPanelCanvas/GuidePanelAll/TextInfo"));
             Drag(3, 2);
             Drag(1, 0);
             Drag(2, 0);
@@ -185,13 +173,13 @@ namespace Game.Tests
             Tap();
             Assert.True(CountDownMgr.Instance.mCountDown.RemainTimeSeconds(CountDownType.AutoMerge, 360) > 350);
 
-            Assert.Equal("RedPanel", TopName);
-            Assert.Equal("新手红包", Text("Main/TextInfo"));
+            Assert.Equal("RedPanel", World.TopName);
+            Assert.Equal("新手红包", World.Text("Main/TextInfo"));
             int before = GameData.Instance.GameVolume;
             World.Click("Main/FreeGetBtn");
             World.Click("Main/GetBtn");
             PlayerLoop.Advance(6f, 0.1f);
-            Assert.Equal("MainPanel", TopName);
+            Assert.Equal("MainPanel", World.TopName);
             Assert.True(GameData.Instance.GameVolume - before >= 50000);
             Assert.False(World.Game.IsRunGameStartGuide);
             Assert.Equal(6, HostCalls("umengOnEvent", "guide"));
@@ -215,10 +203,10 @@ namespace Game.Tests
             foreach (string button in buttons)
             {
                 World.Click(button);
-                Assert.Equal("MainPanel", TopName);
+                Assert.Equal("MainPanel", World.TopName);
             }
             Key(KeyCode.Escape);
-            Assert.Equal("MainPanel", TopName);
+            Assert.Equal("MainPanel", World.TopName);
 
             for (int i = 0; i < 4; i++)
             {
@@ -240,20 +228,20 @@ namespace Game.Tests
         public void AutoMergeGuideShowsWhileItsFlagSaysSoAndSkipGivesAMinute()
         {
             BootReturning(autoMergeGuideDone: false);
-            Assert.Equal("Guidepanel_automeger", TopName);
+            Assert.Equal("Guidepanel_automeger", World.TopName);
             World.Click("Main/SkipBtn");
-            Assert.Equal("自动合成 x1分钟", Text("Main/Info"));
+            Assert.Equal("自动合成 x1分钟", World.Text("Main/Info"));
             World.Click("Main/Btn");
-            Assert.Equal("MainPanel", TopName);
+            Assert.Equal("MainPanel", World.TopName);
             int remain = CountDownMgr.Instance.mCountDown.RemainTimeSeconds(CountDownType.AutoMerge, 60);
             Assert.InRange(remain, 55, 60);
 
             PlayerPrefs.SetInt("GAME_GUIDE", 1);
             Restart();
-            Assert.Equal("MainPanel", TopName);
+            Assert.Equal("MainPanel", World.TopName);
             // The first run has the tutorial instead.
             World.Boot();
-            Assert.Equal("MainPanel", TopName);
+            Assert.Equal("MainPanel", World.TopName);
         }
 
         [Fact]
@@ -265,11 +253,11 @@ namespace Game.Tests
             AndroidHost.VideoResult = "onFail";
             World.Click("Main/MVideoTrans/mTrans/VideoBtn");
             Assert.Equal(1, HostCalls("ShowVideoAD", "zjzw_video"));
-            Assert.Equal("Windows_GetFreeBotany", TopName);
+            Assert.Equal("Windows_GetFreeBotany", World.TopName);
 
             AndroidHost.VideoResult = "onComplete";
             World.Click("Main/MVideoTrans/mTrans/VideoBtn");
-            Assert.Equal("Windows_3_botany", TopName);
+            Assert.Equal("Windows_3_botany", World.TopName);
             World.Click("Main/GetBtn");
             Assert.Equal(pools + 20, GameDataCall.Instance.LocalDataCall.BotanyPools);
             Assert.Equal(1, HostCalls("umengOnEvent", "plant_videop"));
@@ -296,7 +284,7 @@ namespace Game.Tests
                 Assert.Equal(1, HostCalls("ShowMessageAD", "msg"));
                 UIPanelManager.Instance.PopPanel();
                 Assert.Equal(1, HostCalls("HideMessageAD"));
-                Assert.Equal("MainPanel", TopName);
+                Assert.Equal("MainPanel", World.TopName);
             }
             // Covered, a popup hides the ad; on top again, it shows it again.
             UIPanelManager.Instance.PushPanel(PanelType.RedPanel);

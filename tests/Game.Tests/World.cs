@@ -20,10 +20,14 @@ namespace Game.Tests
     /// </summary>
     public static class World
     {
-        public static void Reset()
+        /// <param name="keepSaves">Quitting and launching again: the same save folder.</param>
+        public static void Reset(bool keepSaves = false)
         {
-            Environment.SetEnvironmentVariable("GAME_DATA_PATH",
-                Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
+            if (!keepSaves)
+            {
+                Environment.SetEnvironmentVariable("GAME_DATA_PATH",
+                    Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
+            }
             PlayerLoop.Reset();
             // The same rolls every run (zombie spawns, rewards), so a test's path is fixed.
             UnityEngine.Random.InitState(1);
@@ -109,6 +113,16 @@ namespace Game.Tests
         public static BasePanel Top
         {
             get { return UIPanelManager.Instance.GetPeekPanel(); }
+        }
+
+        public static string TopName
+        {
+            get { return Top.name; }
+        }
+
+        public static string Text(string path)
+        {
+            return Find(path).GetComponent<UnityEngine.UI.Text>().text;
         }
 
         /// <summary>
