@@ -52,7 +52,9 @@ public static class Program
         {
             case "click":
                 var target = Lookup(args[1]);
-                Console.WriteLine(target != null && PointerInput.Click(target.gameObject) ? "clicked" : "nothing to click at " + args[1]);
+                bool clicked = target != null && PointerInput.Click(target.gameObject);
+                var reached = PointerInput.Reached;
+                Console.WriteLine(clicked ? "clicked " + reached.name : reached != null ? "the press reached " + reached.name + ", no button took it" : "nothing to click at " + args[1]);
                 break;
             case "drag":
                 var from = Lookup(args[1]);
@@ -63,6 +65,7 @@ public static class Program
                     return true;
                 }
                 PointerInput.Drag(from.gameObject, to != null ? to.gameObject : null);
+                Console.WriteLine("the press reached " + (PointerInput.Reached != null ? PointerInput.Reached.name : "nothing"));
                 break;
             case "key":
                 Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), args[1], true));

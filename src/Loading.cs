@@ -61,7 +61,10 @@ public class Loading : MonoBehaviour
         UIPanelManager.Instance.PushPanel(PanelType.MainPanel);
         if (IsFristEnterGame)
         {
-            CreatObj("GuidePanelAll", mPanelRoot, 0, 0).AddComponent<GuidePanelAll>();
+            // 全屏遮罩: takes every touch while its CanvasGroup blocks raycasts.
+            GameObject guide = CreatObj("GuidePanelAll", mPanelRoot, 0, 0);
+            guide.AddComponent<Image>().rectTransform.sizeDelta = new Vector2(Screen.width, Screen.height);
+            guide.AddComponent<GuidePanelAll>();
         }
         else
         {
@@ -94,7 +97,10 @@ public class Loading : MonoBehaviour
         {
             foreach (float x in ParkColumns)
             {
-                CreatObj("Park", boxs, x, y).AddComponent<GameBotany>().IsAllowAttack = true;
+                // The park's image takes a plant dropped on it.
+                GameObject park = CreatObj("Park", boxs, x, y);
+                park.AddComponent<Image>();
+                park.AddComponent<GameBotany>().IsAllowAttack = true;
             }
         }
         boxs.gameObject.AddComponent<BoxsSetting>();
@@ -103,6 +109,9 @@ public class Loading : MonoBehaviour
         EampBotany eamp = CreatObj("EampBotany", mCanvas, 0, -1200).AddComponent<EampBotany>();
         GameObject two = CreatObj("TwoTrans", eamp.transform, 0, -1200);
         eamp.TwoTrans = new EampBotany.Trans { mTrans = two.transform, Icon = two.AddComponent<Image>() };
+        // The ghost's images let a release through to what lies under them.
+        eamp.OneTrans.Icon.raycastTarget = false;
+        eamp.TwoTrans.Icon.raycastTarget = false;
 
         // 回收区域
         CreatObj("Recycle", mCanvas, 430, -690).AddComponent<RecycleListen>();

@@ -71,39 +71,50 @@ namespace UnityEngine.EventSystems
 
     /// <summary>
     /// Stand-in only: what a finger does on the screen. An object's screen position is its
-    /// transform.position x, y. Handlers are found on the object or its nearest ancestor that has one
-    /// (every such enabled component of that object is called); handler exceptions go to PlayerLoop.Exceptions.
+    /// transform.position x, y. A press or release lands on the topmost raycast target there (see
+    /// Raycast); handlers are found on that object or its nearest ancestor that has one (every such
+    /// enabled component of that object is called); handler exceptions go to PlayerLoop.Exceptions.
     /// </summary>
     public static class PointerInput
     {
+        /// <summary>What the last press reached: the object whose handler got it, else the object hit (null: nothing there).</summary>
+        public static GameObject Reached { get; private set; }
+
         /// <summary>
-        /// Press and release on target: OnPointerDown, OnPointerUp, OnPointerClick (a Button's click
-        /// invokes onClick when it is active, enabled and interactable). False, and nothing happens,
-        /// when target is not active in hierarchy or a CanvasGroup on it or above blocks raycasts or
-        /// is not interactable. Mouse0 / mouse button 0 read as pressed during the next frame.
+        /// Press and release at target's screen position: OnPointerDown, OnPointerUp, OnPointerClick
+        /// on what is hit there (a Button's click invokes onClick when it is active, enabled and
+        /// interactable). False when no handler got it, e.g. target is covered or not active in
+        /// hierarchy. Mouse0 / mouse button 0 read as pressed during the next frame.
         /// </summary>
         public static bool Click(GameObject target)
         {
-            if (target == null || !target.activeInHierarchy || target.IsTemplate || Blocked(target))
+            Reached = null;
+            if (target == null || !target.activeInHierarchy || target.IsTemplate)
             {
                 return false;
             }
             Vector2 pos = ScreenPosition(target);
             Input.mousePosition = pos;
             Input.PressKey(KeyCode.Mouse0);
-            var data = NewData(pos, target);
+            var hit = Raycast(pos);
+            if (hit == null)
+            {
+                return false;
+            }
+            var data = NewData(pos, hit);
 
             bool handled = false;
             EventSystem.current.currentSelectedGameObject = null;
-            var down = Handlers<IPointerDownHandler>(target);
-            var click = Handlers<IPointerClickHandler>(target);
+            var down = Handlers<IPointerDownHandler>(hit);
+            var click = Handlers<IPointerClickHandler>(hit);
             data.pointerPress = down.Key ?? click.Key;
+            Reached = data.pointerPress ?? hit;
             foreach (var h in down.Value)
             {
                 handled = true;
                 Call(() => h.OnPointerDown(data));
             }
-            foreach (var h in Handlers<IPointerUpHandler>(target).Value)
+            foreach (var h in Handlers<IPointerUpHandler>(hit).Value)
             {
                 handled = true;
                 Call(() => h.OnPointerUp(data));
@@ -128,42 +139,55 @@ namespace UnityEngine.EventSystems
         }
 
         /// <summary>
-        /// Press on from, `steps` OnDrag calls moving from from's screen position to to's (OnPointerEnter
-        /// on to before the last one), release: OnPointerUp on the pressed handler with
-        /// pointerCurrentRaycast.gameObject == to (null to = released over nothing), then OnPointerExit on to.
+        /// Press at from's screen position, `steps` OnDrag calls moving to to's (OnPointerEnter on
+        /// what is hit there before the last one), release: OnPointerUp on the pressed handler with
+        /// pointerCurrentRaycast.gameObject == what is hit at to's position (null to = released over
+        /// nothing), then OnPointerExit on it.
         /// </summary>
         public static void Drag(GameObject from, GameObject to, int steps = 5)
         {
+            Reached = null;
             if (from == null || !from.activeInHierarchy || from.IsTemplate)
             {
                 return;
             }
             Vector2 start = ScreenPosition(from);
             Vector2 end = to != null ? ScreenPosition(to) : start;
-            var data = NewData(start, from);
+            var hit = Raycast(start);
+            if (hit == null)
+            {
+                return;
+            }
+            var data = NewData(start, hit);
             Input.mousePosition = start;
 
-            var down = Handlers<IPointerDownHandler>(from);
+            var down = Handlers<IPointerDownHandler>(hit);
             data.pointerPress = down.Key;
+            Reached = down.Key ?? hit;
             foreach (var h in down.Value)
             {
                 Call(() => h.OnPointerDown(data));
             }
 
-            var drag = Handlers<IDragHandler>(from);
-            foreach (var h in Handlers<IBeginDragHandler>(from).Value)
+            var drag = Handlers<IDragHandler>(hit);
+            foreach (var h in Handlers<IBeginDragHandler>(hit).Value)
             {
                 Call(() => h.OnBeginDrag(data));
             }
             steps = Math.Max(1, steps);
+            GameObject over = null;
             for (int i = 1; i <= steps; i++)
             {
                 if (i == steps && to != null)
                 {
-                    data.pointerCurrentRaycast = new RaycastResult { gameObject = to };
-                    foreach (var h in Handlers<IPointerEnterHandler>(to).Value)
+                    over = Raycast(end);
+                    data.pointerCurrentRaycast = new RaycastResult { gameObject = over };
+                    if (over != null)
                     {
-                        Call(() => h.OnPointerEnter(data));
+                        foreach (var h in Handlers<IPointerEnterHandler>(over).Value)
+                        {
+                            Call(() => h.OnPointerEnter(data));
+                        }
                     }
                 }
                 Vector2 p = Vector2.Lerp(start, end, i / (float)steps);
@@ -171,7 +195,7 @@ namespace UnityEngine.EventSystems
                 Input.mousePosition = p;
                 if (i == steps)
                 {
-                    data.pointerCurrentRaycast = new RaycastResult { gameObject = to };
+                    data.pointerCurrentRaycast = new RaycastResult { gameObject = over };
                 }
                 foreach (var h in drag.Value)
                 {
@@ -179,18 +203,18 @@ namespace UnityEngine.EventSystems
                 }
             }
 
-            data.pointerCurrentRaycast = new RaycastResult { gameObject = to };
-            foreach (var h in Handlers<IPointerUpHandler>(data.pointerPress ?? from).Value)
+            data.pointerCurrentRaycast = new RaycastResult { gameObject = over };
+            foreach (var h in Handlers<IPointerUpHandler>(data.pointerPress ?? hit).Value)
             {
                 Call(() => h.OnPointerUp(data));
             }
-            foreach (var h in Handlers<IEndDragHandler>(from).Value)
+            foreach (var h in Handlers<IEndDragHandler>(hit).Value)
             {
                 Call(() => h.OnEndDrag(data));
             }
-            if (to != null)
+            if (over != null)
             {
-                foreach (var h in Handlers<IPointerExitHandler>(to).Value)
+                foreach (var h in Handlers<IPointerExitHandler>(over).Value)
                 {
                     Call(() => h.OnPointerExit(data));
                 }
@@ -208,19 +232,54 @@ namespace UnityEngine.EventSystems
 
         private static Vector2 ScreenPosition(GameObject go) => go.transform.position;
 
-        private static bool Blocked(GameObject target)
+        /// <summary>
+        /// The topmost raycast target at a screen point: an enabled Graphic with raycastTarget whose
+        /// rect (position ± sizeDelta × lossyScale / 2) holds the point, on an active object with no
+        /// CanvasGroup on it or above that lets raycasts through. What is drawn later covers what is
+        /// drawn earlier: later roots, later siblings, children over their parent.
+        /// </summary>
+        private static GameObject Raycast(Vector2 point)
         {
-            for (var t = target.transform; t != null; t = t.parent)
+            GameObject hit = null;
+            foreach (var go in PlayerLoop.s_objects.ToArray())
             {
-                foreach (var c in t.gameObject.m_components)
+                if (go.m_transform.m_parent == null && !go.m_destroyed && !go.IsTemplate)
                 {
-                    if (c is CanvasGroup g && !g.m_destroyed && g.enabled && (!g.blocksRaycasts || !g.interactable))
+                    hit = Raycast(go.m_transform, point) ?? hit;
+                }
+            }
+            return hit;
+        }
+
+        private static GameObject Raycast(Transform t, Vector2 point)
+        {
+            var go = t.m_gameObject;
+            if (!go.m_activeSelf || go.m_destroyed)
+            {
+                return null;
+            }
+            GameObject hit = null;
+            var corners = new Vector3[4];
+            foreach (var c in go.m_components)
+            {
+                if (c is CanvasGroup g && !g.m_destroyed && g.enabled && !g.blocksRaycasts)
+                {
+                    return null;
+                }
+                if (c is Graphic graphic && !c.m_destroyed && graphic.enabled && graphic.raycastTarget)
+                {
+                    ((RectTransform)t).GetWorldCorners(corners);
+                    if (point.x >= corners[0].x && point.x <= corners[2].x && point.y >= corners[0].y && point.y <= corners[2].y)
                     {
-                        return true;
+                        hit = go;
                     }
                 }
             }
-            return false;
+            foreach (var child in t.m_children.ToArray())
+            {
+                hit = Raycast(child, point) ?? hit;
+            }
+            return hit;
         }
 
         /// <summary>The object itself or its nearest ancestor with an active, enabled T, and all its T's.</summary>

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI (Unity UI): Graphic, Image, Text, Selectable, Button, CanvasScaler; state only, no drawing.
+// Stand-in for UnityEngine.UI (Unity UI): Graphic, Image, Text, Selectable, Button, VerticalLayoutGroup, CanvasScaler; state only, no drawing.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -22,6 +22,9 @@ namespace UnityEngine.UI
             get => m_Color;
             set => m_Color = value;
         }
+
+        /// <summary>Whether a press at a point of its rect lands on it (PointerInput).</summary>
+        public bool raycastTarget { get; set; } = true;
 
         public RectTransform rectTransform => (RectTransform)transform;
     }
@@ -110,6 +113,29 @@ namespace UnityEngine.UI
             if (IsActive() && IsInteractable())
             {
                 m_OnClick.Invoke();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Stacks its active children top down from the top of its rect, spacing apart, centred across
+    /// it. Unity lays out before drawing; here every LateUpdate.
+    /// </summary>
+    public class VerticalLayoutGroup : UIBehaviour
+    {
+        public float spacing { get; set; }
+
+        private void LateUpdate()
+        {
+            float y = ((RectTransform)transform).sizeDelta.y / 2f;
+            foreach (Transform child in transform)
+            {
+                if (child.gameObject.activeSelf)
+                {
+                    float height = ((RectTransform)child).sizeDelta.y;
+                    child.localPosition = new Vector3(0f, y - height / 2f, child.localPosition.z);
+                    y -= height + spacing;
+                }
             }
         }
     }

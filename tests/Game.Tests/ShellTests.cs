@@ -194,6 +194,8 @@ namespace Game.Tests
         public void TutorialBlocksTheMainButtonsTheBackKeyAndUnguidedMerges()
         {
             World.Boot();
+            // The first step's overlay takes the first tap; from the second step on it lets touches through.
+            Tap();
             string[] buttons =
             {
                 "Main/SigninBtn", "Main/RedTaskBtn", "Main/LotterBtn", "Main/MergeRewardBtn", "Main/RewardBtn",
@@ -342,6 +344,7 @@ namespace Game.Tests
         {
             World.Boot();
             Assert.Equal(1, GameDataCall.Instance.LocalDataCall.EnterGames);
+            Tap();
             World.Click("Main/BuyBotany/BuyBtn");
             GameData.Instance.Data_Day.OnLineGetRewards = 3;
             GameData.Instance.SaveAllLocalData();
