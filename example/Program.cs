@@ -53,7 +53,7 @@ public static class Program
             case "click":
                 var target = Lookup(args[1]);
                 bool clicked = target != null && PointerInput.Click(target.gameObject);
-                var reached = PointerInput.Reached;
+                var reached = target != null ? PointerInput.Reached : null;
                 Console.WriteLine(clicked ? "clicked " + reached.name : reached != null ? "the press reached " + reached.name + ", no button took it" : "nothing to click at " + args[1]);
                 break;
             case "drag":

@@ -5,7 +5,8 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     /// <summary>
-    /// Stand-in only. Records every call made through AndroidJavaObject/AndroidJavaClass and answers
+    /// Stand-in only. Records every call made through AndroidJavaObject/AndroidJavaClass (also as a
+    /// line in the player log, Debug.Log) and answers
     /// the activity's calls whose last argument is an AndroidJavaProxy on the next frame:
     /// ShowVideoAD invokes VideoResult ("onComplete" by default, or "onClose"/"onFail") with no
     /// arguments; any other method invokes "onMessage" with the string "true" (ready).
@@ -58,6 +59,7 @@ namespace UnityEngine
         {
             args = args ?? new object[0];
             Calls.Add((methodName, args));
+            Debug.Log("AndroidHost: " + methodName + "(" + string.Join(", ", args) + ")");
             if (target.IsActivity)
             {
                 if (args.Length > 0 && args[args.Length - 1] is AndroidJavaProxy proxy)

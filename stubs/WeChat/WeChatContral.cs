@@ -11,7 +11,8 @@ namespace WeXin
     /// Keeps the server's state in `persistentDataPath/wechat_server.json` (loaded on first use and
     /// again after the player loop resets): whether the stand-in user is logged in, the coin
     /// balance, the withdrawals and the local withdrawal history. Login, and every balance change
-    /// while logged in, is shown in the game's static class WechatInfo, reached by name.
+    /// while logged in, is shown in the game's static class WechatInfo, reached by name. Every call
+    /// is a line in the player log (Debug.Log).
     /// </summary>
     public class WeChatContral
     {
@@ -81,6 +82,7 @@ namespace WeXin
         /// </summary>
         public void Init()
         {
+            Log("Init()");
             if (State.LoggedIn)
             {
                 ShowUser();
@@ -92,6 +94,7 @@ namespace WeXin
         /// </summary>
         public void CleanServerCoins(Action<string> onSuccess, Action<string> onFail)
         {
+            Log("CleanServerCoins()");
             State.Balance = 0;
             SaveState();
             ShowBalance();
@@ -106,6 +109,7 @@ namespace WeXin
         /// </summary>
         public void Login(Action<bool> callback)
         {
+            Log("Login()");
             State.LoggedIn = true;
             SaveState();
             ShowUser();
@@ -120,6 +124,7 @@ namespace WeXin
         /// </summary>
         public void PushCoins(int coins, int maxLv, Action<bool> callback)
         {
+            Log("PushCoins(" + coins + ", " + maxLv + ")");
             State.Balance += coins;
             State.MaxLevel = Math.Max(State.MaxLevel, maxLv);
             SaveState();
@@ -137,6 +142,7 @@ namespace WeXin
         /// </summary>
         public void Withdraw(int coins, Action<bool> callback)
         {
+            Log("Withdraw(" + coins + ")");
             bool ok = State.LoggedIn && coins > 0 && coins <= State.Balance;
             if (ok)
             {
@@ -156,6 +162,7 @@ namespace WeXin
         /// </summary>
         public void AddWithdrawData(float value, int count)
         {
+            Log("AddWithdrawData(" + value + ", " + count + ")");
             for (int i = 0; i < count; i++)
             {
                 State.History.Add(value);
@@ -168,17 +175,25 @@ namespace WeXin
         /// </summary>
         public List<float> GetWithdrawInfo()
         {
+            Log("GetWithdrawInfo()");
             return new List<float>(State.History);
         }
 
         public void Share(string text, object arg2, object arg3)
         {
+            Log("Share(" + text + ")");
             Shares.Add((null, null, text, -1));
         }
 
         public void Share_Web(string url, string tittle, string dir, int shareType)
         {
+            Log("Share_Web(" + url + ", " + tittle + ", " + dir + ", " + shareType + ")");
             Shares.Add((url, tittle, dir, shareType));
+        }
+
+        private static void Log(string call)
+        {
+            Debug.Log("WeChat: " + call);
         }
 
         private static void ShowUser()
