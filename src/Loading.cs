@@ -61,7 +61,7 @@ public class Loading : MonoBehaviour
         UIPanelManager.Instance.PushPanel(PanelType.MainPanel);
         if (IsFristEnterGame)
         {
-            // 全屏遮罩: takes every touch while its CanvasGroup blocks raycasts.
+            // The guide's full-screen image takes every touch while its CanvasGroup blocks raycasts.
             GameObject guide = CreatObj("GuidePanelAll", mPanelRoot, 0, 0);
             guide.AddComponent<Image>().rectTransform.sizeDelta = new Vector2(Screen.width, Screen.height);
             guide.AddComponent<GuidePanelAll>();
@@ -152,7 +152,9 @@ public class Loading : MonoBehaviour
         mPanelRoot = CreatObj("UIPanelCanvas", mCanvas, 0, 0).AddComponent<UIPanelCanvas>().transform;
         // 提示: TipShow shows its text on TipShow/Text.
         Transform tipShow = CreatObj("TipShow", mCanvas, 0, 200).transform;
-        CreatObj("Text", tipShow, 0, 200).AddComponent<Text>().gameObject.SetActive(false);
+        Text tipText = CreatObj("Text", tipShow, 0, 200).AddComponent<Text>();
+        tipText.raycastTarget = false;
+        tipText.gameObject.SetActive(false);
     }
 
     private GameObject CreatObj(string name, Transform parent, float x, float y)

@@ -77,7 +77,10 @@ namespace UnityEngine.EventSystems
     /// </summary>
     public static class PointerInput
     {
-        /// <summary>What the last press reached: the object whose handler got it, else the object hit (null: nothing there).</summary>
+        /// <summary>
+        /// What the last press reached: the object whose click (for Drag: press) handler got it, else
+        /// the object hit (null: nothing there).
+        /// </summary>
         public static GameObject Reached { get; private set; }
 
         /// <summary>
@@ -108,7 +111,7 @@ namespace UnityEngine.EventSystems
             var down = Handlers<IPointerDownHandler>(hit);
             var click = Handlers<IPointerClickHandler>(hit);
             data.pointerPress = down.Key ?? click.Key;
-            Reached = data.pointerPress ?? hit;
+            Reached = click.Key ?? data.pointerPress ?? hit;
             foreach (var h in down.Value)
             {
                 handled = true;
