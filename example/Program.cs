@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -11,10 +14,13 @@ using UnityEngine.UI;
 public static class Program
 {
     private const string Help =
-        "commands: click <path> | drag <path> <path or -> | key <KeyCode> | wait <seconds> | show | quit\n" +
-        "paths are relative to the top panel; a path starting with / starts at a scene root (e.g. /GameCanvas/Boxs/Park0)";
+        "commands: click <path> | drag <path> <path or -> | key <KeyCode> | wait <seconds> | pause | resume |\n" +
+        "  add <Component> | call <Component or Class>.<Method> [arguments] | show | quit\n" +
+        "paths are relative to the top panel; a path starting with / starts at a scene root (e.g. /GameCanvas/Boxs/Park0);\n" +
+        "rows that share a name get #1, #2, ... (e.g. Item(Clone)#6)";
 
     private static int mShownExceptions;
+    private static readonly List<Component> mAdded = new List<Component>();
 
     public static void Main()
     {
@@ -67,13 +73,23 @@ public static class Program
             case "key":
                 Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), args[1], true));
                 break;
+            case "pause":
+            case "resume":
+                // The app goes to the background or comes back, as the player tells every behaviour.
+                PlayerLoop.ApplicationPause(args[0] == "pause");
+                break;
+            case "add":
+                var type = GameType(args[1]);
+                mAdded.Add(new GameObject(type.Name).AddComponent(type));
+                break;
+            case "call":
+                Call(args);
+                break;
             case "wait":
-                PlayerLoop.Advance(float.Parse(args[1], System.Globalization.CultureInfo.InvariantCulture));
-                Show();
-                return !Application.HasQuit;
+                PlayerLoop.Advance(float.Parse(args[1], CultureInfo.InvariantCulture));
+                return Show();
             case "show":
-                Show();
-                return true;
+                return Show();
             case "quit":
                 return false;
             default:
@@ -81,8 +97,45 @@ public static class Program
                 return true;
         }
         PlayerLoop.Advance(0.5f);
-        Show();
-        return !Application.HasQuit;
+        return Show();
+    }
+
+    /// <summary>
+    /// A class of the game by name (e.g. TestInfo) or full name.
+    /// </summary>
+    private static Type GameType(string name)
+    {
+        var type = Array.Find(typeof(Loading).Assembly.GetTypes(), t => t.Name == name || t.FullName == name);
+        if (type == null)
+        {
+            throw new ArgumentException("no class " + name + " in the game");
+        }
+        return type;
+    }
+
+    /// <summary>
+    /// Calls a public method by name, as a wired button or a debug control does: on the component
+    /// added last of that class, or a static one; the arguments are parsed to the parameter types.
+    /// </summary>
+    private static void Call(string[] args)
+    {
+        int dot = args[1].LastIndexOf('.');
+        var type = GameType(args[1].Substring(0, dot));
+        string name = args[1].Substring(dot + 1);
+        var method = Array.Find(type.GetMethods(), m => m.Name == name && m.GetParameters().Length == args.Length - 2);
+        if (method == null)
+        {
+            throw new ArgumentException("no public method " + name + " with " + (args.Length - 2) + " arguments in " + type.Name);
+        }
+        var parameters = method.GetParameters();
+        var values = new object[parameters.Length];
+        for (int i = 0; i < values.Length; i++)
+        {
+            values[i] = Convert.ChangeType(args[i + 2], parameters[i].ParameterType, CultureInfo.InvariantCulture);
+        }
+        var target = method.IsStatic ? null : mAdded.FindLast(c => c != null && type.IsInstanceOfType(c));
+        var result = method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, values, null);
+        Console.WriteLine(method.ReturnType == typeof(void) ? "called" : "returned: " + result);
     }
 
     /// <summary>
@@ -106,10 +159,19 @@ public static class Program
         }
         for (int i = first; i < names.Length && current != null; i++)
         {
+            // Name#n is the n-th child of that name.
+            string name = names[i];
+            int n = 1;
+            int hash = name.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(name.Substring(hash + 1), out int index))
+            {
+                name = name.Substring(0, hash);
+                n = index;
+            }
             Transform next = null;
             for (int c = 0; c < current.childCount && next == null; c++)
             {
-                if (current.GetChild(c).name == names[i])
+                if (current.GetChild(c).name == name && --n == 0)
                 {
                     next = current.GetChild(c);
                 }
@@ -119,8 +181,41 @@ public static class Program
         return current;
     }
 
-    private static void Show()
+    /// <summary>
+    /// The name, with #n (from 1) when siblings share it, so that each row of a list has its own path.
+    /// </summary>
+    private static string Name(Transform trans)
     {
+        if (trans.parent == null)
+        {
+            return trans.name;
+        }
+        int index = 0;
+        int count = 0;
+        for (int i = 0; i < trans.parent.childCount; i++)
+        {
+            if (trans.parent.GetChild(i).name == trans.name)
+            {
+                count++;
+                if (trans.parent.GetChild(i) == trans)
+                {
+                    index = count;
+                }
+            }
+        }
+        return count > 1 ? trans.name + "#" + index : trans.name;
+    }
+
+    /// <summary>
+    /// Prints the screen; false, with a word of it, once the game has quit.
+    /// </summary>
+    private static bool Show()
+    {
+        if (Application.HasQuit)
+        {
+            Console.WriteLine("the game has quit");
+            return false;
+        }
         var panel = UIPanelManager.Instance.GetPeekPanel();
         Console.WriteLine("== " + (panel != null ? panel.name.Replace("(Clone)", "") : "(no panel)") + " ==");
         if (panel != null)
@@ -133,9 +228,25 @@ public static class Program
                 var overlay = root.GetChild(i);
                 if (Visible(overlay) && Get<BasePanel>(overlay) == null)
                 {
-                    Console.WriteLine("== overlay /GameCanvas/" + root.name + "/" + overlay.name + " ==");
-                    Print(overlay, "/GameCanvas/" + root.name + "/" + overlay.name);
+                    Console.WriteLine("== overlay /GameCanvas/" + root.name + "/" + Name(overlay) + " ==");
+                    Print(overlay, "/GameCanvas/" + root.name + "/" + Name(overlay));
                 }
+            }
+        }
+        // What is drawn outside the panels: the parks' plants (level text) and envelopes, the zombies.
+        var boxs = GameObject.Find("GameCanvas/Boxs");
+        if (boxs != null)
+        {
+            Console.WriteLine("== board ==");
+            Print(boxs.transform, "/GameCanvas/Boxs");
+            Console.WriteLine("  zombies: " + UnityEngine.Object.FindObjectsOfType<EnemyContralBase>().Length + ", boss: " + UnityEngine.Object.FindObjectsOfType<EnemyBoss>().Length);
+        }
+        foreach (var added in mAdded)
+        {
+            if (added != null)
+            {
+                Console.WriteLine("== added /" + added.name + " at " + added.transform.position + " ==");
+                Print(added.transform, "/" + added.name);
             }
         }
         var tips = GameObject.Find("GameCanvas/TipShow");
@@ -154,6 +265,7 @@ public static class Program
         {
             Console.WriteLine("exception: " + exceptions[mShownExceptions].Message);
         }
+        return true;
     }
 
     private static void Print(Transform trans, string path)
@@ -175,7 +287,7 @@ public static class Program
         for (int i = 0; i < trans.childCount; i++)
         {
             var child = trans.GetChild(i);
-            Print(child, path.Length == 0 ? child.name : path + "/" + child.name);
+            Print(child, path.Length == 0 ? Name(child) : path + "/" + Name(child));
         }
     }
 

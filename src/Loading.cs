@@ -45,6 +45,8 @@ public class Loading : MonoBehaviour
     void Awake()
     {
         Tool.Utils.UtilsInit.AutoRunInit();
+        // 开屏广告: the launch is counted by now (EnterGames), so the first launch shows none.
+        GameAdControl.Instance.ShowSplash("splash");
         WechatInfo.InitWecaht();
         ConfigMgr.Instance.Init();
         // The countdown table must exist before MainGameBase starts polling it.

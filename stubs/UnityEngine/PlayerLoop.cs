@@ -38,6 +38,18 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Stand-in only: the app goes to the background (true) or comes back (false); every live behaviour gets OnApplicationPause.</summary>
+        public static void ApplicationPause(bool pause)
+        {
+            foreach (var mb in s_behaviours.ToArray())
+            {
+                if (mb.m_awoken && !mb.m_destroyed && mb.m_enabled && mb.m_gameObject.IsLive)
+                {
+                    Messages.Send(mb, "OnApplicationPause", pause, true);
+                }
+            }
+        }
+
         /// <summary>A library's per-frame work (timers, tweens, host callbacks); kept across Reset.</summary>
         public static void AddTicker(Action tick)
         {

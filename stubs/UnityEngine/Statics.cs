@@ -224,7 +224,20 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) => s_down.Contains(key);
         public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
-        public static float GetAxis(string axisName) => 0f;
+
+        /// <summary>"Horizontal" and "Vertical" read the arrow keys: 1 or -1 while one is down, else 0.</summary>
+        public static float GetAxis(string axisName)
+        {
+            if (axisName == "Horizontal")
+            {
+                return (GetKeyDown(KeyCode.RightArrow) ? 1f : 0f) - (GetKeyDown(KeyCode.LeftArrow) ? 1f : 0f);
+            }
+            if (axisName == "Vertical")
+            {
+                return (GetKeyDown(KeyCode.UpArrow) ? 1f : 0f) - (GetKeyDown(KeyCode.DownArrow) ? 1f : 0f);
+            }
+            return 0f;
+        }
 
         internal static void NextFrame()
         {
