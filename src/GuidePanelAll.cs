@@ -289,11 +289,12 @@ public class GuidePanelAll : MonoBehaviour
     private void Update()
     {
         // Any left click or tap, not just the continue button, advances the step; the action is
-        // cleared so it runs once.
+        // cleared before it runs, so it runs once and a step it reaches at once keeps its own.
         if (Input.GetKeyDown(KeyCode.Mouse0) && BtnLogic !=null)
         {
-            BtnLogic.Invoke();
+            Action btnLogic = BtnLogic;
             BtnLogic = null;
+            btnLogic.Invoke();
         }
     }
 

@@ -57,6 +57,10 @@ public class MainGameBase
 
     public MainGameBase()
     {
+        // The counts start from the saved totals, so a tutorial resumed after a relaunch sees the
+        // purchases and merges already done.
+        BuyBotanysInfo.Value = GameDataCall.Instance.LocalDataCall.BuyBotany;
+        MergeBotanyInfo.Value = GameDataCall.Instance.LocalDataCall.MergeBotany;
         InitAutoMerge_AttackFull();
         InitNextBuybotanyid();
     }

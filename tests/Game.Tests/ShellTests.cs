@@ -191,6 +191,40 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ResumedTutorialSeesWhatWasDoneAndPaysTheStarterEnvelopeOnce()
+        {
+            World.Boot();
+            Tap();
+            for (int i = 0; i < 4; i++)
+            {
+                World.Click("Main/BuyBotany/BuyBtn");
+            }
+            Restart();
+            // The parks get their ids a second after the scene starts.
+            PlayerLoop.Advance(0.5f);
+            Tap();
+            Assert.Equal("拖动相同的植物即可合成", World.Text("/GameCanvas/UIPanelCanvas/GuidePanelAll/TextInfo"));
+            Drag(3, 2);
+            Drag(1, 0);
+            Drag(2, 0);
+            Tap();
+            // The back key leaves the starter envelope unpaid.
+            Key(KeyCode.Escape);
+            Restart();
+            PlayerLoop.Advance(0.5f);
+            int before = GameData.Instance.GameVolume;
+            Tap();
+            Tap();
+            Assert.Equal("新手红包", World.Text("Main/TextInfo"));
+            World.Click("Main/FreeGetBtn");
+            World.Click("Main/GetBtn");
+            PlayerLoop.Advance(6f, 0.1f);
+            Assert.InRange(GameData.Instance.GameVolume - before, 50000, 99999);
+            Restart();
+            Assert.Null(GameObject.Find("GameCanvas/UIPanelCanvas/GuidePanelAll"));
+        }
+
+        [Fact]
         public void TutorialBlocksTheMainButtonsTheBackKeyAndUnguidedMerges()
         {
             World.Boot();
