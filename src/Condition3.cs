@@ -62,6 +62,11 @@ public class Condition3 : ConditionBase
         });
     }
 
+    public override void UpdateConditionData()
+    {
+        MIsComplete = IsComplete();
+    }
+
     public static bool IsComplete()
     {
         return GameDataCall.Instance.LocalDataCall.VideoSignIn_3 >= VideoSignTarget;

@@ -58,6 +58,11 @@ public class Condition_05 : ConditionBase
         });
     }
 
+    public override void UpdateConditionData()
+    {
+        MIsComplete = IsComplete();
+    }
+
     public static bool IsComplete()
     {
         return GameDataCall.Instance.LocalDataCall.VideoSignIn_2 >= VideoSignIns;

@@ -362,6 +362,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WithdrawSeesASignInConditionMetJustBeforeThePress()
+        {
+            Boot(local =>
+            {
+                local.GameRMB = 5000;
+                local.VideoSignIn_3 = 4;
+            }, () => SeedServer(5000, "0.3,0.4"));
+            World.Click("Main/Fitobjs/TopBar/WithdrawBtn");
+            World.Click("Main/Tiers/Tier05/ClickBtn");
+            World.Click("Main/Tiers/Tier05/ConditionArea/VideoBtn");
+            World.Click("Main/GetArea/WithdrawBtn");
+            Assert.Equal("提现成功", TakeTip());
+        }
+
+        [Fact]
         public void J20_WithdrawConditionsCountUpOnceADay()
         {
             Boot(local =>
