@@ -212,7 +212,9 @@ public class RedPanel_DataMgr
                     item.Value.SliderInfo = String.Format("({0}/{1})", GameDataCall.Instance.LocalDataCall.Lottery, item.Value.TargetNums);
                     break;
                 case TaskType.GmaeWin:
-                    IsComplete = GameDataCall.Instance.LocalDataCall.TargetLevel >= item.Value.TargetNums;
+                    // Strictly greater than the target, unlike the other counters, which use
+                    // greater-or-equal.
+                    IsComplete = GameDataCall.Instance.LocalDataCall.TargetLevel > item.Value.TargetNums;
                     item.Value.SliderInfo = String.Format("({0}/{1})", GameDataCall.Instance.LocalDataCall.TargetLevel, item.Value.TargetNums);
                     break;
             }

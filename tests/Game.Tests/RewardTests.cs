@@ -278,10 +278,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J16_AWinTaskIsDoneAtItsTargetAndLoggedUnderTheShownDay()
+        public void AWinTaskIsDoneAfterItsTargetOfWinsAndLoggedUnderTheShownDay()
         {
-            // Day 1's level task asks for 5.
+            // Day 1's level task asks for 5 wins; TargetLevel is the level to play next, so 5 means
+            // four wins.
             Boot(local => local.TargetLevel = 5);
+            World.Click("Main/RedTaskBtn");
+            Assert.NotEqual(RedPanel_DataMgr.TaskCompleteState.Complete, GameData.Instance.GetRedPanelGetRewardInfo(1, TaskType.GmaeWin));
+            Boot(local => local.TargetLevel = 6);
             World.Click("Main/RedTaskBtn");
             Assert.Equal(RedPanel_DataMgr.TaskCompleteState.Complete, GameData.Instance.GetRedPanelGetRewardInfo(1, TaskType.GmaeWin));
             Assert.Contains(AndroidHost.Calls, c => c.Method == "umengOnEvent" && (string)c.Args[0] == "achieve_task1");
