@@ -2,9 +2,10 @@ using System.Collections.Generic;
 using BayatGames.SaveGamePro;
 using GameModule.ShareBonus;
 using UniRx;
+using WeXin;
 
 /// <summary>
-/// 分红系统数据:全网收益与分红份数(本地的固定数值,没有服务器),玩家拥有的分红植物数量保存在本地。
+/// 分红系统数据:全网收益、分红份数与排行来自游戏服务器,玩家拥有的分红植物数量保存在本地。
 /// </summary>
 public class GameShareRedInfoSender
 {
@@ -26,34 +27,24 @@ public class GameShareRedInfoSender
     /// <summary>
     /// 分红排行(ID, 拥有的份数)
     /// </summary>
-    private static readonly List<ShareBonusPlayerInfo> mList_share = new List<ShareBonusPlayerInfo>()
-    {
-        new ShareBonusPlayerInfo() { ID = "10352871", ShareBonus = 36 },
-        new ShareBonusPlayerInfo() { ID = "10218546", ShareBonus = 31 },
-        new ShareBonusPlayerInfo() { ID = "10693027", ShareBonus = 27 },
-        new ShareBonusPlayerInfo() { ID = "10047719", ShareBonus = 22 },
-        new ShareBonusPlayerInfo() { ID = "10881362", ShareBonus = 18 },
-        new ShareBonusPlayerInfo() { ID = "10530498", ShareBonus = 15 },
-        new ShareBonusPlayerInfo() { ID = "10176625", ShareBonus = 11 },
-        new ShareBonusPlayerInfo() { ID = "10764180", ShareBonus = 8 },
-    };
+    private static readonly List<ShareBonusPlayerInfo> mList_share = ShareBonusServer.Instance.Ranking.ConvertAll(row => new ShareBonusPlayerInfo() { ID = row.ID, ShareBonus = row.Parts });
 
     /// <summary>
     /// 全网昨日收益(元)
     /// </summary>
-    public static ReactiveProperty<float> YesterdayAllEarn = new ReactiveProperty<float>(2860f);
+    public static ReactiveProperty<float> YesterdayAllEarn = new ReactiveProperty<float>(ShareBonusServer.Instance.YesterdayAllEarn);
     /// <summary>
     /// 全网历史收益(元),包括昨日
     /// </summary>
-    public static ReactiveProperty<float> HistoryAllEarn = new ReactiveProperty<float>(45210f);
+    public static ReactiveProperty<float> HistoryAllEarn = new ReactiveProperty<float>(ShareBonusServer.Instance.HistoryAllEarn);
     /// <summary>
     /// 今日全网收益(元)
     /// </summary>
-    public static ReactiveProperty<float> TodayAllEarn = new ReactiveProperty<float>(3150f);
+    public static ReactiveProperty<float> TodayAllEarn = new ReactiveProperty<float>(ShareBonusServer.Instance.TodayAllEarn);
     /// <summary>
     /// 今日产出的分红份数
     /// </summary>
-    public static ReactiveProperty<int> TodayCreatParts = new ReactiveProperty<int>(12);
+    public static ReactiveProperty<int> TodayCreatParts = new ReactiveProperty<int>(ShareBonusServer.Instance.TodayCreatParts);
     /// <summary>
     /// 全网分红份数 = 排行中的份数 + 玩家的份数
     /// </summary>
