@@ -165,20 +165,14 @@ public class ADControlBase
         {
             AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            // Same link and text as the WeChat share (MainGameBase.Share_Wechat).
-            jo.Call("ShareQQ", "http://www.share-game.example/index.html", "僵尸猎手", "《僵尸猎手》是一款经典射击合成游戏,多种植物和敌人,轻松休闲的玩法,手指划一划就能获得海量奖励");
+            // Only the WeChat share's link; the activity shares that page.
+            jo.Call("ShareQQ", "http://www.share-game.example/index.html");
         }
     }
 
     public virtual void Share_QQ_Ring()
     {
-        // 分享QQ空间
-        if (Application.platform == RuntimePlatform.Android)
-        {
-            AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            jo.Call("ShareQQRing", "http://www.share-game.example/index.html", "僵尸猎手", "《僵尸猎手》是一款经典射击合成游戏,多种植物和敌人,轻松休闲的玩法,手指划一划就能获得海量奖励");
-        }
+
     }
 
     /// <summary>

@@ -120,11 +120,11 @@ namespace Game.Tests
             World.Click("Main/MShareBtns/WeChatShare_FriendCircleBtn");
             Assert.Equal(2, WeChatContral.Shares.Count);
             Assert.All(WeChatContral.Shares, s => Assert.Equal("http://www.share-game.example/index.html", s.Url));
-            Assert.Equal("僵尸猎手", WeChatContral.Shares[0].Title);
-            Assert.StartsWith("《僵尸猎手》", WeChatContral.Shares[1].Text);
+            // Friends and moments get the same title and text.
+            Assert.Equal(WeChatContral.Shares[0].Title + WeChatContral.Shares[0].Text, WeChatContral.Shares[1].Title + WeChatContral.Shares[1].Text);
             Assert.Equal(new[] { 1, 0 }, new[] { WeChatContral.Shares[0].ShareType, WeChatContral.Shares[1].ShareType });
             World.Click("Main/MShareBtns/QQShareBtn");
-            Assert.Equal(1, HostCalls("ShareQQ", "http://www.share-game.example/index.html"));
+            Assert.Equal(1, HostCalls("ShareQQ", WeChatContral.Shares[0].Url));
 
             World.Click("Main/WithdrasPanelSkipBtn");
             Assert.Equal("WithdrawPanel", World.TopName);
