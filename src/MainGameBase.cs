@@ -279,14 +279,6 @@ public class MainGameBase
 
     public virtual void VolumeAddAnimation()
     {
-        // Only the look: the wallet button the vouchers fly to (RedTarget) swells and settles. It
-        // pays nothing and knows no amount; the caller pays (Lottery_Panel calls AddGameVolume
-        // right after this).
-        Transform target = RedTarget;
-        target.DOScale(new Vector3(1.2f, 1.2f, 1.2f), 0.15f).OnComplete(() =>
-        {
-            target.DOScale(Vector3.one, 0.15f);
-        });
     }
 
     public virtual string GameVolumeTransform(float volume)

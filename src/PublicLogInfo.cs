@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 
 /// <summary>
@@ -8,8 +7,6 @@ using System.IO;
 /// </summary>
 public static class PublicLogInfo
 {
-    private static List<string> mLines = new List<string>();
-
     private static string FilePath
     {
         get
@@ -19,11 +16,10 @@ public static class PublicLogInfo
     }
 
     /// <summary>
-    /// 读取日志信息文件
+    /// Nothing is read at start-up: SaveUmeng appends each event to the file.
     /// </summary>
     public static void Init()
     {
-        mLines = File.Exists(FilePath) ? new List<string>(File.ReadAllLines(FilePath)) : new List<string>();
     }
 
     /// <summary>
@@ -32,7 +28,6 @@ public static class PublicLogInfo
     public static void SaveUmeng(string id, string table)
     {
         string line = string.Format("{0:yyyy-MM-dd HH:mm:ss}\t{1}\t{2}", GameClock.GetGameTime, id, table);
-        mLines.Add(line);
         Directory.CreateDirectory(GameLoginfoMgr.LogFolder);
         File.AppendAllText(FilePath, line + Environment.NewLine);
     }

@@ -108,19 +108,13 @@ public class UIPanelManager
     }
 
     /// <summary>
-    /// Finds the panel root. When the root found before has been destroyed (the scene was
-    /// rebuilt), its panels went with it and the stack starts empty.
+    /// Finds the panel root the first time it is needed.
     /// </summary>
     private void CheckPanelRoot()
     {
         if (mPanelRoot != null)
         {
             return;
-        }
-        if ((object)mPanelRoot != null)
-        {
-            mPanelStack.Clear();
-            mDic_type_panel.Clear();
         }
         UIPanelCanvas canvas = Object.FindObjectOfType<UIPanelCanvas>();
         mPanelRoot = canvas != null ? canvas.transform : null;

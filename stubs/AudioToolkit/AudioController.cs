@@ -11,24 +11,17 @@ public static class AudioController
     private static readonly HashSet<string> playing = new HashSet<string>();
     private static readonly Dictionary<string, float> categoryVolumes = new Dictionary<string, float>();
 
-    /// <summary>
-    /// Stand-in only: every Play, in order.
-    /// </summary>
-    public static List<string> Played { get; } = new List<string>();
-
     static AudioController()
     {
         PlayerLoop.Resetting += () =>
         {
             playing.Clear();
             categoryVolumes.Clear();
-            Played.Clear();
         };
     }
 
     public static void Play(string audioID)
     {
-        Played.Add(audioID);
         playing.Add(audioID);
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine assets and simple components (Unity engine): Sprite, Texture2D, AudioClip, Material, TextAsset, Camera, Canvas, CanvasGroup, AudioSource, ParticleSystem.
+// Stand-in for UnityEngine assets and simple components (Unity engine): Sprite, Texture2D, TextAsset, Camera, Canvas, CanvasGroup, AudioSource, ParticleSystem.
 using System;
 
 namespace UnityEngine
@@ -37,20 +37,6 @@ namespace UnityEngine
             var sprite = Create(new Texture2D(100, 100) { name = name }, new Rect(0f, 0f, 100f, 100f), new Vector2(0.5f, 0.5f));
             sprite.name = name;
             return sprite;
-        }
-    }
-
-    public sealed class AudioClip : Object
-    {
-        internal AudioClip()
-        {
-        }
-    }
-
-    public class Material : Object
-    {
-        internal Material()
-        {
         }
     }
 

@@ -326,18 +326,5 @@ namespace UnityEngine
             }
             return null;
         }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            var list = new List<GameObject>();
-            foreach (var go in PlayerLoop.s_objects.ToArray())
-            {
-                if (!go.m_destroyed && go.m_tag == tag && !go.IsTemplate && go.activeInHierarchy)
-                {
-                    list.Add(go);
-                }
-            }
-            return list.ToArray();
-        }
     }
 }

@@ -9,8 +9,8 @@ namespace UnityEngine
 {
     /// <summary>
     /// A null serialized field of a new component gets a blank placeholder: a child named after the
-    /// field (found or created) for Component/GameObject, a blank asset for Sprite/AudioClip/
-    /// Texture2D/Material, elements for arrays and Lists, a filled instance for [Serializable] classes.
+    /// field (found or created) for Component/GameObject, a blank asset for Sprite/Texture2D,
+    /// elements for arrays and Lists, a filled instance for [Serializable] classes.
     /// </summary>
     internal static class Placeholders
     {
@@ -62,7 +62,7 @@ namespace UnityEngine
 
         internal static bool IsBlankAsset(Type t)
         {
-            return t == typeof(Sprite) || t == typeof(AudioClip) || t == typeof(Texture2D) || t == typeof(Texture) || t == typeof(Material);
+            return t == typeof(Sprite) || t == typeof(Texture2D) || t == typeof(Texture);
         }
 
         /// <summary>A user [Serializable] class Unity would serialize: not generic, not from the BCL, not a Unity Object.</summary>
@@ -261,14 +261,6 @@ namespace UnityEngine
             if (t == typeof(Sprite))
             {
                 return Sprite.Blank(name);
-            }
-            if (t == typeof(AudioClip))
-            {
-                return new AudioClip { name = name };
-            }
-            if (t == typeof(Material))
-            {
-                return new Material { name = name };
             }
             return new Texture2D(2, 2) { name = name };
         }

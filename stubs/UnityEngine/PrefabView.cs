@@ -17,7 +17,7 @@ namespace UnityEngine
 
         /// <summary>
         /// GameObject: the prefab view &lt;path&gt;.prefab as a template (null when absent); a component
-        /// type: that component on it; TextAsset: &lt;path&gt;.txt; Sprite/Texture2D/AudioClip/Material: a
+        /// type: that component on it; TextAsset: &lt;path&gt;.txt; Sprite/Texture2D: a
         /// blank asset named after the last path segment.
         /// </summary>
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));

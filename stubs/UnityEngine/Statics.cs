@@ -17,14 +17,13 @@ namespace UnityEngine
         public static float deltaTime => s_deltaUs / 1e6f;
         public static float realtimeSinceStartup => s_unscaledUs / 1e6f;
         public static int frameCount { get; private set; }
-        public static float timeScale { get; set; } = 1f;
 
         internal static long ToMicroseconds(float seconds) => (long)Math.Round(seconds * 1e6);
 
         internal static void Advance(long unscaledUs)
         {
             s_unscaledUs += unscaledUs;
-            s_deltaUs = (long)Math.Round(unscaledUs * (double)timeScale);
+            s_deltaUs = unscaledUs;
             s_timeUs += s_deltaUs;
             frameCount++;
         }
@@ -35,7 +34,6 @@ namespace UnityEngine
             s_unscaledUs = 0;
             s_deltaUs = 0;
             frameCount = 0;
-            timeScale = 1f;
         }
     }
 

@@ -10,7 +10,7 @@ namespace WeXin
     /// <summary>
     /// Keeps the server's state in `persistentDataPath/wechat_server.json` (loaded on first use and
     /// again after the player loop resets): whether the stand-in user is logged in, the coin
-    /// balance, the withdrawals and the local withdrawal history. Login, and every balance change
+    /// balance and the local withdrawal history. Login, and every balance change
     /// while logged in, is shown in the game's static class WechatInfo, reached by name.
     /// </summary>
     public class WeChatContral
@@ -31,18 +31,10 @@ namespace WeXin
         /// </summary>
         public float WithdrawTarget = 0.3f;
 
-        private class Withdrawal
-        {
-            public int Coins;
-            public DateTime Time;
-        }
-
         private class ServerState
         {
             public bool LoggedIn;
             public int Balance;
-            public int MaxLevel;
-            public List<Withdrawal> Withdrawals = new List<Withdrawal>();
             public List<float> History = new List<float>();
         }
 
@@ -116,12 +108,11 @@ namespace WeXin
         }
 
         /// <summary>
-        /// Adds coins to the server balance (maxLv is kept as the highest level reported).
+        /// Adds coins to the server balance.
         /// </summary>
         public void PushCoins(int coins, int maxLv, Action<bool> callback)
         {
             State.Balance += coins;
-            State.MaxLevel = Math.Max(State.MaxLevel, maxLv);
             SaveState();
             ShowBalance();
             if (callback != null)
@@ -132,8 +123,8 @@ namespace WeXin
 
         /// <summary>
         /// callback(false) unless logged in and 0 &lt; coins &lt;= balance (a payment server pays
-        /// only a positive amount the balance covers); otherwise the coins leave the balance, the
-        /// withdrawal is recorded and callback(true).
+        /// only a positive amount the balance covers); otherwise the coins leave the balance and
+        /// callback(true).
         /// </summary>
         public void Withdraw(int coins, Action<bool> callback)
         {
@@ -141,7 +132,6 @@ namespace WeXin
             if (ok)
             {
                 State.Balance -= coins;
-                State.Withdrawals.Add(new Withdrawal { Coins = coins, Time = DateTime.Now });
                 SaveState();
                 ShowBalance();
             }
