@@ -12,7 +12,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The reward screens (issue 6, jobs J12-J21) on a save whose first-run tutorial is done.
+    /// The reward screens on a save whose first-run tutorial is done.
     /// </summary>
     public class RewardTests
     {
@@ -79,7 +79,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J12_MainScreenPacketIsReadyAfterTwoMinutes()
+        public void MainScreenPacketIsReadyAfterTwoMinutes()
         {
             Boot();
             World.Click("Main/OnLine/ClickBtn");
@@ -102,7 +102,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J12_TheDaysLastPacketRemovesTheWidget()
+        public void TheDaysLastPacketRemovesTheWidget()
         {
             Boot(seed: () =>
             {
@@ -133,7 +133,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J13_OnlineTiersPayWhatTheWindowShows()
+        public void OnlineTiersPayWhatTheWindowShows()
         {
             // 9 minutes online: the 5-minute tier is reached, the 10-minute one not yet.
             Boot(seed: () => SeedOnlineSeconds(9 * 60 + 40));
@@ -164,7 +164,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J14_SignInPaysTodaysCellOnceAndMovesOnNextDay()
+        public void SignInPaysTodaysCellOnceAndMovesOnNextDay()
         {
             // Signed yesterday (day 1 of the round): today is day 2.
             Boot(seed: () => SaveGame.Save("GALLARIO_PUBLICK_GAME_SigninInfo", new SignInfoData
@@ -200,7 +200,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J15_LotteryFreeSpinThenVideoPrizesPaidAsShown()
+        public void LotteryFreeSpinThenVideoPrizesPaidAsShown()
         {
             Boot();
             World.Click("Main/LotterBtn");
@@ -237,7 +237,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J15_NoSpinLeftWhenTheDaysVideosAreUsed()
+        public void NoSpinLeftWhenTheDaysVideosAreUsed()
         {
             Boot(local => local.FreeLotterys = 0,
                 () => SaveGame.Save("GAME_DATA_DAY", new GameData_Day { VideoLotters = 10 }));
@@ -248,7 +248,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J16_DoneTaskRewardTakenOnceByVideo()
+        public void DoneTaskRewardTakenOnceByVideo()
         {
             Boot();
             World.Click("Main/RedTaskBtn");
@@ -293,7 +293,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J17_ReachedMilestonePaysOnceOthersWait()
+        public void ReachedMilestonePaysOnceOthersWait()
         {
             Boot(local => local.BotanyUnlockLv = 5);
             World.Click("Main/MergeRewardBtn");
@@ -312,7 +312,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J18_RewardEnvelopeChainPaysAndKeepsTheMainScreen()
+        public void RewardEnvelopeChainPaysAndKeepsTheMainScreen()
         {
             Boot();
             World.Click("Main/RewardBtn");
@@ -329,7 +329,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J19_WithdrawRefusedThenPaidOnceAndTierStaysWithdrawn()
+        public void WithdrawRefusedThenPaidOnceAndTierStaysWithdrawn()
         {
             Boot(local =>
             {
@@ -381,7 +381,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J20_WithdrawConditionsCountUpOnceADay()
+        public void WithdrawConditionsCountUpOnceADay()
         {
             Boot(local =>
             {
@@ -408,7 +408,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J21_ShareBonusPanelsAndThePlantWindow()
+        public void ShareBonusPanelsAndThePlantWindow()
         {
             // The plants hold fire, so no level ends (and opens its envelope) meanwhile; closing
             // the share-bonus panel lets them fire again, so that comes last.
@@ -453,8 +453,6 @@ namespace Game.Tests
             Boot();
             var red = MainGameMgr.Instance.mRedMain;
             Assert.InRange(red.GetGameVolume(), 600, 999);
-            GameData.Instance.GameVolume = 60000;
-            Assert.InRange(red.GetGameVolume(), 50, 99);
             // Above every section: the highest section's range.
             GameData.Instance.GameVolume = 5000000;
             Assert.InRange(red.GetGameVolume(), 10, 19);

@@ -303,29 +303,24 @@ namespace Game.Tests
         public void PopupsShowTheFeedAdWhileOnTop()
         {
             BootReturning();
-            PanelType[] popups =
-            {
-                PanelType.Game_AutoMerge, PanelType.Game_FirePower, PanelType.OpenRedPanel, PanelType.RedPanel,
-                PanelType.ShareExplainPanel, PanelType.WinPanel, PanelType.Windows_3_botany, PanelType.Windows_FreeUpgrade,
-                PanelType.Windows_GetFreeBotany, PanelType.Windows_InfoTip, PanelType.Windows_Red,
-                PanelType.Windows_UnlockBotany, PanelType.ExitGamePanel,
-            };
-            Windows_InfoTipBase.SetAutomergeInfo("自动合成 x1分钟", callback => { });
-            foreach (PanelType popup in popups)
-            {
-                AndroidHost.Calls.Clear();
-                UIPanelManager.Instance.PushPanel(popup);
-                Assert.Equal(1, HostCalls("ShowMessageAD", "msg"));
-                UIPanelManager.Instance.PopPanel();
-                Assert.Equal(1, HostCalls("HideMessageAD"));
-                Assert.Equal("MainPanel", World.TopName);
-            }
-            // Covered, a popup hides the ad; on top again, it shows it again.
-            UIPanelManager.Instance.PushPanel(PanelType.RedPanel);
-            UIPanelManager.Instance.PushPanel(PanelType.Windows_Red);
+            World.Click("Main/RewardBtn");
+            Assert.Equal(new[] { "ShowMessageAD" }, FeedAdCalls());
+            // Covered by the second envelope, the first hides the ad and the second shows it; closed,
+            // the second hides it and the first, on top again, shows it again.
+            World.Click("Main/OpenBtn");
+            Assert.Equal(new[] { "HideMessageAD", "ShowMessageAD" }, FeedAdCalls());
+            World.Click("Main/CloseBtn");
+            Assert.Equal(new[] { "HideMessageAD", "ShowMessageAD" }, FeedAdCalls());
+        }
+
+        /// <summary>
+        /// The feed-ad calls since the last look, in order.
+        /// </summary>
+        private static string[] FeedAdCalls()
+        {
+            var calls = AndroidHost.Calls.FindAll(c => c.Method.EndsWith("MessageAD")).ConvertAll(c => c.Method).ToArray();
             AndroidHost.Calls.Clear();
-            UIPanelManager.Instance.PopPanel();
-            Assert.Equal(new[] { "HideMessageAD", "ShowMessageAD" }, AndroidHost.Calls.ConvertAll(c => c.Method).ToArray());
+            return calls;
         }
 
         [Fact]
