@@ -77,7 +77,8 @@ public class AndroidControl
     #endregion
 
     /// <summary>
-    /// 激励视频回调: the host calls onComplete, onClose or onFail; a null callback is skipped.
+    /// Rewarded-video callback: the host calls onComplete, onClose or onFail; a null callback is
+    /// skipped.
     /// </summary>
     private class VideoCallback : AndroidJavaProxy
     {
@@ -94,22 +95,31 @@ public class AndroidControl
 
         void onComplete()
         {
-            if (mComplete != null) mComplete();
+            if (mComplete != null)
+            {
+                mComplete();
+            }
         }
 
         void onClose()
         {
-            if (mClose != null) mClose();
+            if (mClose != null)
+            {
+                mClose();
+            }
         }
 
         void onFail()
         {
-            if (mFail != null) mFail();
+            if (mFail != null)
+            {
+                mFail();
+            }
         }
     }
 
     /// <summary>
-    /// 查询回调: the host answers with one string through onMessage.
+    /// Query callback: the host answers with one string through onMessage.
     /// </summary>
     private class MessageCallback : AndroidJavaProxy
     {
@@ -122,7 +132,10 @@ public class AndroidControl
 
         void onMessage(string message)
         {
-            if (mMessage != null) mMessage(message);
+            if (mMessage != null)
+            {
+                mMessage(message);
+            }
         }
     }
 }

@@ -30,7 +30,7 @@ public class BotanyStateMgr
     }
 
     /// <summary>
-    /// 缓存的动画名, null when not cached yet.
+    /// The cached animation name, null when not cached yet.
     /// </summary>
     public string GetBotanyStateName(int botanyLv, GameBotanyState state)
     {

@@ -31,7 +31,7 @@ public class BulletInfoMgr
     }
 
     /// <summary>
-    /// 子弹伤害, 0 for a bullet that was never fired.
+    /// The bullet's damage, 0 for a bullet that was never fired.
     /// </summary>
     public int GetBulletAttackvalue(Transform bullet)
     {
@@ -39,7 +39,7 @@ public class BulletInfoMgr
     }
 
     /// <summary>
-    /// 植物的子弹图片 (Resources/BotanySprite/Bullet/&lt;植物ID&gt;), loaded once.
+    /// The plant's bullet sprite (Resources/BotanySprite/Bullet/&lt;plant ID&gt;), loaded once.
     /// </summary>
     public Sprite GetBulletSpine(int botanyId)
     {

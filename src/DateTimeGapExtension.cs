@@ -6,7 +6,7 @@ using System;
 public static class DateTimeGapExtension
 {
     /// <summary>
-    /// 是否同一天 (calendar day)
+    /// 是否同一天(按日历日)
     /// </summary>
     public static bool IsSameDay(this DateTime time, DateTime other)
     {
@@ -14,7 +14,7 @@ public static class DateTimeGapExtension
     }
 
     /// <summary>
-    /// 取当天零点, so days can be compared and used as keys
+    /// 取当天零点,用于比较日期和作为键
     /// </summary>
     public static DateTime GetTimeSpan_day(this DateTime time)
     {

@@ -21,7 +21,7 @@ public class EnemySpineNameMgr
     private Dictionary<int, Dictionary<EnemySpineState, string>> mDic_id_state_name = new Dictionary<int, Dictionary<EnemySpineState, string>>();
 
     /// <summary>
-    /// 缓存的动画名, null when not cached yet.
+    /// The cached animation name, null when not cached yet.
     /// </summary>
     public string GetSpineNameOnState(int enemyId, EnemySpineState state)
     {

@@ -21,13 +21,13 @@ public class GameBotanyContral
     }
 
     /// <summary>
-    /// 底座ID -> 底座. BoxsSetting registers the parks as 1..N in order, so enumeration follows park
-    /// order: BuyBotany takes the first empty park, CreatRedpack looks at the last two.
+    /// Park ID -> park. BoxsSetting registers the parks as 1..N in order, so enumeration follows
+    /// park order: BuyBotany takes the first empty park, CreatRedpack looks at the last two.
     /// </summary>
     public Dictionary<int, GameBotanyBase> mDic_parkID_GameBotanyBase = new Dictionary<int, GameBotanyBase>();
 
     /// <summary>
-    /// 当前拖拽的底座, null when no drag runs.
+    /// The park being dragged, null when no drag runs.
     /// </summary>
     public ReactiveProperty<GameBotanyBase> ChangeBotanyBase = new ReactiveProperty<GameBotanyBase>();
 
@@ -42,7 +42,7 @@ public class GameBotanyContral
     public Vector3 MousePos_Star;
 
     /// <summary>
-    /// 植物是否允许攻击; panels that cover the board switch it off while they are open.
+    /// Whether plants may attack; panels that cover the board switch it off while they are open.
     /// </summary>
     public bool BotanyIsAllowAttack { get; set; } = true;
 
@@ -55,7 +55,7 @@ public class GameBotanyContral
     }
 
     /// <summary>
-    /// 底座ID对应的底座, null for an unknown ID.
+    /// The park with this ID, null for an unknown ID.
     /// </summary>
     public GameBotanyBase GetParkInfo(int parkId)
     {

@@ -1,13 +1,13 @@
 using System;
 
 /// <summary>
-/// 游戏时间: the one source of "now" for the saves, the day change, sign-in, countdowns and the
+/// Game time: the one source of "now" for the saves, the day change, sign-in, countdowns and the
 /// 7-day event. The device's local time; there is no time server.
 /// </summary>
 public static class GameClock
 {
     /// <summary>
-    /// 初始化. Runs first in UtilsInit; with no server there is nothing to fetch.
+    /// Runs first in UtilsInit; with no server there is nothing to fetch.
     /// </summary>
     public static void Init()
     {

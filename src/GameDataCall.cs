@@ -1,6 +1,6 @@
 /// <summary>
-/// 游戏数据入口: one LocalDataCall (lifetime record) and one DayDataCall (daily record). Both only
-/// wrap GameData.Instance, so holding one of each is enough.
+/// The game data entry: one LocalDataCall (lifetime record) and one DayDataCall (daily record).
+/// Both only wrap GameData.Instance, so holding one of each is enough.
 /// </summary>
 public class GameDataCall
 {

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// 日志信息模块: the folder under persistentDataPath where the game keeps its local logs.
+/// The log info module: the folder under persistentDataPath where the game keeps its local logs.
 /// </summary>
 public static class GameLoginfoMgr
 {
@@ -15,7 +15,7 @@ public static class GameLoginfoMgr
     }
 
     /// <summary>
-    /// 加载日志信息模块: makes sure the folder exists.
+    /// Loads the log info module: makes sure the folder exists.
     /// </summary>
     public static void AutoInit()
     {

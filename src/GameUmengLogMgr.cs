@@ -19,7 +19,7 @@ public class GameUmengLogMgr
         }
     }
 
-    private const string SaveKey = "GAME_UMENG_LOG";
+    private static readonly string SaveKey = "GAME_DATA_UMENG_LOG";
 
     /// <summary>
     /// Day -> task rows whose completion was already logged.

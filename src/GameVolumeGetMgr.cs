@@ -1,6 +1,6 @@
 /// <summary>
-/// 红包卷奖励规则的入口。The rules themselves are GameVolumeGetInfo's; this only holds the one
-/// instance.
+/// The entry to the voucher reward rules. The rules themselves are GameVolumeGetInfo's; this only
+/// holds the one instance.
 /// </summary>
 public class GameVolumeGetMgr
 {

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// 多语言管理 (ValueTextLanguage). The language is the device's; it does not change at run time.
+/// The multi-language manager (ValueTextLanguage). The language is the device's; it does not change
+/// at run time.
 /// </summary>
 public class LanguageManager
 {
@@ -11,7 +12,7 @@ public class LanguageManager
     public static bool m_canChange = false;
 
     /// <summary>
-    /// 当前语言: the system language, Chinese when it is unknown.
+    /// The current language: the system language, Chinese when it is unknown.
     /// </summary>
     public SystemLanguage getLanguage()
     {

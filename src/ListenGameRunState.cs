@@ -2,8 +2,8 @@ using UniRx;
 using UnityEngine;
 
 /// <summary>
-/// 监听游戏运行状态: GameStatue_RunForward turns false when the app goes to the background and
-/// true again when it comes back to the foreground.
+/// Listens to the game's run state: GameStatue_RunForward turns false when the app goes to the
+/// background and true again when it comes back to the foreground.
 /// </summary>
 public class ListenGameRunState : MonoBehaviour
 {

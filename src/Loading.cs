@@ -11,8 +11,9 @@ using UnityEngine.UI;
 public class Loading : MonoBehaviour
 {
     /// <summary>
-    /// 是否第一次进入游戏: the saved first-run flag, kept inverted as GameDataLocal.IsCompleteGuide.
-    /// GuidePanelAll clears it when the tutorial ends and then saves the local data.
+    /// Whether the game is entered for the first time: the saved first-run flag, kept inverted as
+    /// GameDataLocal.IsCompleteGuide. GuidePanelAll clears it when the tutorial ends and then saves
+    /// the local data.
     /// </summary>
     public static bool IsFristEnterGame
     {
@@ -21,16 +22,16 @@ public class Loading : MonoBehaviour
     }
 
     /// <summary>
-    /// 底座: 3 rows of 5 under the zombies' paths, the front row first. Each row starts in the
+    /// The parks: 3 rows of 5 under the zombies' paths, the front row first. Each row starts in the
     /// middle column, under the end of every path, so the first plant bought faces every zombie.
     /// </summary>
     private static readonly float[] ParkColumns = { 0, -216, 216, -432, 432 };
     private static readonly float[] ParkRows = { -200, -380, -560 };
 
     /// <summary>
-    /// 僵尸出生点和路径. Each path zigzags down across the whole board, so a zombie passes over every
-    /// column of parks, and ends above the middle column. The first point is the spawn point itself
-    /// (a zombie walks from its spawn point to the second point first).
+    /// Zombie spawn points and paths. Each path zigzags down across the whole board, so a zombie
+    /// passes over every column of parks, and ends above the middle column. The first point is the
+    /// spawn point itself (a zombie walks from its spawn point to the second point first).
     /// </summary>
     private static readonly Vector2[][] EnemyPaths =
     {
@@ -99,7 +100,8 @@ public class Loading : MonoBehaviour
         }
         boxs.gameObject.AddComponent<BoxsSetting>();
 
-        // 拖拽中的植物, resting below the screen. The merge animation's second copy is its own object.
+        // The plant being dragged, resting below the screen. The merge animation's second copy is
+        // its own object.
         EampBotany eamp = CreatObj("EampBotany", mCanvas, 0, -1200).AddComponent<EampBotany>();
         GameObject two = CreatObj("TwoTrans", eamp.transform, 0, -1200);
         eamp.TwoTrans = new EampBotany.Trans { mTrans = two.transform, Icon = two.AddComponent<Image>() };
@@ -122,14 +124,16 @@ public class Loading : MonoBehaviour
         CreatObj("CheckScenseState", mCanvas, 0, 0).AddComponent<CheckScenseState>();
         CreatObj("AttackCountTime", mCanvas, 0, 0).AddComponent<AttackCountTime>();
 
-        // 对象池: it registers itself in Awake under poolName, so the name is set while inactive.
+        // The object pool registers itself in Awake under poolName, so the name is set while
+        // inactive.
         GameObject pool = CreatObj("Pool", mCanvas, 0, 0);
         pool.SetActive(false);
         SpawnPool spawnPool = pool.AddComponent<SpawnPool>();
         spawnPool.poolName = PoolMgrName.PoolName;
         pool.SetActive(true);
-        // 预加载子弹 (the scene's preload): a bullet that hits goes back to the pool while its flight
-        // tween runs on and recycles it when it ends, so it must not be handed out again before then.
+        // Preloaded bullets (the scene's preload): a bullet that hits goes back to the pool while
+        // its flight tween runs on and recycles it when it ends, so it must not be handed out again
+        // before then.
         Transform[] bullets = new Transform[30];
         for (int i = 0; i < bullets.Length; i++)
         {
@@ -141,7 +145,7 @@ public class Loading : MonoBehaviour
         }
 
         mPanelRoot = CreatObj("UIPanelCanvas", mCanvas, 0, 0).AddComponent<UIPanelCanvas>().transform;
-        // 提示: TipShow shows its text on TipShow/Text.
+        // TipShow shows its text on TipShow/Text.
         Transform tipShow = CreatObj("TipShow", mCanvas, 0, 200).transform;
         CreatObj("Text", tipShow, 0, 200).AddComponent<Text>().gameObject.SetActive(false);
     }

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using BayatGames.SaveGamePro;
 
 /// <summary>
-/// 地图植物数据：每个底座上放的是什么。Nothing else saves the board, so the data is loaded on first
-/// use and saved under its own key after every change.
+/// Map plant data: what each park holds. Nothing else saves the board, so the data is loaded on
+/// first use and saved under its own key after every change.
 /// </summary>
 public class MapBotanyDataMgr
 {
@@ -23,7 +23,7 @@ public class MapBotanyDataMgr
     private static readonly string MapBotanyDataKey = "GAME_DATA_MAP_BOTANY";
 
     /// <summary>
-    /// 底座ID -> 底座信息; an empty park has no entry.
+    /// Park ID -> park info; an empty park has no entry.
     /// </summary>
     private Dictionary<int, ParkInfo> mDic_parkID_info;
 
@@ -37,7 +37,7 @@ public class MapBotanyDataMgr
     }
 
     /// <summary>
-    /// 底座信息, null when the park is empty.
+    /// The park's info, null when the park is empty.
     /// </summary>
     public ParkInfo GetInfo(int parkId)
     {
@@ -61,7 +61,7 @@ public class MapBotanyDataMgr
     }
 
     /// <summary>
-    /// 底座信息：植物(BotanyID 0 = none) or a map red envelope and its amount.
+    /// Park info: a plant (BotanyID 0 = none) or a map red envelope and its amount.
     /// </summary>
     public class ParkInfo
     {

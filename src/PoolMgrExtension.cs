@@ -22,8 +22,8 @@ public static class PoolMgrExtension
     }
 
     /// <summary>
-    /// 回收到对象池. An object already back in the pool (a bullet that hit an enemy and then ends
-    /// its flight) is left alone.
+    /// Returns the object to the pool. An object already back in the pool (a bullet that hit an
+    /// enemy and then ends its flight) is left alone.
     /// </summary>
     public static void Recycle(this Transform trans, string poolName)
     {

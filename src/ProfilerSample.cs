@@ -1,7 +1,7 @@
 using UnityEngine.Profiling;
 
 /// <summary>
-/// 性能采样 over Unity's Profiler
+/// Performance sampling over Unity's Profiler.
 /// </summary>
 public static class ProfilerSample
 {

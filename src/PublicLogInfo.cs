@@ -2,8 +2,8 @@ using System;
 using System.IO;
 
 /// <summary>
-/// 本地打点日志: every Umeng event the game sends, one line each ("time \t id \t table") in
-/// Log/Umeng.txt.
+/// The local analytics log: every Umeng event the game sends, one line each ("time \t id \t table")
+/// in Log/Umeng.txt.
 /// </summary>
 public static class PublicLogInfo
 {

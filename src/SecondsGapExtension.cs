@@ -4,7 +4,7 @@
 public static class SecondsGapExtension
 {
     /// <summary>
-    /// 秒 → "mm:ss" (75 gives "01:15"); a negative count shows as "00:00".
+    /// Seconds → "mm:ss" (75 gives "01:15"); a negative count shows as "00:00".
     /// </summary>
     public static string Second_TransFrom_Math(this int seconds)
     {

@@ -22,7 +22,7 @@ public class SignInItemMgr
     }
 
     /// <summary>
-    /// 点击的格子(SignIn_Item.Index, 1..7);0 = none.
+    /// 点击的格子(SignIn_Item.Index, 1..7);0 表示没有。
     /// </summary>
     public ReactiveProperty<int> ClickIndex = new ReactiveProperty<int>(0);
     /// <summary>
@@ -83,8 +83,9 @@ public class SignInItemMgr
     }
 
     /// <summary>
-    /// 今日签到:records today's sign-in and pays today's reward (SignInData.Reward of today's slot,
-    /// through GameVolumeGetInfo.SigninVolume). Refused with a tip when today is already signed.
+    /// Signs in today: records today's sign-in and pays today's reward (SignInData.Reward of
+    /// today's slot, through GameVolumeGetInfo.SigninVolume). Refused with a tip when today is
+    /// already signed.
     /// </summary>
     private void SignInToday()
     {

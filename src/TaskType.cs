@@ -1,6 +1,6 @@
 /// <summary>
-/// 红包任务类型。Values start at 1: the config casts RedTaskData.Type to it, and Task_Sprites slot
-/// N-1 holds the icon of type N.
+/// Red-envelope task types. Values start at 1: the config casts RedTaskData.Type to it, and
+/// Task_Sprites slot N-1 holds the icon of type N.
 /// </summary>
 public enum TaskType
 {

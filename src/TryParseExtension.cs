@@ -6,7 +6,7 @@ using System;
 public static class TryParseExtension
 {
     /// <summary>
-    /// 保留digits位小数 (2.456 with 2 gives 2.46)
+    /// 保留digits位小数(2.456 保留2位为 2.46)
     /// </summary>
     public static float GetFloat(this float value, int digits)
     {
@@ -22,7 +22,7 @@ public static class TryParseExtension
     }
 
     /// <summary>
-    /// int转float, so a division is done in float
+    /// int转float,使除法按浮点数计算
     /// </summary>
     public static float IntToFloat(this int value)
     {
@@ -30,7 +30,7 @@ public static class TryParseExtension
     }
 
     /// <summary>
-    /// 字符串转int, 0 when it is not a number
+    /// 字符串转int,不是数字时为0
     /// </summary>
     public static int TryParseInt(string text)
     {

@@ -17,7 +17,7 @@ public class UmengDisMgr
     }
 
     /// <summary>
-    /// 统计人数 (event ids mostly end in "p"); value is optional, usually the target level.
+    /// 统计人数(事件ID多以"p"结尾); value 可选, 通常为目标关卡。
     /// </summary>
     public void CountOnPeoples(string id, string value = null)
     {
@@ -25,7 +25,7 @@ public class UmengDisMgr
     }
 
     /// <summary>
-    /// 统计次数 (event ids mostly end in "u"); value is optional.
+    /// 统计次数(事件ID多以"u"结尾); value 可选。
     /// </summary>
     public void CountOnNumber(string id, string value = null)
     {

@@ -3,7 +3,7 @@ using UniRx;
 
 /// <summary>
 /// 提现面板状态:选中的档位、条件刷新信号、按顺序提现的限制和每档的提现条件。
-/// The withdrawal itself goes through WechatInfo (Withdraw_Get).
+/// 提现本身经由 WechatInfo (Withdraw_Get)。
 /// </summary>
 public class Withdraw_mgr
 {

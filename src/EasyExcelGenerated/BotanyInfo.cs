@@ -3,7 +3,7 @@ using EasyExcel;
 namespace EasyExcelGenerated
 {
     /// <summary>
-    /// 植物表: one row per plant level (ConfigMgr.GetBotanyInfo(lv)).
+    /// The plant table: one row per plant level (ConfigMgr.GetBotanyInfo(lv)).
     /// </summary>
     public class BotanyInfo : EERowData
     {
@@ -25,7 +25,7 @@ namespace EasyExcelGenerated
         /// </summary>
         public float AnimationSpeed;
         /// <summary>
-        /// 子弹速度: the bullet flies 3 / BulletMoveSpeed seconds
+        /// Bullet speed: the bullet flies 3 / BulletMoveSpeed seconds.
         /// </summary>
         public float BulletMoveSpeed;
         /// <summary>
@@ -33,7 +33,7 @@ namespace EasyExcelGenerated
         /// </summary>
         public int AttackValue;
         /// <summary>
-        /// 加成伤害: what this level adds over the one below (shown as 战力)
+        /// 加成伤害:比下一级多出的伤害(显示为战力)
         /// </summary>
         public int AttackAddition;
     }

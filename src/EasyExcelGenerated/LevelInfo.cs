@@ -3,7 +3,7 @@ using EasyExcel;
 namespace EasyExcelGenerated
 {
     /// <summary>
-    /// 关卡表: one row per level (ConfigMgr.GetLevelInfo(level)).
+    /// The level table: one row per level (ConfigMgr.GetLevelInfo(level)).
     /// </summary>
     public class LevelInfo : EERowData
     {
@@ -13,7 +13,7 @@ namespace EasyExcelGenerated
         [EEKeyField]
         public int Level;
         /// <summary>
-        /// 僵尸数量; 1 marks a boss level
+        /// 僵尸数量; 1 表示boss关卡
         /// </summary>
         public int Creats;
         /// <summary>
@@ -21,7 +21,7 @@ namespace EasyExcelGenerated
         /// </summary>
         public int BoseID;
         /// <summary>
-        /// 出怪节奏 {count, seconds}
+        /// 出怪节奏 {数量, 秒数}
         /// </summary>
         public int[] CreatEnemyByTime;
         /// <summary>

@@ -3,7 +3,7 @@ using EasyExcel;
 namespace EasyExcelGenerated
 {
     /// <summary>
-    /// 转盘点击规则: the row with IsUse == 1 is in force.
+    /// 转盘点击规则: IsUse == 1 的一行生效。
     /// </summary>
     public class LotteryClickInfoData : EERowData
     {
@@ -11,7 +11,7 @@ namespace EasyExcelGenerated
         public int ID;
         public int IsUse;
         /// <summary>
-        /// 今日第几次抽奖免费 (1-based)
+        /// 今日第几次抽奖免费(从1开始)
         /// </summary>
         public int[] Condition;
         /// <summary>

@@ -3,7 +3,7 @@ using EasyExcel;
 namespace EasyExcelGenerated
 {
     /// <summary>
-    /// 转盘奖励表: ID 1..8 is the wheel cell.
+    /// 转盘奖励表: ID 1..8 是转盘的格子。
     /// </summary>
     public class LotteryRewardInfoData : EERowData
     {
@@ -26,7 +26,7 @@ namespace EasyExcelGenerated
         /// </summary>
         public int MaxValue;
         /// <summary>
-        /// 植物数量 [min, max) (AirPlane)
+        /// 植物数量 [最小, 最大) (AirPlane)
         /// </summary>
         public int[] Number;
         /// <summary>

@@ -3,7 +3,7 @@ using EasyExcel;
 namespace EasyExcelGenerated
 {
     /// <summary>
-    /// 合成奖励表(必领40元): one milestone per plant level.
+    /// 合成奖励表(必领40元): 每个植物等级一个节点。
     /// </summary>
     public class MergeRewardData : EERowData
     {

@@ -3,7 +3,7 @@ using EasyExcel;
 namespace EasyExcelGenerated
 {
     /// <summary>
-    /// 在线奖励表: one tier per row, keyed by its minute (ConfigMgr.GetOnLineReward(minute)).
+    /// 在线奖励表: 每行一档, 以分钟为键 (ConfigMgr.GetOnLineReward(minute))。
     /// </summary>
     public class OnLineReward : EERowData
     {
@@ -13,7 +13,7 @@ namespace EasyExcelGenerated
         [EEKeyField]
         public int Time;
         /// <summary>
-        /// 第几档 (1-based, the order of GameOnLine.Icons' children)
+        /// 第几档(从1开始, 即 GameOnLine.Icons 子物体的顺序)
         /// </summary>
         public int Index;
         /// <summary>

@@ -3,7 +3,7 @@ using EasyExcel;
 namespace EasyExcelGenerated
 {
     /// <summary>
-    /// 红包任务表: the tasks of each day of the 7-day event; Type, Num and RewardNums are parallel.
+    /// 红包任务表: 7天活动每天的任务; Type、Num 和 RewardNums 一一对应。
     /// </summary>
     public class RedTaskData : EERowData
     {

@@ -3,7 +3,7 @@ using EasyExcel;
 namespace EasyExcelGenerated
 {
     /// <summary>
-    /// 签到表: the reward of each of the 7 calendar days.
+    /// 签到表: 7个日历日各自的奖励。
     /// </summary>
     public class SignInData : EERowData
     {

@@ -3,7 +3,7 @@ using EasyExcel;
 namespace EasyExcelGenerated
 {
     /// <summary>
-    /// 僵尸表: normal zombies and bosses by ID.
+    /// 僵尸表: 按ID的普通僵尸和boss。
     /// </summary>
     public class ZombieInfo : EERowData
     {

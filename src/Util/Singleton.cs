@@ -1,7 +1,7 @@
 namespace Util
 {
     /// <summary>
-    /// 单例: one lazily created T per type (AndroidControl, LanguageManager).
+    /// 单例: 每个类型一个按需创建的T (AndroidControl, LanguageManager)。
     /// </summary>
     public class Singleton<T> where T : new()
     {

@@ -1,4 +1,4 @@
-// Stand-in for the game server's share-bonus (分红) figures; no network.
+// Stand-in for the game server's share-bonus figures; no network.
 using System.Collections.Generic;
 
 namespace WeXin

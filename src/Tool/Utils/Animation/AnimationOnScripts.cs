@@ -17,10 +17,10 @@ namespace Tool.Utils.Animation
         private const float FlyGap = 0.05f;
 
         /// <summary>
-        /// 金币飞行：图标从起点散开成一圈，再依次飞向终点。
-        /// delayTime: seconds until the first icon arrives; durtationTime: seconds from the first
-        /// arrival to the last. onArrive runs for each icon as it arrives, onComplete once after
-        /// the last one.
+        /// Coin flight: the icons spread into a ring around the start, then fly to the end one by
+        /// one. delayTime: seconds until the first icon arrives; durtationTime: seconds from the
+        /// first arrival to the last. onArrive runs for each icon as it arrives, onComplete once
+        /// after the last one.
         /// </summary>
         public static void CoinFlyAni_UI(List<Transform> icons, Vector3 startPos, Vector3 endPos, out float delayTime, out float durtationTime, Action<Transform> onArrive, Action onComplete)
         {

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 namespace Tool.Utils.CountDown
 {
     /// <summary>
-    /// 倒计时管理: owns the shared CountDown and creates its table, which CountDown itself never does.
+    /// The countdown manager: owns the shared CountDown and creates its table, which CountDown
+    /// itself never does.
     /// </summary>
     public class CountDownMgr
     {

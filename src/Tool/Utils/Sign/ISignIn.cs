@@ -3,7 +3,7 @@ using Tool.Utils.Sign;
 namespace Tool.Utils
 {
     /// <summary>
-    /// 签到接口。Only what the sign-in calendar (SignInItemMgr) uses.
+    /// The sign-in interface. Only what the sign-in calendar (SignInItemMgr) uses.
     /// </summary>
     public interface ISignIn
     {

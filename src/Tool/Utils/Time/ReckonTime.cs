@@ -5,9 +5,9 @@ using UniRx;
 namespace Tool.Utils.Time
 {
     /// <summary>
-    /// 统一设备在线时间: today's online time, counted on the game's own timer (one tick a second) and
-    /// kept in a save of its own, stamped with the daily record it belongs to. A new daily record
-    /// (GameData's day check) starts it again from 0.
+    /// The device's online time: today's online time, counted on the game's own timer (one tick a
+    /// second) and kept in a save of its own, stamped with the daily record it belongs to. A new
+    /// daily record (GameData's day check) starts it again from 0.
     /// </summary>
     public static class ReckonTime
     {
@@ -18,7 +18,7 @@ namespace Tool.Utils.Time
         /// </summary>
         public static ReactiveProperty<int> RunTime_Minute = new ReactiveProperty<int>();
         /// <summary>
-        /// 今日在线秒数, a new value every second
+        /// 今日在线秒数,每秒一个新值
         /// </summary>
         public static ReactiveProperty<int> RunTime_Second = new ReactiveProperty<int>();
 
