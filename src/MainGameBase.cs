@@ -57,6 +57,10 @@ public class MainGameBase
 
     public MainGameBase()
     {
+        // The counts start from the saved totals, so a tutorial resumed after a relaunch sees the
+        // purchases and merges already done.
+        BuyBotanysInfo.Value = GameDataCall.Instance.LocalDataCall.BuyBotany;
+        MergeBotanyInfo.Value = GameDataCall.Instance.LocalDataCall.MergeBotany;
         InitAutoMerge_AttackFull();
         InitNextBuybotanyid();
     }
@@ -275,14 +279,6 @@ public class MainGameBase
 
     public virtual void VolumeAddAnimation()
     {
-        // Only the look: the wallet button the vouchers fly to (RedTarget) swells and settles. It
-        // pays nothing and knows no amount; the caller pays (Lottery_Panel calls AddGameVolume
-        // right after this).
-        Transform target = RedTarget;
-        target.DOScale(new Vector3(1.2f, 1.2f, 1.2f), 0.15f).OnComplete(() =>
-        {
-            target.DOScale(Vector3.one, 0.15f);
-        });
     }
 
     public virtual string GameVolumeTransform(float volume)

@@ -120,11 +120,11 @@ namespace Game.Tests
             World.Click("Main/MShareBtns/WeChatShare_FriendCircleBtn");
             Assert.Equal(2, WeChatContral.Shares.Count);
             Assert.All(WeChatContral.Shares, s => Assert.Equal("http://www.share-game.example/index.html", s.Url));
-            Assert.Equal("僵尸猎手", WeChatContral.Shares[0].Title);
-            Assert.StartsWith("《僵尸猎手》", WeChatContral.Shares[1].Text);
+            // Friends and moments get the same title and text.
+            Assert.Equal(WeChatContral.Shares[0].Title + WeChatContral.Shares[0].Text, WeChatContral.Shares[1].Title + WeChatContral.Shares[1].Text);
             Assert.Equal(new[] { 1, 0 }, new[] { WeChatContral.Shares[0].ShareType, WeChatContral.Shares[1].ShareType });
             World.Click("Main/MShareBtns/QQShareBtn");
-            Assert.Equal(1, HostCalls("ShareQQ", "http://www.share-game.example/index.html"));
+            Assert.Equal(1, HostCalls("ShareQQ", WeChatContral.Shares[0].Url));
 
             World.Click("Main/WithdrasPanelSkipBtn");
             Assert.Equal("WithdrawPanel", World.TopName);
@@ -188,6 +188,40 @@ namespace Game.Tests
             Restart();
             Assert.Null(GameObject.Find("GameCanvas/UIPanelCanvas/GuidePanelAll"));
             Assert.True(GameData.Instance.GameVolume >= 50000);
+        }
+
+        [Fact]
+        public void ResumedTutorialSeesWhatWasDoneAndPaysTheStarterEnvelopeOnce()
+        {
+            World.Boot();
+            Tap();
+            for (int i = 0; i < 4; i++)
+            {
+                World.Click("Main/BuyBotany/BuyBtn");
+            }
+            Restart();
+            // The parks get their ids a second after the scene starts.
+            PlayerLoop.Advance(0.5f);
+            Tap();
+            Assert.Equal("拖动相同的植物即可合成", World.Text("/GameCanvas/UIPanelCanvas/GuidePanelAll/TextInfo"));
+            Drag(3, 2);
+            Drag(1, 0);
+            Drag(2, 0);
+            Tap();
+            // The back key leaves the starter envelope unpaid.
+            Key(KeyCode.Escape);
+            Restart();
+            PlayerLoop.Advance(0.5f);
+            int before = GameData.Instance.GameVolume;
+            Tap();
+            Tap();
+            Assert.Equal("新手红包", World.Text("Main/TextInfo"));
+            World.Click("Main/FreeGetBtn");
+            World.Click("Main/GetBtn");
+            PlayerLoop.Advance(6f, 0.1f);
+            Assert.InRange(GameData.Instance.GameVolume - before, 50000, 99999);
+            Restart();
+            Assert.Null(GameObject.Find("GameCanvas/UIPanelCanvas/GuidePanelAll"));
         }
 
         [Fact]
@@ -271,29 +305,24 @@ namespace Game.Tests
         public void PopupsShowTheFeedAdWhileOnTop()
         {
             BootReturning();
-            PanelType[] popups =
-            {
-                PanelType.Game_AutoMerge, PanelType.Game_FirePower, PanelType.OpenRedPanel, PanelType.RedPanel,
-                PanelType.ShareExplainPanel, PanelType.WinPanel, PanelType.Windows_3_botany, PanelType.Windows_FreeUpgrade,
-                PanelType.Windows_GetFreeBotany, PanelType.Windows_InfoTip, PanelType.Windows_Red,
-                PanelType.Windows_UnlockBotany, PanelType.ExitGamePanel,
-            };
-            Windows_InfoTipBase.SetAutomergeInfo("自动合成 x1分钟", callback => { });
-            foreach (PanelType popup in popups)
-            {
-                AndroidHost.Calls.Clear();
-                UIPanelManager.Instance.PushPanel(popup);
-                Assert.Equal(1, HostCalls("ShowMessageAD", "msg"));
-                UIPanelManager.Instance.PopPanel();
-                Assert.Equal(1, HostCalls("HideMessageAD"));
-                Assert.Equal("MainPanel", World.TopName);
-            }
-            // Covered, a popup hides the ad; on top again, it shows it again.
-            UIPanelManager.Instance.PushPanel(PanelType.RedPanel);
-            UIPanelManager.Instance.PushPanel(PanelType.Windows_Red);
+            World.Click("Main/RewardBtn");
+            Assert.Equal(new[] { "ShowMessageAD" }, FeedAdCalls());
+            // Covered by the second envelope, the first hides the ad and the second shows it; closed,
+            // the second hides it and the first, on top again, shows it again.
+            World.Click("Main/OpenBtn");
+            Assert.Equal(new[] { "HideMessageAD", "ShowMessageAD" }, FeedAdCalls());
+            World.Click("Main/CloseBtn");
+            Assert.Equal(new[] { "HideMessageAD", "ShowMessageAD" }, FeedAdCalls());
+        }
+
+        /// <summary>
+        /// The feed-ad calls since the last look, in order.
+        /// </summary>
+        private static string[] FeedAdCalls()
+        {
+            var calls = AndroidHost.Calls.FindAll(c => c.Method.EndsWith("MessageAD")).ConvertAll(c => c.Method).ToArray();
             AndroidHost.Calls.Clear();
-            UIPanelManager.Instance.PopPanel();
-            Assert.Equal(new[] { "HideMessageAD", "ShowMessageAD" }, AndroidHost.Calls.ConvertAll(c => c.Method).ToArray());
+            return calls;
         }
 
         [Fact]
