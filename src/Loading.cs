@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 启动：主场景上的启动脚本。Awake runs the boot in order and builds the objects the main scene
-/// holds; Start pushes the main panel, shows the guide and starts the saved level.
+/// The launch script of the main scene. Awake runs the boot in order and builds the objects the
+/// main scene holds; Start pushes the main panel, shows the guide and starts the saved level.
 /// Positions are relative to the screen centre (1080 x 1920), where GameCanvas sits.
 /// </summary>
 public class Loading : MonoBehaviour
@@ -46,7 +46,7 @@ public class Loading : MonoBehaviour
     void Awake()
     {
         Tool.Utils.UtilsInit.AutoRunInit();
-        // 开屏广告: the launch is counted by now (EnterGames), so the first launch shows none.
+        // The splash ad: the launch is counted by now (EnterGames), so the first launch shows none.
         GameAdControl.Instance.ShowSplash("splash");
         WechatInfo.InitWecaht();
         ConfigMgr.Instance.Init();
@@ -71,7 +71,7 @@ public class Loading : MonoBehaviour
         }
         else
         {
-            // 自动合成引导 (the first run's tutorial switches auto merge on by itself).
+            // The auto-merge guide; the first run's tutorial switches auto merge on by itself.
             new GuideBase();
         }
         // A frame later every scene object has run Start: the spawn points are registered and the

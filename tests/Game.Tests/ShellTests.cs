@@ -350,7 +350,6 @@ namespace Game.Tests
         {
             World.Boot();
             var ads = GameAdControl.Instance;
-            ads.ShowSplash("splash");
             ads.ShowIntAd("level_win");
             ads.ShowIntAd("photo_win");
             ads.ShowIntAd("exit_game");
@@ -359,12 +358,11 @@ namespace Game.Tests
 
             GameDataCall.Instance.LocalDataCall.TargetLevel = InitKeyMgr.OpenLevel;
             Restart();
+            Assert.Equal(1, HostCalls("ShowSplash"));
             AndroidHost.Calls.Clear();
             ads = GameAdControl.Instance;
-            ads.ShowSplash("splash");
             ads.ShowIntAd("level_win");
             ads.ShowIntAd("photo_win");
-            Assert.Equal(1, HostCalls("ShowSplash"));
             Assert.Equal(2, HostCalls("ShowInitAD"));
         }
 
