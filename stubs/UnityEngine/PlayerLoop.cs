@@ -30,11 +30,11 @@ namespace UnityEngine
         /// <summary>Ticks (by step, the last one shorter) until the given simulated seconds have passed.</summary>
         public static void Advance(float seconds, float step = 0.02f)
         {
-            long target = Time.s_unscaledUs + Time.ToMicroseconds(seconds);
+            long target = Time.s_timeUs + Time.ToMicroseconds(seconds);
             long stepUs = Math.Max(1, Time.ToMicroseconds(step));
-            while (Time.s_unscaledUs < target)
+            while (Time.s_timeUs < target)
             {
-                TickMicroseconds(Math.Min(stepUs, target - Time.s_unscaledUs));
+                TickMicroseconds(Math.Min(stepUs, target - Time.s_timeUs));
             }
         }
 

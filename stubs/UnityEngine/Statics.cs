@@ -10,28 +10,25 @@ namespace UnityEngine
     public static class Time
     {
         internal static long s_timeUs;
-        internal static long s_unscaledUs;
         private static long s_deltaUs;
 
         public static float time => s_timeUs / 1e6f;
         public static float deltaTime => s_deltaUs / 1e6f;
-        public static float realtimeSinceStartup => s_unscaledUs / 1e6f;
+        public static float realtimeSinceStartup => s_timeUs / 1e6f;
         public static int frameCount { get; private set; }
 
         internal static long ToMicroseconds(float seconds) => (long)Math.Round(seconds * 1e6);
 
-        internal static void Advance(long unscaledUs)
+        internal static void Advance(long us)
         {
-            s_unscaledUs += unscaledUs;
-            s_deltaUs = unscaledUs;
-            s_timeUs += s_deltaUs;
+            s_deltaUs = us;
+            s_timeUs += us;
             frameCount++;
         }
 
         internal static void Reset()
         {
             s_timeUs = 0;
-            s_unscaledUs = 0;
             s_deltaUs = 0;
             frameCount = 0;
         }
