@@ -1,5 +1,5 @@
 /// <summary>
-/// 广告入口: Instance 是游戏使用的广告控制(ADControl_one), IsPlayerAding 标记玩家因广告或分享离开了游戏
+/// 广告入口: Instance 是游戏使用的广告控制(ADControl_one), IsPlayerAding 标记玩家因分享离开了游戏
 /// </summary>
 public class GameAdControl
 {
@@ -17,8 +17,8 @@ public class GameAdControl
     }
 
     /// <summary>
-    /// Set before an ad or share leaves the app, so the interstitial on returning is skipped once
-    /// (ListenAutoShowInitAD clears it).
+    /// Set before a share leaves the app (only the shares set it), so the interstitial on returning
+    /// is skipped once (ListenAutoShowInitAD clears it).
     /// </summary>
     public static bool IsPlayerAding;
 }

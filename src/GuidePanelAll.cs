@@ -98,11 +98,14 @@ public class GuidePanelAll : MonoBehaviour
         MainGameMgr.Instance.mMainGame.GuideClickParkid = 20;
         MainGameMgr.Instance.mMainGame.GuideTargetParkid = 20;
 
+        bool isBuyDone = false;
         MainGameMgr.Instance.mMainGame.BuyBotanysInfo.Subscribe(value =>
         {
-            // Moves on after the fourth purchase; -1 clears the forced target.
-            if (value == 4)
+            // Moves on once four plants are bought (a resumed save may be past four), only once; -1
+            // clears the forced target.
+            if (value >= 4 && !isBuyDone)
             {
+                isBuyDone = true;
                 MainGameMgr.Instance.mMainGame.GuideClickParkid = -1;
                 MainGameMgr.Instance.mMainGame.GuideTargetParkid = -1;
 
@@ -119,6 +122,12 @@ public class GuidePanelAll : MonoBehaviour
 
     private void Guide3()
     {
+        // The parks get their ids a second after start (BoxsSetting); the step waits for them.
+        if (GameBotanyContral.Instance.GetParkInfo(4) == null)
+        {
+            Observable.Timer(TimeSpan.FromSeconds(0.1f)).Subscribe(_ => Guide3()).AddTo(this);
+            return;
+        }
         UmengDisMgr.Instance.CountOnPeoples("guide", "3");
         Mask.GetComponent<RectTransform>().sizeDelta = Vector2.zero;
         var text = "拖动相同的植物即可合成";
@@ -152,7 +161,8 @@ public class GuidePanelAll : MonoBehaviour
         MainGameMgr.Instance.mMainGame.GuideTargetParkid = 3;
 
         // Each merge count kills the current hint, starts the next and moves the allowed click and
-        // target slots.
+        // target slots; a count of three or more (a resumed save may be past three) ends the step once.
+        bool isMergeDone = false;
         MainGameMgr.Instance.mMainGame.MergeBotanyInfo.Subscribe(value =>
         {
             switch (value)
@@ -175,8 +185,9 @@ public class GuidePanelAll : MonoBehaviour
                         MainGameMgr.Instance.mMainGame.GuideTargetParkid = 1;
                     }
                     break;
-                case 3:
+                case int merges when merges >= 3 && !isMergeDone:
                     {
+                        isMergeDone = true;
                         mseq3.Kill();
                         PoolMgrExtension.Recycle(mhander, PoolMgrName.PoolName);
                         Guide4();

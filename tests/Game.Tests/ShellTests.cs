@@ -200,16 +200,28 @@ namespace Game.Tests
                 World.Click("Main/BuyBotany/BuyBtn");
             }
             Restart();
-            // The parks get their ids a second after the scene starts.
-            PlayerLoop.Advance(0.5f);
+            // A tap at once: the merge step waits for the parks, which get their ids a second after start.
             Tap();
+            PlayerLoop.Advance(0.5f);
             Assert.Equal("拖动相同的植物即可合成", World.Text("/GameCanvas/UIPanelCanvas/GuidePanelAll/TextInfo"));
             Drag(3, 2);
             Drag(1, 0);
             Drag(2, 0);
             Tap();
-            // The back key leaves the starter envelope unpaid.
+            // The back key leaves the starter envelope unpaid; play goes on past four purchases and
+            // three merges (auto-merge joins two new plants) without running the steps again.
             Key(KeyCode.Escape);
+            int guideSteps = HostCalls("umengOnEvent", "guide");
+            World.Click("Main/BuyBotany/BuyBtn");
+            PlayerLoop.Advance(3f);
+            World.Click("Main/BuyBotany/BuyBtn");
+            PlayerLoop.Advance(3f);
+            // The red envelope that comes up meanwhile is left too.
+            Key(KeyCode.Escape);
+            World.Click("Main/BuyBotany/BuyBtn");
+            PlayerLoop.Advance(3f);
+            Assert.Equal(4, GameDataCall.Instance.LocalDataCall.MergeBotany);
+            Assert.Equal(guideSteps, HostCalls("umengOnEvent", "guide"));
             Restart();
             PlayerLoop.Advance(0.5f);
             int before = GameData.Instance.GameVolume;
