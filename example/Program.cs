@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
@@ -15,7 +17,7 @@ public static class Program
 {
     private const string Help =
         "commands: click <path> | drag <path> <path or -> | key <KeyCode> | wait <seconds> | pause | resume |\n" +
-        "  add <Component> | call <Component or Class>.<Method> [arguments] | show | quit\n" +
+        "  add <Component> [path] [field=value ...] | call <Component or Class>.<Method> [arguments] | show | quit\n" +
         "paths are relative to the top panel; a path starting with / starts at a scene root (e.g. /GameCanvas/Boxs/Park0);\n" +
         "rows that share a name get #1, #2, ... (e.g. Item(Clone)#6)";
 
@@ -82,8 +84,7 @@ public static class Program
                 PlayerLoop.ApplicationPause(args[0] == "pause");
                 break;
             case "add":
-                var type = GameType(args[1]);
-                mAdded.Add(new GameObject(type.Name).AddComponent(type));
+                Add(args);
                 break;
             case "call":
                 Call(args);
@@ -104,11 +105,48 @@ public static class Program
     }
 
     /// <summary>
-    /// A class of the game by name (e.g. TestInfo) or full name.
+    /// Adds a component as the editor does: to the object at a path (a new one named after the path
+    /// when there is none) or to a new object named after the class; field=value sets a public field
+    /// before it wakes (for a reference field, the value is an object path). The blank objects made
+    /// for its fields get their own spots, a button an image that takes a press.
+    /// </summary>
+    private static void Add(string[] args)
+    {
+        var type = GameType(args[1]);
+        bool hasPath = args.Length > 2 && !args[2].Contains('=');
+        var target = hasPath ? Lookup(args[2]) : null;
+        var go = target != null ? target.gameObject : new GameObject(hasPath ? args[2].Substring(args[2].LastIndexOf('/') + 1) : type.Name);
+        int children = go.transform.childCount;
+        mAdded.Add(PlayerLoop.AddComponent(go, type, component =>
+        {
+            for (int i = hasPath ? 3 : 2; i < args.Length; i++)
+            {
+                int eq = args[i].IndexOf('=');
+                var field = type.GetField(args[i].Substring(0, eq));
+                string value = args[i].Substring(eq + 1);
+                field.SetValue(component, typeof(Component).IsAssignableFrom(field.FieldType)
+                    ? Lookup(value).gameObject.GetComponent(field.FieldType)
+                    : Convert.ChangeType(value, field.FieldType, CultureInfo.InvariantCulture));
+            }
+        }));
+        for (int i = children; i < go.transform.childCount; i++)
+        {
+            var child = go.transform.GetChild(i);
+            child.localPosition = new Vector3(0, 120 * (i - children), 0);
+            if (Get<Button>(child) != null)
+            {
+                child.GetComponent<Image>();
+            }
+        }
+    }
+
+    /// <summary>
+    /// A class of the game by name (e.g. TestInfo) or full name, else a stand-in's (e.g. SpawnPool, Text).
     /// </summary>
     private static Type GameType(string name)
     {
-        var type = Array.Find(typeof(Loading).Assembly.GetTypes(), t => t.Name == name || t.FullName == name);
+        Predicate<Type> named = t => t.Name == name || t.FullName == name;
+        var type = Array.Find(typeof(Loading).Assembly.GetTypes(), named) ?? Array.Find(typeof(PlayerLoop).Assembly.GetTypes(), named);
         if (type == null)
         {
             throw new ArgumentException("no class " + name + " in the game");
@@ -118,27 +156,64 @@ public static class Program
 
     /// <summary>
     /// Calls a public method by name, as a wired button or a debug control does: on the component
-    /// added last of that class, or a static one; the arguments are parsed to the parameter types.
+    /// added last of that class, or a static one; the arguments are parsed to the parameter types of
+    /// the first overload they fit (a List&lt;int&gt; or List&lt;float&gt; as 3,-1,2). A list result,
+    /// or a list argument of a void method (sorted in place), is printed.
     /// </summary>
     private static void Call(string[] args)
     {
         int dot = args[1].LastIndexOf('.');
         var type = GameType(args[1].Substring(0, dot));
         string name = args[1].Substring(dot + 1);
-        var method = Array.Find(type.GetMethods(), m => m.Name == name && m.GetParameters().Length == args.Length - 2);
+        MethodInfo method = null;
+        object[] values = null;
+        foreach (var m in type.GetMethods())
+        {
+            if (method == null && m.Name == name && m.GetParameters().Length == args.Length - 2 && (values = Arguments(m.GetParameters(), args)) != null)
+            {
+                method = m;
+            }
+        }
         if (method == null)
         {
-            throw new ArgumentException("no public method " + name + " with " + (args.Length - 2) + " arguments in " + type.Name);
-        }
-        var parameters = method.GetParameters();
-        var values = new object[parameters.Length];
-        for (int i = 0; i < values.Length; i++)
-        {
-            values[i] = Convert.ChangeType(args[i + 2], parameters[i].ParameterType, CultureInfo.InvariantCulture);
+            throw new ArgumentException("no public method " + name + " taking these " + (args.Length - 2) + " arguments in " + type.Name);
         }
         var target = method.IsStatic ? null : mAdded.FindLast(c => c != null && type.IsInstanceOfType(c));
         var result = method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, values, null);
-        Console.WriteLine(method.ReturnType == typeof(void) ? "called" : "returned: " + result);
+        var list = result as IList ?? (method.ReturnType == typeof(void) ? Array.Find(values, v => v is IList) as IList : null);
+        string shown = list != null ? string.Join(",", list.Cast<object>()) : result + "";
+        Console.WriteLine(method.ReturnType == typeof(void) ? "called" + (list != null ? ", list: " + shown : "") : "returned: " + shown);
+    }
+
+    /// <summary>
+    /// The arguments parsed to the parameter types; null when one does not fit.
+    /// </summary>
+    private static object[] Arguments(ParameterInfo[] parameters, string[] args)
+    {
+        var values = new object[parameters.Length];
+        try
+        {
+            for (int i = 0; i < values.Length; i++)
+            {
+                var type = parameters[i].ParameterType;
+                if (!type.IsGenericType || type.GetGenericTypeDefinition() != typeof(List<>))
+                {
+                    values[i] = Convert.ChangeType(args[i + 2], type, CultureInfo.InvariantCulture);
+                    continue;
+                }
+                var list = (IList)Activator.CreateInstance(type);
+                foreach (var item in args[i + 2].Split(','))
+                {
+                    list.Add(Convert.ChangeType(item, type.GetGenericArguments()[0], CultureInfo.InvariantCulture));
+                }
+                values[i] = list;
+            }
+        }
+        catch (FormatException)
+        {
+            return null;
+        }
+        return values;
     }
 
     /// <summary>
@@ -246,7 +321,8 @@ public static class Program
         }
         foreach (var added in mAdded)
         {
-            if (added != null)
+            // Each object made by add once, however many components it was given.
+            if (added != null && added.transform.parent == null && mAdded.Find(a => a != null && a.gameObject == added.gameObject) == added)
             {
                 Console.WriteLine("== added /" + added.name + " at " + added.transform.position + " ==");
                 Print(added.transform, "/" + added.name);

@@ -50,6 +50,18 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Stand-in only: adds a component as the editor's Add Component does; setUp fills its fields before it wakes.</summary>
+        public static Component AddComponent(GameObject go, Type type, Action<Component> setUp)
+        {
+            var c = go.AddComponentInternal(type, true, false);
+            setUp(c);
+            if (go.IsLive)
+            {
+                Activate(go);
+            }
+            return c;
+        }
+
         /// <summary>A library's per-frame work (timers, tweens, host callbacks); kept across Reset.</summary>
         public static void AddTicker(Action tick)
         {
