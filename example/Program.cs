@@ -169,9 +169,10 @@ public static class Program
         object[] values = null;
         foreach (var m in type.GetMethods())
         {
-            if (method == null && m.Name == name && m.GetParameters().Length == args.Length - 2 && (values = Arguments(m.GetParameters(), args)) != null)
+            if (method == null && m.Name == name && m.GetParameters().Length == args.Length - 2)
             {
-                method = m;
+                values = Arguments(m.GetParameters(), args);
+                method = values != null ? m : null;
             }
         }
         if (method == null)

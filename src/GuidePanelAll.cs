@@ -161,7 +161,8 @@ public class GuidePanelAll : MonoBehaviour
         MainGameMgr.Instance.mMainGame.GuideTargetParkid = 3;
 
         // Each merge count kills the current hint, starts the next and moves the allowed click and
-        // target slots; a count of three or more (a resumed save may be past three) ends the step once.
+        // target slots; a count of three or more (a resumed save may be past three) ends the step
+        // once.
         bool isMergeDone = false;
         MainGameMgr.Instance.mMainGame.MergeBotanyInfo.Subscribe(value =>
         {
