@@ -17,12 +17,13 @@ public static class Program
 {
     private const string Help =
         "commands: click <path> | drag <path> <path or -> | key <KeyCode> | wait <seconds> | pause | resume |\n" +
-        "  add <Component> [path] [field=value ...] | call <Component or Class>.<Method> [arguments] | show | quit\n" +
+        "  prefab <path> | add <Component> [path] [field=value ...] | call <Component or Class>.<Method> [arguments] | show | quit\n" +
         "paths are relative to the top panel; a path starting with / starts at a scene root (e.g. /GameCanvas/Boxs/Park0);\n" +
         "rows that share a name get #1, #2, ... (e.g. Item(Clone)#6)";
 
     private static int mShownExceptions;
     private static readonly List<Component> mAdded = new List<Component>();
+    private static readonly Dictionary<string, GameObject> mPrefabs = new Dictionary<string, GameObject>();
 
     public static void Main()
     {
@@ -83,6 +84,10 @@ public static class Program
                 // The app goes to the background or comes back, as the player tells every behaviour.
                 PlayerLoop.ApplicationPause(args[0] == "pause");
                 break;
+            case "prefab":
+                // Out of the scene as a prefab, for a later add's reference field (field=<path>).
+                mPrefabs[args[1]] = PlayerLoop.MakePrefab(Lookup(args[1]).gameObject);
+                break;
             case "add":
                 Add(args);
                 break;
@@ -107,7 +112,7 @@ public static class Program
     /// <summary>
     /// Adds a component as the editor does: to the object at a path (a new one named after the path
     /// when there is none) or to a new object named after the class; field=value sets a public field
-    /// before it wakes (for a reference field, the value is an object path). The blank objects made
+    /// before it wakes (for a reference field, the value is an object path or a prefab's). The blank objects made
     /// for its fields get their own spots, a button an image that takes a press.
     /// </summary>
     private static void Add(string[] args)
@@ -125,7 +130,7 @@ public static class Program
                 var field = type.GetField(args[i].Substring(0, eq));
                 string value = args[i].Substring(eq + 1);
                 field.SetValue(component, typeof(Component).IsAssignableFrom(field.FieldType)
-                    ? Lookup(value).gameObject.GetComponent(field.FieldType)
+                    ? (mPrefabs.TryGetValue(value, out var prefab) ? prefab.transform : Lookup(value)).gameObject.GetComponent(field.FieldType)
                     : Convert.ChangeType(value, field.FieldType, CultureInfo.InvariantCulture));
             }
         }));

@@ -62,6 +62,23 @@ namespace UnityEngine
             return c;
         }
 
+        /// <summary>
+        /// Stand-in only: takes a scene object out of the scene as a prefab, as the editor does when it is
+        /// dragged to the Project window and deleted: the object is destroyed (OnDisable, OnDestroy) and a
+        /// copy of it that never wakes and gets no messages is returned.
+        /// </summary>
+        public static GameObject MakePrefab(GameObject go)
+        {
+            bool active = go.m_activeSelf;
+            go.SetActive(false);
+            var prefab = Object.Instantiate(go);
+            prefab.name = go.name;
+            prefab.m_isTemplate = true;
+            prefab.m_activeSelf = active;
+            DestroyNow(go);
+            return prefab;
+        }
+
         /// <summary>A library's per-frame work (timers, tweens, host callbacks); kept across Reset.</summary>
         public static void AddTicker(Action tick)
         {
