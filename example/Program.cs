@@ -112,8 +112,8 @@ public static class Program
     /// <summary>
     /// Adds a component as the editor does: to the object at a path (a new one named after the path
     /// when there is none) or to a new object named after the class; field=value sets a public field
-    /// before it wakes (for a reference field, the value is an object path or a prefab's). The blank objects made
-    /// for its fields get their own spots, a button an image that takes a press.
+    /// before it wakes (for a reference field, the value is an object path or a prefab's). The blank
+    /// objects made for its fields get their own spots, a button an image that takes a press.
     /// </summary>
     private static void Add(string[] args)
     {
