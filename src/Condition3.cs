@@ -23,9 +23,8 @@ public class Condition3 : ConditionBase
         VideobtnSetting();
         Withdraw_mgr.Instance.ChangeVlaue.Subscribe(_ =>
         {
-            // This subscription has no AddTo, so it outlives the component.
             MIsComplete = IsComplete();
-        });
+        }).AddTo(this);
     }
 
     private void RefreshUI()

@@ -25,7 +25,7 @@ public class Condition4 : ConditionBase
         {
             // The goal is always marked incomplete here, whichever stage is showing.
             this.MIsComplete = false;
-        });
+        }).AddTo(this);
     }
 
     private void RefreshUI()

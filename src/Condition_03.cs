@@ -14,12 +14,12 @@ public class Condition_03 : ConditionBase
     private void Start()
     {
         SliderInfoText.transform.HideCanvasGroup();
-        // SliderValueText is used here without the null check that Awake has.
-        if (this.IsShowSliderValueText)
+        // SliderValueText may be left unset, as in Awake.
+        if (SliderValueText != null && this.IsShowSliderValueText)
         {
             SliderValueText.transform.ShowCanvasGroup();
         }
-        else
+        else if (SliderValueText != null)
         {
             SliderValueText.transform.HideCanvasGroup();
         }

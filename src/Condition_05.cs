@@ -19,11 +19,10 @@ public class Condition_05 : ConditionBase
         }).AddTo(this);
 
         VideobtnSetting();
-        // This subscription has no AddTo, so it outlives the component.
         Withdraw_mgr.Instance.ChangeVlaue.Subscribe(_ =>
         {
             MIsComplete = IsComplete();
-        });
+        }).AddTo(this);
 
     }
 

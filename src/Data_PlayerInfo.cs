@@ -16,13 +16,13 @@ public class Data_PlayerInfo : IData_PayerInfo
 
     public void SetAvatarInfo(Image mImage)
     {
-        // Each call adds a new subscription that is never disposed, and each one keeps its Image
-        // updated with the avatar.
+        // Each call adds a subscription that keeps its Image updated with the avatar until the
+        // Image is destroyed.
         mSprite.Subscribe(value=> 
         {
             mImage.sprite = value;
             mImage.SetNativeSize();
-        });
+        }).AddTo(mImage);
     }
 
     void Init()

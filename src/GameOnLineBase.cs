@@ -48,7 +48,7 @@ public class GameOnLineBase : MonoBehaviour
        {
            OnLineTime_S = value;
            ClickBtnSetting(ReckonTime.RunTime_Minute.Value,value);
-       });
+       }).AddTo(this);
 
         ClickBtn.onClick.AddListener(GetReward);
     }

@@ -106,8 +106,6 @@ public class Main_panel : MonoBehaviour {
         // Pool size at or above which the refill timer stops and its progress bar is hidden; below
         // it, one plant is added every full bar.
         var maxValue = 20;
-        // This subscription is not tied to the panel's lifetime, unlike the ones that use
-        // AddTo(this).
         GameData.Instance.GameBotanPools.Subscribe(value => {
             MGameModel.BuyBotany.transform.Find("Pools").GetText().text = value.ToString();
             if (value >= maxValue) {
@@ -117,7 +115,7 @@ public class Main_panel : MonoBehaviour {
                 slider.ShowCanvasGroup();
                 BuySliderIsShow.Value = true;
             }
-        });
+        }).AddTo(this);
 
         // Placeholder so that a false value arriving before any true one still has a sequence to
         // kill.
@@ -251,7 +249,7 @@ public class Main_panel : MonoBehaviour {
                 remainArea.HideCanvasGroup();
             }
             remains.text = value.ToString();
-        });
+        }).AddTo(this);
     }
     private void EnterFirePowerPanel() {
         AudioMgr.Instnace.PlayButton();
@@ -283,7 +281,7 @@ public class Main_panel : MonoBehaviour {
             } else {
                 remainArea.HideCanvasGroup();
             }
-        });
+        }).AddTo(this);
 
 
         // The tip starts hidden and the hand animation is started at once, so the tip only needs
@@ -344,7 +342,7 @@ public class Main_panel : MonoBehaviour {
 
         // Any change to the unlocked plant level re-checks whether the merge reward tip should
         // show; the result comes back through ListenMergetRewardTip below.
-        GameData.Instance.GameBotanyUnlockLv.Subscribe(v => MainGameMgr.Instance.mMainGame.CheckMergetRewardTip());
+        GameData.Instance.GameBotanyUnlockLv.Subscribe(v => MainGameMgr.Instance.mMainGame.CheckMergetRewardTip()).AddTo(this);
         MainGameMgr.Instance.mMainGame.ListenMergetRewardTip.Subscribe(value => {
             if (value)
                 mtip.ShowCanvasGroup();
@@ -416,7 +414,7 @@ public class Main_panel : MonoBehaviour {
                     meffect = null;
                 }
             }
-        });
+        }).AddTo(this);
     }
     private void EnterRedTaskPanel() {
         if (MainGameMgr.Instance.mMainGame.IsRunGameStartGuide)

@@ -91,8 +91,7 @@ public class RedTask_Panel : MonoBehaviour
             SliderValueText.text = string.Format("{0}/{1}", value, RedPanel_DataMgr.Instance.Slider_Target);
         }).AddTo(this);
 
-        // This subscription has no AddTo, so it is not tied to this component's lifetime.
-        RedPanel_DataMgr.Instance.RemainTime.Subscribe((value) => { HuodongText.text = value; });
+        RedPanel_DataMgr.Instance.RemainTime.Subscribe((value) => { HuodongText.text = value; }).AddTo(this);
 
         // This button always shows the "not reached 100" tip. No cash-out path runs from here.
         WithdradBtn.onClick.AddListener(() =>
@@ -134,7 +133,7 @@ public class RedTask_Panel : MonoBehaviour
             mUIShowDays = value;
             ClickDayIndex(value);
             UpdateUIData();
-        });
+        }).AddTo(this);
     }
 
     /// <summary>

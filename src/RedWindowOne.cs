@@ -71,9 +71,9 @@ public class RedWindowOne : RedWindowsOneBase
     }
     void UpdateClickBtnStat()
     {
-        isClickBtn = true;
         HanderIconAnimation.Instance.KillSeq(mGuideHander);
         ResetClickBtn();
+        isClickBtn = true;
     }
 
     public void ShowHanderGuide()

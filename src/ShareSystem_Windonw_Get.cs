@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using UniRx;
 
 /// <summary>
-/// Both buttons only close the panel. The bonus subscription has no AddTo.
+/// Both buttons only close the panel.
 /// </summary>
 public class ShareSystem_Windonw_Get : MonoBehaviour
 {
@@ -16,7 +16,7 @@ public class ShareSystem_Windonw_Get : MonoBehaviour
     
     void Start()
     {
-        GameShareRedInfoSender.PlayerShareBonus.Subscribe((value) => { HaveInfo.text = string.Format("当前拥有分红植物: {0}", value); });
+        GameShareRedInfoSender.PlayerShareBonus.Subscribe((value) => { HaveInfo.text = string.Format("当前拥有分红植物: {0}", value); }).AddTo(this);
 
         CloseBtn.GetButton().onClick.AddListener(() => { UIPanelManager.Instance.PopPanel(); });
         TipBtn.GetButton().onClick.AddListener(() => { UIPanelManager.Instance.PopPanel(); });

@@ -37,7 +37,8 @@ public class SwitchSlider_H : MonoBehaviour
 
         mSwitch = DefaultSwitch;
 
-        // The start position is set at once, and only clicks animate the slider.
+        // The start position is set at once, and SliderAni then shows the start state (the
+        // subclasses' sprite); only clicks animate the slider.
         switch (DefaultSwitch)
         {
             case Switch.ON:
@@ -47,6 +48,7 @@ public class SwitchSlider_H : MonoBehaviour
                 Slider.GetComponent<RectTransform>().anchoredPosition = LeftPos;
                 break;
         }
+        SliderAni(DefaultSwitch == Switch.OFF);
         ClickBtn.onClick.AddListener(delegate {
             AudioMgr.Instnace.PlayButton();
             // Turning OFF slides left and turning ON slides right. mSwitch flips before the State_

@@ -161,6 +161,13 @@ namespace Game.Tests
             Settle();
             Assert.Equal(5000, Vouchers);
             Assert.Equal(2, GameDataCall.Instance.DayDataCall.OnLineGetRewards);
+
+            // Closed, the panel no longer follows the clock.
+            var online = World.Find("Main/OnLine").GetComponent<GameOnLine>();
+            World.Click("Main/CloseBtn");
+            int seconds = online.OnLineTime_S;
+            PlayerLoop.Advance(2f);
+            Assert.Equal(seconds, online.OnLineTime_S);
         }
 
         [Fact]
@@ -318,6 +325,9 @@ namespace Game.Tests
             World.Click("Main/RewardBtn");
             Assert.IsType<OpenRedPanel>(World.Top);
             World.Click("Main/OpenBtn");
+            // Pressed, the envelope below keeps its guide hand hidden.
+            PlayerLoop.Advance(2f);
+            Assert.Equal(0f, World.Find("/GameCanvas/UIPanelCanvas/OpenRedPanel/Main/GuideHander").GetComponent<CanvasGroup>().alpha);
             World.Click("Main/VideoAddBtn");
             Assert.Equal("210000红包卷", World.Text("Main/RewardVolumeInfo"));
             World.Click("Main/GetBtn");
@@ -390,6 +400,11 @@ namespace Game.Tests
             }, () => SeedServer(0, "0.3,0.4,0.5"));
             World.Click("Main/Fitobjs/TopBar/WithdrawBtn");
             Assert.Contains("(10/10)", World.Text("Main/Tiers/Tier03/ConditionArea/InfoText"));
+            // The percent text is optional.
+            var view = new GameObject("Condition").AddComponent<Condition_03>();
+            view.SliderValueText = null;
+            PlayerLoop.Advance(0.1f);
+            Assert.True(view.MIsComplete);
 
             World.Click("Main/Tiers/Tier10/ClickBtn");
             Assert.Contains("(0/30)", World.Text("Main/Tiers/Tier10/ConditionArea/InfoText"));

@@ -145,8 +145,9 @@ namespace Game.Tests
             Assert.Equal(0f, AudioController.GetCategoryVolume("Music"));
             Assert.Equal(0f, AudioController.GetCategoryVolume("Sound"));
             Assert.True(AudioController.IsPlaying("bgm"));
-            // The switches start off, so one tap turns each on again.
+            // The switches start off, showing their off sprite, so one tap turns each on again.
             World.Click("Main/TipBtn");
+            Assert.Equal("CloseSprite", World.Find("Main/Switch_Music/MImage").GetComponent<Image>().sprite.name);
             World.Click("Main/Switch_Music/ClickBtn");
             Assert.Equal(1f, AudioController.GetCategoryVolume("Music"));
             Assert.Equal(0f, AudioController.GetCategoryVolume("Sound"));

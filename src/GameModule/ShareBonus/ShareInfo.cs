@@ -39,6 +39,7 @@ namespace GameModule.ShareBonus
         public bool TodayIsGetReward;
     }
 
+    [Serializable]
     public class ShareBonusPlayerInfo
     {
         public string Avatar;
