@@ -17,14 +17,17 @@ public static class DoTweenExtension
 
     public static void TextJump(this Text mtext, float oldtext, float newText, float durtion, Action onComplete)
     {
-        // The tween always runs 4 s. With auto-kill off, the sequence stays alive after finishing
-        // until it is killed.
+        // onComplete runs once the text has reached newText; the sequence is then killed.
         Sequence sequence = DOTween.Sequence();
-        sequence.SetAutoKill(false);
+        sequence.SetAutoKill();
         sequence.Append(DOTween.To(value =>
         {
             mtext.text = ((float)value).GetFloat(1).ToString();
-        }, oldtext, newText, 4f));
+        }, oldtext, newText, durtion));
+        sequence.AppendCallback(() =>
+        {
+            if (onComplete != null) onComplete();
+        });
     }
 
     /// <summary>

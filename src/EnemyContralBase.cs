@@ -32,6 +32,7 @@ public class EnemyContralBase : MonoBehaviour
     private static readonly int mEnemyDefaultHP = 100;
     private int mEnemyID;
     private bool mIsDie;
+    private Tween mMoveTween;
 
     private List<Transform> mlistPoint_null;
     private Transform mUseingPoint;
@@ -135,7 +136,7 @@ public class EnemyContralBase : MonoBehaviour
     //移动
     public virtual void MoveContral(Vector3 targetPos, float moveTime, Action onComplete)
     {
-        this.transform.DOMove(targetPos, moveTime).SetEase(Ease.Linear).OnComplete(() =>
+        mMoveTween = this.transform.DOMove(targetPos, moveTime).SetEase(Ease.Linear).OnComplete(() =>
         {
             // Killed on the way: its id is 0 now and it keeps the die animation.
             if (mIsDie) return;
@@ -158,8 +159,10 @@ public class EnemyContralBase : MonoBehaviour
             mIsDie = true;
 
             var enemyid = mEnemyID;
-            // Zeroing the id stops CheckMoveState from moving a dying enemy.
+            // Zeroing the id stops CheckMoveState from moving a dying enemy, and the walk under way
+            // stops where it is.
             mEnemyID = 0;
+            if (mMoveTween != null) mMoveTween.Kill();
 
             SetSpineState(enemyid, EnemySpineState.Die, false);
 

@@ -23,6 +23,11 @@ public class GameBotany : GameBotanyBase
 
     public override void OnPointerUp(PointerEventData eventData)
     {
+        // A release on a slot that started no drag (another finger) leaves the drag alone.
+        if (GameBotanyContral.Instance.ChangeBotanyBase.Value != this)
+        {
+            return;
+        }
         // A drop from a slot that is not the guided one is returned before any merge or move
         // happens.
         if (MainGameMgr.Instance.mMainGame.GuideClickParkid > 0 && MainGameMgr.Instance.mMainGame.GuideClickParkid != ParkID)

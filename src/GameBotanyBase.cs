@@ -65,12 +65,15 @@ public class GameBotanyBase : MonoBehaviour, IDragHandler, IPointerDownHandler, 
     }
     
     /// <summary>
-    /// Clearing ChangeBotanyBase before UpdateData notifies every slot, which resets masks and
-    /// colours before the swap or merge runs.
+    /// Only the slot being dragged handles a release. Clearing ChangeBotanyBase before UpdateData
+    /// notifies every slot, which resets masks and colours before the swap or merge runs.
     /// </summary>
     public virtual void OnPointerUp(PointerEventData eventData)
     {
         if (mIsBanClick_drag) return;
+
+        if (GameBotanyContral.Instance.ChangeBotanyBase.Value != this)
+            return;
 
         if (BotanyID == 0)
             return;

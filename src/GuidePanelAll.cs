@@ -265,6 +265,8 @@ public class GuidePanelAll : MonoBehaviour
             var hander = mhander.gameObject;
 
             hander.AddComponent<CanvasGroup>();
+            // The hand may come back from the pool with the fade the merge step's killed loop left.
+            hander.GetComponent<CanvasGroup>().alpha = 1;
             var handerStartPointV2 = hander.GetComponent<RectTransform>().anchoredPosition;
             var handerEndPointV2 = handerStartPointV2 + new Vector2(70, -50);
             hander.GetComponent<RectTransform>().anchoredPosition = handerEndPointV2;

@@ -47,14 +47,13 @@ public class HanderListenClick : MonoBehaviour
         mIsShow = true;
         this.transform.HideCanvasGroup();
 
-        // The timer is not tied to this object, so the flag check is what keeps a cancelled hint
-        // hidden.
+        // The timer ends with this object; the flag check is what keeps a cancelled hint hidden.
         Observable.Timer(TimeSpan.FromSeconds(2.0)).Subscribe(_ =>
         {
             if (!mIsShow) return;
 
             this.transform.ShowCanvasGroup();
             HanderIconAnimation.Instance.ShowClickAnimation(transform, new Vector3(.5f, .5f, .5f), .3f, true);
-        });
+        }).AddTo(this);
     }
 }

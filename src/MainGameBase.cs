@@ -117,12 +117,12 @@ public class MainGameBase
         // This chain pushes the opening panel, then the second panel on top of it. The branches
         // that move on to the reward panel pop the second one; the reward window's callback then
         // pops the opening panel.
-        MainGameMgr.Instance.mMainGame.OpenRedpanel_one("1", "2", type =>
+        MainGameMgr.Instance.mMainGame.OpenRedpanel_one(videkey, initkey, type =>
         {
             switch (type)
             {
                 case OpenRedInfo.CallbackType.Open:
-                    MainGameMgr.Instance.mMainGame.OpenRedPanel_Two("3", "4", defaultReward, videoAddReward, isShowVideoBtn, isShowOtherBtn, isShowClosebtn, isShowVideoGetBtn, isShowFreeGetBtn, dir, type1 =>
+                    MainGameMgr.Instance.mMainGame.OpenRedPanel_Two(video2, initkey2, defaultReward, videoAddReward, isShowVideoBtn, isShowOtherBtn, isShowClosebtn, isShowVideoGetBtn, isShowFreeGetBtn, dir, type1 =>
                     {
                         switch (type1)
                         {
@@ -557,7 +557,8 @@ public class MainGameBase
                 {
                     case RedWindowTwoInfo.CallbackType.Close:
                         UIPanelManager.Instance.PopPanel();
-                        break;
+                        // The envelope stays, and keeps its effect.
+                        return;
                     case RedWindowTwoInfo.CallbackType.VideoGet:
                         UmengDisMgr.Instance.CountOnNumber("kbaiu", GameData.Instance.GameTargetLevel.ToString());
                         UIPanelManager.Instance.PopPanel();
@@ -571,8 +572,7 @@ public class MainGameBase
                         RedpackAutoCheck.Instance.RemoveRedpack(obj);
                         break;
                 }
-                // Runs for every result, including Close. After Close the envelope object stays,
-                // but its effect is recycled.
+                // After VideoGet the envelope is gone, and so is its effect.
                 PoolMgrExtension.Recycle(effect, PoolMgrName.PoolName);
                 PanelEffectMgr.Instance.RemoveEffectInfo(PanelType.MainPanel, effect);
             });
