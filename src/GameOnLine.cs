@@ -161,12 +161,11 @@ public class GameOnLine : GameOnLineBase
         UmengDisMgr.Instance.CountOnPeoples("online", null);
         UmengDisMgr.Instance.CountOnNumber("get_online", mConfigOnLineData[hadGet].Time.ToString());//打点记录领取在线奖励时间
 
-        int Add_id = Reward;
-        GameVolumeGetMgr.Instance.Signin_online_volume(Add_id, out int addvolume);
+        GameVolumeGetMgr.Instance.Signin_online_volume(Reward, out int addvolume);
 
 
         // 广告红包弹出
-        MainGameMgr.Instance.mMainGame.OpenRed_2_3(  "qd_zxjl_video", null, Add_id, addvolume,
+        MainGameMgr.Instance.mMainGame.OpenRed_2_3(  "qd_zxjl_video", null, Reward, addvolume,
                                                     true, false, true, false, true, "在线奖励",
                                                     new Action<RedWindowTwoInfo.CallbackType>((callback) =>
                                                   {
@@ -181,7 +180,7 @@ public class GameOnLine : GameOnLineBase
                                                               break;
                                                           case RedWindowTwoInfo.CallbackType.VideoAddBtn:
                                                               UIPanelManager.Instance.PopPanel();
-                                                              MainGameMgr.Instance.mMainGame.AddGameVolume(Add_id + addvolume);
+                                                              MainGameMgr.Instance.mMainGame.AddGameVolume(Reward + addvolume);
                                                               // The count must rise before SetPanel so the tier
                                                               // redraws as claimed.
                                                               GameDataCall.Instance.DayDataCall.OnLineGetRewards += 1;
@@ -194,14 +193,14 @@ public class GameOnLine : GameOnLineBase
 
                                                           case RedWindowTwoInfo.CallbackType.FreeGet:
                                                               UIPanelManager.Instance.PopPanel();
-                                                              MainGameMgr.Instance.mMainGame.AddGameVolume(Add_id);
+                                                              MainGameMgr.Instance.mMainGame.AddGameVolume(Reward);
                                                               GameDataCall.Instance.DayDataCall.OnLineGetRewards += 1;
                                                               SetPanel(ReckonTime.RunTime_Minute.Value);
                                                               break;
 
                                                           case RedWindowTwoInfo.CallbackType.VideoGet:
                                                               UIPanelManager.Instance.PopPanel();
-                                                              MainGameMgr.Instance.mMainGame.AddGameVolume(Add_id);
+                                                              MainGameMgr.Instance.mMainGame.AddGameVolume(Reward);
                                                               GameDataCall.Instance.DayDataCall.OnLineGetRewards += 1;
                                                               SetPanel(ReckonTime.RunTime_Minute.Value);
 
