@@ -29,11 +29,11 @@ public class Game_AutoMergeBase : MonoBehaviour
 
     private bool mIsShowingPanel = false;
 
-    private float AllMinutes;
+    private float AllSeconds;
 
     public virtual void Start()
     {
-        AllMinutes = MBaseTrans.AllMinutes * 60;
+        AllSeconds = MBaseTrans.AllMinutes * 60;
         MBaseTrans.CloseBtn.onClick.AddListener(ClosebtnLogic);
         MBaseTrans.FreeBtn.onClick.AddListener(FreeBtnLogic);
         MBaseTrans.VideoBtn.onClick.AddListener(VideobtnLogic);
