@@ -91,7 +91,7 @@ public class Lottery_panelBase : MonoBehaviour
     {
         Transform mTrans;
         // With Creats 9 this gives 4, the centre cell of a 3x3 grid.
-        var toMath = Creats / 2;
+        var centerIndex = Creats / 2;
         for (int i = 0; i < Creats; i++)
         {
             // With a free centre the centre object is hidden and kept out of the map, and later
@@ -110,11 +110,11 @@ public class Lottery_panelBase : MonoBehaviour
                 }
 
                 mTrans.name = ItemName + i;
-                if (i == toMath)
+                if (i == centerIndex)
                 {
                     mTrans.HideCanvasGroup();
                 }
-                else if (i < toMath)
+                else if (i < centerIndex)
                 {
                     Dic_index_trans.Add(i, SetIiemTrans(mTrans));
                 }
@@ -149,13 +149,13 @@ public class Lottery_panelBase : MonoBehaviour
         {
             // Config IDs are 1-based and map straight to cell keys, so ID 1 goes to cell 0 and ID
             // 8 to cell 7. A duplicate ID makes the Add throw.
-            var temp = item.ID - 1;
+            var index = item.ID - 1;
 
-            var trans = Dic_index_trans.TryGet(temp);
+            var trans = Dic_index_trans.TryGet(index);
 
             trans.Icon.SetImage(SetIcon(item.Type));
             trans.Text.text = item.Tittle;
-            Dic_ID_index.Add(item.ID, temp);
+            Dic_ID_index.Add(item.ID, index);
         }
 
         // Each time the animation moves, only the cell holding that transform is highlighted and
@@ -262,28 +262,28 @@ public class Lottery_panelBase : MonoBehaviour
         // raises it itself.
         GameDataCall.Instance.DayDataCall.Lottery += 1;
 
-        List<Transform> dic_index_trans = new List<Transform>();
-        Transform temp = null;
-        var tempIndex = Dic_ID_index[mLotterRewardId];
+        List<Transform> ring = new List<Transform>();
+        Transform target = null;
+        var targetIndex = Dic_ID_index[mLotterRewardId];
         foreach (var item in Dic_index_trans)
         {
-            if (item.Key == tempIndex)
+            if (item.Key == targetIndex)
             {
-                temp = item.Value.Item;
+                target = item.Value.Item;
                 break;
             }
         }
 
         // Keys in clockwise order around the 3x3 ring: top row 0,1,2, right 4, bottom 7,6,5, left
         // 3. This needs the free-centre layout with eight cells.
-        dic_index_trans.Add(Dic_index_trans[0].Item);
-        dic_index_trans.Add(Dic_index_trans[1].Item);
-        dic_index_trans.Add(Dic_index_trans[2].Item);
-        dic_index_trans.Add(Dic_index_trans[4].Item);
-        dic_index_trans.Add(Dic_index_trans[7].Item);
-        dic_index_trans.Add(Dic_index_trans[6].Item);
-        dic_index_trans.Add(Dic_index_trans[5].Item);
-        dic_index_trans.Add(Dic_index_trans[3].Item);
+        ring.Add(Dic_index_trans[0].Item);
+        ring.Add(Dic_index_trans[1].Item);
+        ring.Add(Dic_index_trans[2].Item);
+        ring.Add(Dic_index_trans[4].Item);
+        ring.Add(Dic_index_trans[7].Item);
+        ring.Add(Dic_index_trans[6].Item);
+        ring.Add(Dic_index_trans[5].Item);
+        ring.Add(Dic_index_trans[3].Item);
         AudioMgr.Instnace.PlayerLotteryingBgm(true);
         // The looping spin music stops on a timer matching the animation length, separate from the
         // animation's own end.
@@ -291,7 +291,7 @@ public class Lottery_panelBase : MonoBehaviour
         {
             AudioMgr.Instnace.PlayerLotteryingBgm(false);
         });
-        LotteryExtension.LotteryAni.PlayOrderSkipAni(dic_index_trans, temp, SkipNumbers, SkipDurtionTime, (() =>
+        LotteryExtension.LotteryAni.PlayOrderSkipAni(ring, target, SkipNumbers, SkipDurtionTime, (() =>
         {
             // Waits half a second after the wheel stops so the landed cell is seen before the
             // reward window opens.
