@@ -11,7 +11,7 @@ public enum LotteryType
     /// <summary>
     /// 植物
     /// </summary>
-    AirPlane = 2,
+    Botany = 2,
     /// <summary>
     /// 自动合成次数
     /// </summary>

@@ -137,7 +137,7 @@ public class Lottery_Panel : Lottery_panelBase
                 }));
                 break;
 
-            case LotteryType.AirPlane:
+            case LotteryType.Botany:
                 // Random.Range with int bounds excludes the upper value, so the amount shown is
                 // between Number[0] and Number[1]-1.
                 var number = Random.Range(rewardInfo.Number[0], rewardInfo.Number[1]);

@@ -26,7 +26,7 @@ namespace EasyExcelGenerated
         /// </summary>
         public int MaxValue;
         /// <summary>
-        /// 植物数量 [最小, 最大) (AirPlane)
+        /// 植物数量 [最小, 最大) (Botany)
         /// </summary>
         public int[] Number;
         /// <summary>
