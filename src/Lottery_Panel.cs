@@ -49,13 +49,13 @@ public class Lottery_Panel : Lottery_panelBase
     {
         switch (type)
         {
-            case 1:
+            case (int)LotteryType.Red:
                 return LotteryIcons.RedIcon;
-            case 2:
+            case (int)LotteryType.Botany:
                 return LotteryIcons.BotanyIcon;
-            case 3:
+            case (int)LotteryType.AutoMerge:
                 return LotteryIcons.AutoMergeIcon;
-            case 4:
+            case (int)LotteryType.AttackFull:
                 return LotteryIcons.AttackFullIcon;
             default: return null;
         }
