@@ -202,8 +202,8 @@ public class Main_panel : MonoBehaviour {
                         // The first window is popped before the second is pushed, so only one of
                         // them is on the panel stack at a time.
                         UIPanelManager.Instance.PopPanel();
-                        BotanyUnlock_3.Setinfo(1, 20, type1 => {
-                            switch (type1) {
+                        BotanyUnlock_3.Setinfo(1, 20, unlockType => {
+                            switch (unlockType) {
                                 case BotanyUnlock_3.ButtonType.CloseBtn:
                                     MainGameMgr.Instance.mMainGame.AddBotanyPools(20);
                                     UIPanelManager.Instance.PopPanel();
@@ -350,17 +350,17 @@ public class Main_panel : MonoBehaviour {
                 mtip.HideCanvasGroup();
         }).AddTo(this);
         Transform target = MergeRewardBtn.transform;
-        var mtime1 = 0.1f;
-        var mtime2 = 0.2f;
+        var swingTime = 0.1f;
+        var restTime = 0.2f;
         // One cycle is a wobble: -15°, 15°, -15°, 15°, then back to 0. The wobble takes
         // 0.1+0.2+0.2+0.2+0.1 = 0.8 s, followed by a 0.2 s rest at 0, so each loop lasts 1 s.
         Sequence jump = DOTween.Sequence();
-        jump.Append(target.DORotate(new Vector3(0, 0, -15f), mtime1).SetEase(Ease.Linear));
-        jump.Append(target.DORotate(new Vector3(0, 0, 15f), mtime1 * 2).SetEase(Ease.Linear));
-        jump.Append(target.DORotate(new Vector3(0, 0, -15), mtime1 * 2).SetEase(Ease.Linear));
-        jump.Append(target.DORotate(new Vector3(0, 0, 15), mtime1 * 2).SetEase(Ease.Linear));
-        jump.Append(target.DORotate(Vector3.zero, mtime1).SetEase(Ease.Linear));
-        jump.Append(target.DORotate(Vector3.zero, mtime2).SetEase(Ease.Linear));
+        jump.Append(target.DORotate(new Vector3(0, 0, -15f), swingTime).SetEase(Ease.Linear));
+        jump.Append(target.DORotate(new Vector3(0, 0, 15f), swingTime * 2).SetEase(Ease.Linear));
+        jump.Append(target.DORotate(new Vector3(0, 0, -15), swingTime * 2).SetEase(Ease.Linear));
+        jump.Append(target.DORotate(new Vector3(0, 0, 15), swingTime * 2).SetEase(Ease.Linear));
+        jump.Append(target.DORotate(Vector3.zero, swingTime).SetEase(Ease.Linear));
+        jump.Append(target.DORotate(Vector3.zero, restTime).SetEase(Ease.Linear));
         jump.SetLoops(-1);
         jump.Play();
     }
@@ -598,16 +598,16 @@ public class Main_panel : MonoBehaviour {
     /// Same animation and timing as ShowBossTip, applied to the enemy tip.
     /// </summary>
     public void ShowEnemyTip() {
-        var mbosstip = CountTimeTips.Find("EnemyTip");
-        CanvasGroup enemyTipCanvasGroup = mbosstip.GetComponent<CanvasGroup>();
+        var menemytip = CountTimeTips.Find("EnemyTip");
+        CanvasGroup enemyTipCanvasGroup = menemytip.GetComponent<CanvasGroup>();
         if (enemyTipCanvasGroup == null) {
-            enemyTipCanvasGroup = mbosstip.gameObject.AddComponent<CanvasGroup>();
+            enemyTipCanvasGroup = menemytip.gameObject.AddComponent<CanvasGroup>();
             enemyTipCanvasGroup.interactable = false;
             enemyTipCanvasGroup.blocksRaycasts = false;
         }
         enemyTipCanvasGroup.alpha = 0;
-        mbosstip.localScale = new Vector3(5, 5, 5);
-        mbosstip.DOScale(Vector3.one, 1).SetEase(Ease.OutBounce);
+        menemytip.localScale = new Vector3(5, 5, 5);
+        menemytip.DOScale(Vector3.one, 1).SetEase(Ease.OutBounce);
         enemyTipCanvasGroup.DOFade(1, 1).SetEase(Ease.OutBounce).OnComplete(() => {
             Observable.Timer(TimeSpan.FromSeconds(0.5f)).Subscribe(_ => {
                 enemyTipCanvasGroup.DOFade(0, 0.2f);
