@@ -12,8 +12,8 @@ public class MainPanel : BasePanel
     protected override void MAwake()
     {
         base.MAwake();
-        // 45 is passed as the fit offset for the listed objects.
-        MainGameMgr.Instance.mMainGame.UIFit(45, Fitobjs);
+        // The default fit offset is passed for the listed objects.
+        MainGameMgr.Instance.mMainGame.UIFit(RedFit.Defalut, Fitobjs);
     }
 
     /// <summary>
