@@ -10,7 +10,7 @@ public class WithdrawPanel : BasePanel
         // The panel starts hidden; visibility then follows ShowPanel and HidePanel in the
         // lifecycle calls.
         UIExtension.HideCanvasGroup(this.transform);
-        MainGameMgr.Instance.mMainGame.UIFit(45, FitObjs);
+        MainGameMgr.Instance.mMainGame.UIFit(RedFit.Defalut, FitObjs);
     }
 
     public override void OnEnter()
