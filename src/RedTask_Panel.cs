@@ -242,25 +242,25 @@ public class RedTask_Panel : MonoBehaviour
         {
             while (en.MoveNext())
             {
-                KeyValuePair<int, Task_Trans> ka = en.Current;
-                var index = ka.Key;
-                Text btnText = mDic_btn_trans[ka.Value.mBtn].BtnInfo.GetText();
-                Text completeText = mDic_btn_trans[ka.Value.mBtn].Complete_Text;
+                KeyValuePair<int, Task_Trans> row = en.Current;
+                var index = row.Key;
+                Text btnText = mDic_btn_trans[row.Value.mBtn].BtnInfo.GetText();
+                Text completeText = mDic_btn_trans[row.Value.mBtn].Complete_Text;
                 // Old listeners are removed first. Without this, every refresh would stack another
                 // click handler on the button.
-                ka.Value.mBtn.onClick.RemoveAllListeners();
+                row.Value.mBtn.onClick.RemoveAllListeners();
                 Action mdele = null;
 
                 // TaskType values start at 1, and sprite slot N-1 holds the icon for type N.
-                ka.Value.Icon.SetImage(Task_Sprites[(int) taskinfos[index].Type - 1]);
+                row.Value.Icon.SetImage(Task_Sprites[(int) taskinfos[index].Type - 1]);
 
                 switch (taskinfos[index].CompleteState)
                 {
                     case TaskCompleteState.Complete:
                         btnText.text = "领取";
                         completeText.text = taskinfos[index].RewardVolumes.ToString();
-                        ka.Value.Text.text = taskinfos[index].Tittleinfo;
-                        ka.Value.CompleteInfo.text =
+                        row.Value.Text.text = taskinfos[index].Tittleinfo;
+                        row.Value.CompleteInfo.text =
                             string.Format("<color=#7DE02D>{0}</color>", taskinfos[index].SliderInfo);
                         // Logs the completion event once per day and row. The logged set prevents
                         // repeat counts on later refreshes.
@@ -315,7 +315,7 @@ public class RedTask_Panel : MonoBehaviour
                                         btnText.text = "已领取";
                                         // Each claimed task adds 5 to the progress bar.
                                         RedPanel_DataMgr.Instance.AddSliderValue(5);
-                                        ka.Value.mBtn.onClick.RemoveAllListeners();
+                                        row.Value.mBtn.onClick.RemoveAllListeners();
                                         // The refresh redraws the row as "claimed" from the stored
                                         // state and rebinds its click handler.
                                         UpdateUIData();
@@ -349,9 +349,9 @@ public class RedTask_Panel : MonoBehaviour
                         break;
                     case TaskCompleteState.NoComplete:
 
-                        ka.Value.Text.text = taskinfos[index].Tittleinfo;
+                        row.Value.Text.text = taskinfos[index].Tittleinfo;
 
-                        ka.Value.CompleteInfo.text =
+                        row.Value.CompleteInfo.text =
                             string.Format("<color=#7DE02D>{0}</color>", taskinfos[index].SliderInfo);
                         switch (taskinfos[index].Type)
                         {
@@ -404,15 +404,15 @@ public class RedTask_Panel : MonoBehaviour
                     // Claimed rows get no handler, so the button click only plays the sound.
                     case TaskCompleteState.HadGetReward:
                         btnText.text = "已领取";
-                        ka.Value.Text.text = string.Format("{0}", taskinfos[index].Tittleinfo);
+                        row.Value.Text.text = string.Format("{0}", taskinfos[index].Tittleinfo);
                         break;
                 }
 
-                this.SetBtnTrans(ka.Value.mBtn, taskinfos[index].CompleteState);
+                this.SetBtnTrans(row.Value.mBtn, taskinfos[index].CompleteState);
 
 
                 // mdele is captured per row. A null mdele leaves the button as sound only.
-                ka.Value.mBtn.onClick.AddListener(() =>
+                row.Value.mBtn.onClick.AddListener(() =>
                 {
                     AudioMgr.Instnace.PlayButton();
                     if (mdele != null)
