@@ -85,23 +85,23 @@ public class ShareBonusSystem_Main : MonoBehaviour
         // Clones are appended to ListParent, and existing rows are not removed.
         for (int i = 0; i < players.Count; i++)
         {
-            Transform momInstance = null;
+            Transform row = null;
             if (i != 0)
             {
-                momInstance = Instantiate(ItemInstance, ListParent);
+                row = Instantiate(ItemInstance, ListParent);
             }
             else
             {
-                momInstance = ItemInstance;
+                row = ItemInstance;
             }
             // Row children by index: 0 background, 1 avatar, 2 ID, 3 share count.
-            momInstance.GetChild(2).GetText().text = players[i].ID.ToString();
-            momInstance.GetChild(3).GetText().text = players[i].ShareBonus.ToString();
+            row.GetChild(2).GetText().text = players[i].ID.ToString();
+            row.GetChild(3).GetText().text = players[i].ShareBonus.ToString();
             // Even rows use SliderColors[0] and odd rows SliderColors[1], so at least two colors
             // are needed.
-            momInstance.GetChild(0).GetImage().color = SliderColors[i % 2 == 0 ? 0 : 1];
+            row.GetChild(0).GetImage().color = SliderColors[i % 2 == 0 ? 0 : 1];
             // The avatar is picked at random on each build and is not tied to the player.
-            momInstance.GetChild(1).SetTransfromImage(Avatars[Random.Range(0, Avatars.Length)]);
+            row.GetChild(1).SetTransfromImage(Avatars[Random.Range(0, Avatars.Length)]);
         }
     }
 
