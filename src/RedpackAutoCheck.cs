@@ -66,20 +66,20 @@ public class RedpackAutoCheck
 
 
     }
-    public void AddRedpack(GameObject obj)
+    public void AddRedpack(GameObject redpack)
     {
-        // The counter rises on every call, even when obj is already listed, so it can differ from
-        // the list size.
+        // The counter rises on every call, even when redpack is already listed, so it can differ
+        // from the list size.
         MapHaveRedPacks += 1;
-        if (!List_mapredIcon.Contains(obj))
-            List_mapredIcon.Add(obj);
+        if (!List_mapredIcon.Contains(redpack))
+            List_mapredIcon.Add(redpack);
     }
 
-    public void RemoveRedpack(GameObject obj)
+    public void RemoveRedpack(GameObject redpack)
     {
         MapHaveRedPacks -= 1;
-        if (List_mapredIcon.Contains(obj))
-            List_mapredIcon.Remove(obj);
+        if (List_mapredIcon.Contains(redpack))
+            List_mapredIcon.Remove(redpack);
     }
 
     public GameObject GetMapRedpack()

@@ -100,9 +100,9 @@ public class UIPanelManager
             Debug.LogError("面板预制体不存在: UIPanel/" + panelType);
             return null;
         }
-        GameObject obj = Object.Instantiate(prefab, mPanelRoot, false);
-        obj.name = panelType.ToString();
-        panel = obj.GetComponent<BasePanel>();
+        GameObject panelObject = Object.Instantiate(prefab, mPanelRoot, false);
+        panelObject.name = panelType.ToString();
+        panel = panelObject.GetComponent<BasePanel>();
         mDic_type_panel[panelType] = panel;
         return panel;
     }
