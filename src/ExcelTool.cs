@@ -16,21 +16,20 @@ public class ExcelTool
         // "/Resources/FileData\a.txt". The folder must already exist, or File.CreateText throws
         // DirectoryNotFoundException.
         string path = string.Format(@"{0}\{1}.txt", Application.dataPath + CREAT_PATH, key);
-        string text2 = text;
 
         //判断文件是否存在
         if (!File.Exists(path))
         {
             //创建文件，将文本内容写入。
             StreamWriter sw = File.CreateText(path);
-            sw.Write(text2);
+            sw.Write(text);
             sw.Close();
         }
         else
         {
             // Either branch leaves the file holding exactly text, with earlier content discarded.
             File.WriteAllText(path, string.Empty);
-            File.AppendAllText(path, text2);
+            File.AppendAllText(path, text);
         }
     }
 
@@ -44,20 +43,19 @@ public class ExcelTool
     {
         // fileName is a subfolder under FileData, and key is the file name.
         string path = string.Format(@"{0}\{1}.txt", Application.dataPath + "/Resources/FileData/" + fileName, key);
-        string text2 = text;
 
         //判断文件是否存在
         if (!File.Exists(path))
         {
             //创建文件，将文本内容写入。
             StreamWriter sw = File.CreateText(path);
-            sw.Write(text2);
+            sw.Write(text);
             sw.Close();
         }
         else
         {
             File.WriteAllText(path, string.Empty);
-            File.AppendAllText(path, text2);
+            File.AppendAllText(path, text);
         }
     }
 
