@@ -22,7 +22,7 @@ public static class DoTweenExtension
         sequence.SetAutoKill();
         sequence.Append(DOTween.To(value =>
         {
-            mtext.text = ((float)value).GetFloat(1).ToString();
+            mtext.text = value.GetFloat(1).ToString();
         }, oldtext, newText, durtion));
         sequence.AppendCallback(() =>
         {
@@ -65,7 +65,7 @@ public static class DoTweenExtension
         sequence.SetAutoKill();
         sequence.Append(DOTween.To(value =>
         {
-            callbackValue((float)value);
+            callbackValue(value);
         }, startNumber, targetNumber, durtion));
     }
 }
