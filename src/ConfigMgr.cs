@@ -168,16 +168,16 @@ public class ConfigMgr
     public int GetOnLineReward_Index(int index)
     {
         var mInfo = mGetList_OnLine;
-        int _i = 0;
+        int reward = 0;
         foreach (var item in mInfo)
         {
             if (item.Index == index)
             {
-                _i = item.Reward;
+                reward = item.Reward;
                 break;
             }
         }
-        return _i;
+        return reward;
     }
     int EampTime;
     public int GetOnLineTime_index(int index)
@@ -200,15 +200,15 @@ public class ConfigMgr
     public int GetOnLineAllMinute()
     {
         var mInfo = mGetList_OnLine;
-        int _i = 0;
+        int maxTime = 0;
         for (int i = 0; i < mInfo.Count; i++)
         {
-            if (_i < mInfo[i].Time)
+            if (maxTime < mInfo[i].Time)
             {
-                _i = mInfo[i].Time;
+                maxTime = mInfo[i].Time;
             }
         }
-        return _i;
+        return maxTime;
     }
     public List<OnLineReward> GetOnLineInfoList()
     {
