@@ -18,16 +18,16 @@ public class CheckScenseState : MonoBehaviour
             {
                 // Both base enemies and bosses are scanned separately; only active objects are
                 // recycled, since inactive ones are already sitting in the pool.
-                var mBosses = FindObjectsOfType<EnemyContralBase>();
-                foreach (var item in mBosses)
+                var mEnemies = FindObjectsOfType<EnemyContralBase>();
+                foreach (var item in mEnemies)
                 {
                     if (item.gameObject.activeSelf)
                     {
                         item.transform.Recycle(PoolMgrName.PoolName);
                     }
                 }
-                var mElBosses = FindObjectsOfType<EnemyBoss>();
-                foreach (var item in mElBosses)
+                var mBosses = FindObjectsOfType<EnemyBoss>();
+                foreach (var item in mBosses)
                 {
                     if (item.gameObject.activeSelf)
                     {
@@ -100,7 +100,7 @@ int CountDowns;
 /// ticks in a row (the fifth) it recycles all active enemies and forces the remaining count to
 /// zero.
 /// </summary>
-void hh(long tick)
+void CheckStuckEnemies(long tick)
 {
         int _enemyCount = LevelEnmeyMgr.Instance.NeedBeDestroyEnemay.Value;
         Debug.LogError("剩余敌人数量:" + _enemyCount + "//场景中敌人数量:"+ OnCameraObjMgr.CamerObjNumbers);
@@ -110,16 +110,16 @@ void hh(long tick)
             if (CountDowns>4)
             {
                  CountDowns = 0;
-                var mBosses = FindObjectsOfType<EnemyContralBase>();
-                foreach (var item in mBosses)
+                var mEnemies = FindObjectsOfType<EnemyContralBase>();
+                foreach (var item in mEnemies)
                 {
                     if (item.gameObject.activeSelf)
                     {
                         item.transform.Recycle(PoolMgrName.PoolName);
                     }
                 }
-                var mElBosses = FindObjectsOfType<EnemyBoss>();
-                foreach (var item in mElBosses)
+                var mBosses = FindObjectsOfType<EnemyBoss>();
+                foreach (var item in mBosses)
                 {
                     if (item.gameObject.activeSelf)
                     {
