@@ -127,7 +127,7 @@ public class EnemyBoss : MonoBehaviour
     public virtual void PlayBeAttackEffect()
     {
         var mPos = transform.position + new Vector3(UnityEngine.Random.Range(-4.0f, 4.0f), UnityEngine.Random.Range(3.0f, 20.0f), 0.0f);
-        var obj = PoolMgrExtension.GetObjFromPool(PoolMgrName.PoolName, PoolMgrName.Effect_EnemybeAttack, mPos, 1.0f);
-        obj.position = mPos;
+        var effect = PoolMgrExtension.GetObjFromPool(PoolMgrName.PoolName, PoolMgrName.Effect_EnemybeAttack, mPos, 1.0f);
+        effect.position = mPos;
     }
 }

@@ -271,7 +271,7 @@ public class EnemyContralBase : MonoBehaviour
     public virtual void PlayBeAttackEffect()
     {
         var mPos = transform.position + new Vector3(UnityEngine.Random.Range(-2.0f, 2.0f), UnityEngine.Random.Range(2.0f, 5.0f), 0.0f);
-        var obj = PoolMgrExtension.GetObjFromPool(PoolMgrName.PoolName, PoolMgrName.Effect_EnemybeAttack, mPos, 1.0f);
-        obj.position = mPos;
+        var effect = PoolMgrExtension.GetObjFromPool(PoolMgrName.PoolName, PoolMgrName.Effect_EnemybeAttack, mPos, 1.0f);
+        effect.position = mPos;
     }
 }
