@@ -35,17 +35,17 @@ public class GameBotany : GameBotanyBase
             ReturnLogic();
             return;
         }
-        var obj = eventData.pointerCurrentRaycast.gameObject;
+        var upObj = eventData.pointerCurrentRaycast.gameObject;
         // A drop on the recycle target skips the slot checks and goes straight to the base
         // handling.
-        if (obj != null && obj.GetComponent<RecycleListen>()==null)
+        if (upObj != null && upObj.GetComponent<RecycleListen>()==null)
         {
-            if (obj.GetComponent<GameBotanyBase>() == null)
+            if (upObj.GetComponent<GameBotanyBase>() == null)
             {
                 ReturnLogic();
                 return;
             }
-            int parkid = obj.GetComponent<GameBotanyBase>().ParkID;
+            int parkid = upObj.GetComponent<GameBotanyBase>().ParkID;
             // During the tutorial a drop onto any slot other than GuideTargetParkid is returned.
             if (MainGameMgr.Instance.mMainGame.GuideTargetParkid>0)
             {
