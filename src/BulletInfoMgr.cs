@@ -41,7 +41,7 @@ public class BulletInfoMgr
     /// <summary>
     /// The plant's bullet sprite (Resources/BotanySprite/Bullet/&lt;plant ID&gt;), loaded once.
     /// </summary>
-    public Sprite GetBulletSpine(int botanyId)
+    public Sprite GetBulletSprite(int botanyId)
     {
         Sprite sprite = mDic_botanyid_sprite.TryGet(botanyId);
         if (sprite == null)

@@ -11,7 +11,7 @@ public class BulletSpineControl : MonoBehaviour
     /// </summary>
     public void SetBulletIcon(int botanyid)
     {
-        UIExtension.SetImage(Icon, BulletInfoMgr.Instance.GetBulletSpine(botanyid));
+        UIExtension.SetImage(Icon, BulletInfoMgr.Instance.GetBulletSprite(botanyid));
     }
 
 }
