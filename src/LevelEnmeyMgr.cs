@@ -82,7 +82,7 @@ public class LevelEnmeyMgr
         {
             // Integer division; e.g. values 2 and 10 give 5.
             mLevelCreatInfo.CreatEnemyOnSecons = info.CreatEnemyByTime[1] / info.CreatEnemyByTime[0];
-            mLevelCreatInfo.AllCreatEnemys = (int)info.Creats;
+            mLevelCreatInfo.AllCreatEnemys = info.Creats;
             mLevelCreatInfo.CreatEnmeyTypes = info.EnemyType;
 
             mLevelCreatInfo.IsBoss = false;
@@ -151,18 +151,18 @@ public class LevelEnmeyMgr
                 for (int j = mlisttemp.Count - 1; j >= 0; j--)
                 {
                     var index = UnityEngine.Random.Range(0, mlisttemp.Count);
-                    var bb = mlisttemp[index];
-                    var cc = MapPointMgr.Instance.mDic_creatpoint_points[bb];
+                    var creatPoint = mlisttemp[index];
+                    var pathPoints = MapPointMgr.Instance.mDic_creatpoint_points[creatPoint];
 
-                    var mtrans = PoolMgrExtension.GetObjFromPool(PoolMgrName.PoolName, PoolMgrName.EnemyName, bb.position);
-                    mtrans.position = bb.position;
+                    var mtrans = PoolMgrExtension.GetObjFromPool(PoolMgrName.PoolName, PoolMgrName.EnemyName, creatPoint.position);
+                    mtrans.position = creatPoint.position;
 
                     var mtypeindex = UnityEngine.Random.Range(0, mLevelCreatInfo.CreatEnmeyTypes.Length);
                     var id = mLevelCreatInfo.CreatEnmeyTypes[mtypeindex];
 
                     mtrans.GetComponent<EnemyContralBase>().SetEnemyID(id);
                     mtrans.GetComponent<EnemyContralBase>().SetFullHP(level);
-                    mtrans.GetComponent<EnemyContralBase>().SetlistPoint(cc);
+                    mtrans.GetComponent<EnemyContralBase>().SetlistPoint(pathPoints);
 
                     allcreat--;
                     if (allcreat <= 0) break;
