@@ -80,13 +80,13 @@ namespace Tool.Utils.CountDown
             }
             else
             {
-                CountDownAttribute lvar = mDic_Type_Seconds[type];
-                var RuningTime = GameClock.GetGameTime - lvar.ActiveTime;
+                CountDownAttribute timer = mDic_Type_Seconds[type];
+                var RuningTime = GameClock.GetGameTime - timer.ActiveTime;
                 // Elapsed time is cut to whole seconds. E.g. AllSeconds 60 with 12.8 s elapsed
                 // leaves 48.
                 var constTime = (int)RuningTime.TotalSeconds;
                 //剩余多少秒
-                mRemainInfo.RemainSecons = lvar.AllSeconds - constTime;
+                mRemainInfo.RemainSecons = timer.AllSeconds - constTime;
 
                 //转换为时间
                 mRemainInfo.RemainTime = mRemainInfo.RemainSecons.Second_TransFrom_Math();
@@ -115,11 +115,11 @@ namespace Tool.Utils.CountDown
             }
             else
             {
-                CountDownAttribute lvar = mDic_Type_Seconds[type];
-                var RuningTime = GameClock.GetGameTime - lvar.ActiveTime;
+                CountDownAttribute timer = mDic_Type_Seconds[type];
+                var RuningTime = GameClock.GetGameTime - timer.ActiveTime;
                 var constTime = (int)RuningTime.TotalSeconds;
                 //剩余多少秒
-                mEampSeconds = lvar.AllSeconds - constTime;
+                mEampSeconds = timer.AllSeconds - constTime;
             }
             if (mEampSeconds < 0)
             {
