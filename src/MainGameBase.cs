@@ -203,14 +203,14 @@ public class MainGameBase
     /// VideoAddBtn shows defaultReward + videoAddReward; FreeGet and VideoGet show defaultReward
     /// alone.
     /// </summary>
-    public virtual void OpenRed_2_3(string videokey, string initkey, int defaultReward, int videoAddReward, bool isshowVideoDoubleBtn, bool isShowOtherBtn, bool isShowClosbtn, bool isShowVideoGetBtn, bool isShowFreeGetBtn, string dir, Action<RedWindowTwoInfo.CallbackType> callback1)
+    public virtual void OpenRed_2_3(string videokey, string initkey, int defaultReward, int videoAddReward, bool isshowVideoDoubleBtn, bool isShowOtherBtn, bool isShowClosbtn, bool isShowVideoGetBtn, bool isShowFreeGetBtn, string dir, Action<RedWindowTwoInfo.CallbackType> callback)
     {
         OpenRedPanel_Two(videokey, initkey, defaultReward, videoAddReward, isshowVideoDoubleBtn, isShowOtherBtn, isShowClosbtn, isShowVideoGetBtn, isShowFreeGetBtn, dir, type2 =>
         {
             switch (type2)
             {
                 case RedWindowTwoInfo.CallbackType.Close:
-                    callback1(RedWindowTwoInfo.CallbackType.Close);
+                    callback(RedWindowTwoInfo.CallbackType.Close);
                     break;
                 case RedWindowTwoInfo.CallbackType.VideoAddBtn:
                     OpenRedPanel_Three(defaultReward + videoAddReward, type3 =>
@@ -219,13 +219,13 @@ public class MainGameBase
                         {
                             case WindowsUnlockBase.Windows_Callback.Close:
                             case WindowsUnlockBase.Windows_Callback.GetBtn:
-                                callback1(RedWindowTwoInfo.CallbackType.VideoAddBtn);
+                                callback(RedWindowTwoInfo.CallbackType.VideoAddBtn);
                                 break;
                         }
                     });
                     break;
                 case RedWindowTwoInfo.CallbackType.Other:
-                    callback1(RedWindowTwoInfo.CallbackType.Other);
+                    callback(RedWindowTwoInfo.CallbackType.Other);
                     break;
                 case RedWindowTwoInfo.CallbackType.FreeGet:
                     OpenRedPanel_Three(defaultReward, type3 =>
@@ -234,7 +234,7 @@ public class MainGameBase
                         {
                             case WindowsUnlockBase.Windows_Callback.Close:
                             case WindowsUnlockBase.Windows_Callback.GetBtn:
-                                callback1(RedWindowTwoInfo.CallbackType.FreeGet);
+                                callback(RedWindowTwoInfo.CallbackType.FreeGet);
                                 break;
                         }
                     });
@@ -246,7 +246,7 @@ public class MainGameBase
                         {
                             case WindowsUnlockBase.Windows_Callback.Close:
                             case WindowsUnlockBase.Windows_Callback.GetBtn:
-                                callback1(RedWindowTwoInfo.CallbackType.VideoGet);
+                                callback(RedWindowTwoInfo.CallbackType.VideoGet);
                                 break;
                         }
                     });
