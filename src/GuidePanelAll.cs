@@ -87,11 +87,11 @@ public class GuidePanelAll : MonoBehaviour
         var handerEndPointV2 = handerStartPointV2 + new Vector2(70, -50);
         hander.GetComponent<RectTransform>().anchoredPosition = handerEndPointV2;
 
-        var delayTime = 1;
+        var moveTime = 1;
         var seq = DOTween.Sequence();
 
-        seq.Append(hander.GetComponent<RectTransform>().DOAnchorPos(handerStartPointV2, delayTime));
-        seq.Append(hander.GetComponent<RectTransform>().DOAnchorPos(handerEndPointV2, delayTime));
+        seq.Append(hander.GetComponent<RectTransform>().DOAnchorPos(handerStartPointV2, moveTime));
+        seq.Append(hander.GetComponent<RectTransform>().DOAnchorPos(handerEndPointV2, moveTime));
         seq.SetLoops(-1);
 
         // Park ids 20 and 20 mark the buy button as the only allowed target during this step.
@@ -145,12 +145,12 @@ public class GuidePanelAll : MonoBehaviour
         {
             mhander.gameObject.AddComponent<CanvasGroup>();
         }
-        var delayTime1 = 1;
+        var moveTime = 1;
         // Three drag hints: slot 4 onto 3, then 2 onto 1, then 3 onto 1; only the first runs at
         // first.
-        var mseq1 = GetSeq(parkinfo4.transform, parkinfo3.transform, mhander, delayTime1);
-        var mseq2 = GetSeq(parkinfo2.transform, parkinfo1.transform, mhander, delayTime1);
-        var mseq3 = GetSeq(parkinfo3.transform, parkinfo1.transform, mhander, delayTime1);
+        var mseq1 = GetSeq(parkinfo4.transform, parkinfo3.transform, mhander, moveTime);
+        var mseq2 = GetSeq(parkinfo2.transform, parkinfo1.transform, mhander, moveTime);
+        var mseq3 = GetSeq(parkinfo3.transform, parkinfo1.transform, mhander, moveTime);
 
         mseq2.Pause();
         mseq3.Pause();
@@ -206,13 +206,13 @@ public class GuidePanelAll : MonoBehaviour
     /// One loop fades the hand in, moves to the target, fades out and moves back; with 1 s moves a
     /// loop takes 2.4 s.
     /// </summary>
-    private Sequence GetSeq(Transform startPoint,Transform endPoint,Transform mhander,float delaytime)
+    private Sequence GetSeq(Transform startPoint,Transform endPoint,Transform mhander,float moveTime)
     {
         var seq = DOTween.Sequence();
         seq.Append(mhander.GetComponent<CanvasGroup>().DOFade(1, 0.2f));
-        seq.Append(mhander.DOMove(endPoint.position, delaytime));
+        seq.Append(mhander.DOMove(endPoint.position, moveTime));
         seq.Append(mhander.GetComponent<CanvasGroup>().DOFade(0, 0.2f));
-        seq.Append(mhander.DOMove(startPoint.position, delaytime));
+        seq.Append(mhander.DOMove(startPoint.position, moveTime));
         seq.SetLoops(-1);
         return seq;
     }
@@ -271,11 +271,11 @@ public class GuidePanelAll : MonoBehaviour
             var handerEndPointV2 = handerStartPointV2 + new Vector2(70, -50);
             hander.GetComponent<RectTransform>().anchoredPosition = handerEndPointV2;
 
-            var delayTime = 1;
+            var moveTime = 1;
             var seq = DOTween.Sequence();
 
-            seq.Append(hander.GetComponent<RectTransform>().DOAnchorPos(handerStartPointV2, delayTime));
-            seq.Append(hander.GetComponent<RectTransform>().DOAnchorPos(handerEndPointV2, delayTime));
+            seq.Append(hander.GetComponent<RectTransform>().DOAnchorPos(handerStartPointV2, moveTime));
+            seq.Append(hander.GetComponent<RectTransform>().DOAnchorPos(handerEndPointV2, moveTime));
             seq.SetLoops(-1);
 
             // Marks the first run as done and saves it, so the guide is not shown on the next
