@@ -374,7 +374,7 @@ namespace UnityEngine
             go.tag = fromGo.tag;
             go.layer = fromGo.layer;
             go.m_activeSelf = fromGo.m_activeSelf;
-            var to = (RectTransform)go.m_transform;
+            var to = go.m_transform;
             var src = (RectTransform)from;
             to.m_localPosition = src.m_localPosition;
             to.m_localRotation = src.m_localRotation;
