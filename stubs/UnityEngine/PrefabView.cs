@@ -30,24 +30,23 @@ namespace UnityEngine
                 return cached;
             }
             Object result = null;
-            var type = systemTypeInstance;
-            if (type == typeof(GameObject))
+            if (systemTypeInstance == typeof(GameObject))
             {
                 result = PrefabView.Load(path);
             }
-            else if (typeof(Component).IsAssignableFrom(type))
+            else if (typeof(Component).IsAssignableFrom(systemTypeInstance))
             {
-                result = Load<GameObject>(path)?.m_components.Find(type.IsInstanceOfType);
+                result = Load<GameObject>(path)?.m_components.Find(systemTypeInstance.IsInstanceOfType);
             }
-            else if (type == typeof(TextAsset))
+            else if (systemTypeInstance == typeof(TextAsset))
             {
                 result = LoadText(path);
             }
-            else if (Placeholders.IsBlankAsset(type))
+            else if (Placeholders.IsBlankAsset(systemTypeInstance))
             {
-                result = Placeholders.BlankAsset(type, LastSegment(path));
+                result = Placeholders.BlankAsset(systemTypeInstance, LastSegment(path));
             }
-            else if (type == typeof(Object))
+            else if (systemTypeInstance == typeof(Object))
             {
                 result = (Object)PrefabView.Load(path) ?? LoadText(path);
             }
