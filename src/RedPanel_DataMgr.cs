@@ -41,8 +41,8 @@ public class RedPanel_DataMgr
         }
     }
     /// <summary>
-    /// Slider_Target is not read by any shown code, and AddSliderValue stops adding at 95 rather
-    /// than at this value.
+    /// The progress bar's full value, which RedTask_Panel divides by and shows. AddSliderValue stops
+    /// adding at 95 rather than at this value.
     /// </summary>
     public int Slider_Target = 100;
     int HuodongTime = 7;
